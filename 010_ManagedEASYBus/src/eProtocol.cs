@@ -1,0 +1,8 @@
+namespace ManagedEASYBus
+{
+    public enum eProtocol
+    {
+        StandardProtocol = 0,
+        GALRERIOExtendedProtocol = 10,
+    }
+}
