@@ -34,6 +34,7 @@ namespace Lokalisierung
         /// CurrentUICulture on every call, so a single instance serves all threads.
         /// </summary>
         static ResourceManager Language;
+        private static class Properties { internal class Resources : global::Lokalisierung.Properties.Resources { } } // inside this class the name Lokalisierung is the class, so Lokalisierung.Properties.Resources reaches the typed resources through here
 
 
         /// <summary>
