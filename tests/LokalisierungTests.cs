@@ -38,8 +38,8 @@ public class LokalisierungTests
             Assert.Null(L.FehlerMeldungen.GetText(L.FehlerMeldungen._enum.PortNichtBereit));
         }
         finally { L.FehlerMeldungen.Prefix = prefix; }
-        // no image of its own and no group: the question-mark image
-        Assert.NotNull(L.Messarten.Icon(L.Messarten._enum.pHWert));
+        // an undefined code has no image of its own and no group: the question-mark image
+        Assert.NotNull(L.Messarten.Icon((L.Messarten._enum)999));
         Assert.NotNull(L.Einheiten.Icon((L.Einheiten._enum)999));
     }
 }
