@@ -29,6 +29,7 @@ namespace EASYBUSCommands
         EBW2 = 0x0006,
         EBW3 = 0x0006,
         EBW64 = 0x0006,
+        RS485_Isolated_IC_ADM485_485F_PM = 0x0006,
         EBW64E = 0x0007,
         GRS3100 = 0x0008,
         GRS3105 = 0x0008,

@@ -423,7 +423,116 @@ namespace EASYBUSCommands
 		/// The string functions pair read as 1 with set as 2.
 		/// </summary>
 		BezeichnungLesen = 1,
-		BezeichnungSetzen = 2
+		BezeichnungSetzen = 2,
+		KanalnamenAbholen = BezeichnungLesen,
+		Kennung_Lesen = BezeichnungLesen,
+		EBReadString = BezeichnungLesen,
+		String_checken = BezeichnungLesen,
+		KanalnamenSenden = BezeichnungSetzen
+	}
+
+	/// <summary>
+	/// Functions for easybus modules: the calling codes of EBTransmit. Codes below 16 are the
+	/// command nibble of the telegram, codes from 32 on the second byte of the F-command; the
+	/// alarm limits are 22/23. Several names stand for one code.
+	/// </summary>
+	public enum EBTransmitFunktion : short
+	{
+		/// <summary>Messwert lesen.</summary>
+		WertLesen = 0,
+		Aktueller_Mebwert_Lesen = WertLesen,
+		LETZTEN_WERT_LESEN = WertLesen,
+		GetIdentifier = WertLesen,
+		TRANSMIT_GET_MESSAGE = WertLesen,
+		/// <summary>Messwert setzen.</summary>
+		Schreiben = 1,
+		TRANSMIT_CHANGE_SENSOR = Schreiben,
+		/// <summary>System-Status lesen.</summary>
+		StatuscodeLesen = 3,
+		Statuswort = StatuscodeLesen,
+		GetStatus = StatuscodeLesen,
+		TRANSMIT_GET_ALARM_TEST = StatuscodeLesen,
+		EB2FUNK_DEVICE_STATUS = StatuscodeLesen,
+		/// <summary>Seriennummer (ID-Nummer) lesen.</summary>
+		Seriennummer_lesen = 12,
+		Seriennummer = Seriennummer_lesen,
+		EBSendS = Seriennummer_lesen,
+		EB2FUNK_ID = Seriennummer_lesen,
+		TRANSMIT_CH_ADDRO = Seriennummer_lesen,
+		/// <summary>Adresse zuweisen, die ID-Nummer steht im Integer.</summary>
+		AdressZuweisen = 13,
+		AssignAddress = AdressZuweisen,
+		EB2FUNK_SET_ADR = AdressZuweisen,
+		/// <summary>Adresse anhand der Seriennummer im Integer suchen (-1: alle Module).</summary>
+		Adresse_suchen_anhand_der_Seriennummer = 14,
+		AdressAbfragen = Adresse_suchen_anhand_der_Seriennummer,
+		ModuleAdressRecherchieren = Adresse_suchen_anhand_der_Seriennummer,
+		TRANSMIT_FIRSTADDRESS = Adresse_suchen_anhand_der_Seriennummer,
+		EB2FUNK_SYSINIT = Adresse_suchen_anhand_der_Seriennummer,
+		/// <summary>Alarmgrenzen und Alarmverzögerung lesen.</summary>
+		Tiefen_Grenzwert_Lesen = 22,
+		transmitKommandaMinAlarm = Tiefen_Grenzwert_Lesen,
+		EBUWert = Tiefen_Grenzwert_Lesen,
+		TRANSMIT_ALARM_LOW = Tiefen_Grenzwert_Lesen,
+		Hohen_Grenzwert_lesen = 23,
+		transmitKommandaMaxAlarm = Hohen_Grenzwert_lesen,
+		EBDWert = Hohen_Grenzwert_lesen,
+		TRANSMIT_ALARM_HIGH = Hohen_Grenzwert_lesen,
+		Grenzwert_Verzoegerung_Lesen = 24,
+		/// <summary>Alarmgrenzen setzen, der Wert steht im Float.</summary>
+		transmitKommandaSetMinAlarm = 130,
+		transmitKommandaSetMaxAlarm = 131,
+		/// <summary>Messbereich: Einheit und Messart.</summary>
+		TRANSMIT_MODE = 178,
+		TRANSMIT_UNIT = 180,
+		/// <summary>Anzeige: Grenzen und Dezimalpunkt setzen.</summary>
+		transmitKommandaSetMinAnzgrenze = 192,
+		transmitKommandaSetMaxAnzgrenze = 193,
+		SetzteNachkommastelle = 195,
+		/// <summary>Anzeige: Messart, Grenzen, Einheit und Dezimalpunkt lesen.</summary>
+		Displayart_Lesen = 199,
+		MesswerteinheitAbfragen = Displayart_Lesen,
+		EBReadDisplayDigitalFormat = Displayart_Lesen,
+		TRANSMIT_DISPLAY_MODE = Displayart_Lesen,
+		transmitKommandaMinAnzgrenze = 200,
+		TRANSMIT_DISPLAY_LOW = transmitKommandaMinAnzgrenze,
+		transmitKommandaMaxAnzgrenze = 201,
+		TRANSMIT_DISPLAY_HIGH = transmitKommandaMaxAnzgrenze,
+		Einheitenart_Lesen = 202,
+		EinheitAbfragen = Einheitenart_Lesen,
+		EBReadUnit = Einheitenart_Lesen,
+		TRANSMIT_DISPLAY_EH = Einheitenart_Lesen,
+		Dezimalpunkt_Lesen = 204,
+		Nachkommastelle = Dezimalpunkt_Lesen,
+		MesswerteinheitnachkommastelleAbfragen = Dezimalpunkt_Lesen,
+		EBReadNumberFractionalDigits = Dezimalpunkt_Lesen,
+		transmitKommandaVarible = Dezimalpunkt_Lesen,
+		TRANSMIT_NOBLOCKERRORCOUNT = Dezimalpunkt_Lesen,
+		/// <summary>Kanalzahl: Integer = angeschlossene Kanäle, Float = Kanäle je Modul.</summary>
+		KanalzahlAbfragen = 208,
+		EBReadLogCount = KanalzahlAbfragen,
+		EB2FUNK_MOD_COUNT = KanalzahlAbfragen,
+		TRANSMIT_SEARCHED_CODE = KanalzahlAbfragen,
+		/// <summary>Steigungs- und Offsetkorrektur.</summary>
+		EBReadScaleFactor = 214,
+		EBReadOffset = 216,
+		transmitKommandaSetOffset = 217,
+		/// <summary>Logger starten bzw. stoppen (Startfall im Integer) und Loggerzustand lesen.</summary>
+		LogGeraetStart = 227,
+		LogGeraetStatus = 229,
+		/// <summary>Modul zurücksetzen bzw. Master initialisieren.</summary>
+		Module_Reset = 240,
+		EB2FUNK_REMOTE_SYSINIT = Module_Reset,
+		/// <summary>Gerätespezifische Funktion, die Unterfunktion steht im Float (setzen: + 0x100).</summary>
+		Module_Parameterabfrage = 248,
+		transmitKommandiIndirekt = Module_Parameterabfrage,
+		Unknown = Module_Parameterabfrage,
+		EBGetModuleAdr = Module_Parameterabfrage,
+		SetDimension = Module_Parameterabfrage,
+		ParameterSetzenToParameterRAM = Module_Parameterabfrage,
+		/// <summary>Programmkennung lesen: Integer = Kennung, Float = Version * 10.</summary>
+		VersionsAbfrage = 254,
+		EBGetSoftwareNumber = VersionsAbfrage
 	}
 
 	/// <summary>
@@ -579,5 +688,21 @@ namespace EASYBUSCommands
 		Sonderanfertigung = 150,
 		WährendDerFertigung = 152,
 		TestMuster = 153
+	}
+
+	/// <summary>
+	/// Parameters of the parameter modules (firmware type 0x07900000), read through the
+	/// device-specific function with the number in the float and set with the number + 0x100.
+	/// Stand-in numbering (the device's list is not in the sources): channel n adds n * 10.
+	/// </summary>
+	public enum EBParameterModul : int
+	{
+		ParameterModulOffset = 0,
+		ParameterModulMinAnzeigeWert = 1,
+		ParameterModulMaxAnzeigeWert = 2,
+		ParameterModulMinAlarmWert1 = 3,
+		ParameterModulMaxAlarmWert1 = 4,
+		ParameterModulMinAlarmWert2 = 13,
+		ParameterModulMaxAlarmWert2 = 14
 	}
 }

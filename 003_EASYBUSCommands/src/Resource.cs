@@ -98,6 +98,17 @@ namespace EASYBUSCommands
 
     }
 
+    /// <summary>
+    /// Rückgabewerte der Umwandlungen und der RF1-Nachrichten: 0 ohne Fehler, sonst negativ
+    /// </summary>
+    public enum Fehlermeldungen
+    {
+        KEINE_FEHLER = 0,
+        Messages_NothingHappened = KEINE_FEHLER,
+        ERROR_MODUL_NICHT_VORHANDEN = -267,      // wie Programmfehler.ModulIstNichtAngeschlossen
+        RF1_Datenframe_Serielle_Schnittstelle_Nicht_Offen = -3      // Port nicht bereit
+    }
+
 
 
     /// <summary>

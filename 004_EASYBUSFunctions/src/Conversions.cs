@@ -219,7 +219,7 @@ namespace EASYBUSFunctions
             UInt16 Integer1, Integer2;
             int* LongToTypeConverter = (int*)&param_flt_Float;
             Integer2 = (UInt16)(*LongToTypeConverter >> 16);
-            Integer1 = (UInt16)*LongToTypeConverter;
+            Integer1 = (UInt16)(*LongToTypeConverter);
             out_ui16_IntegerWert1 = Integer1;
             out_ui16_IntegerWert2 = Integer2;
             return Fehlermeldungen.KEINE_FEHLER;

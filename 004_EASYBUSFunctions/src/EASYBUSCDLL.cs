@@ -6,9 +6,8 @@ using System.Runtime.InteropServices;
 using System.Drawing;
 
 using EASYBUSFunctions;
-using NeedfulRoutines;
 using EASYBUSCommands;
-using ErrorReport;
+using static EASYBUSFunctions.ErrorReport;
 
 namespace EASYBUSFunctions
 {
@@ -421,7 +420,7 @@ namespace EASYBUSFunctions
                     //Startzeir dokumentieren
                     Time = DateTime.UtcNow;
                     //jetzt die EB Daten übertragen
-                    Functions.TransmitString(_i16_Address, _EBTC_TransmitCode, ref Priority, ref StringToTransmit, ref StringLength);
+                    ErrorCode = Functions.TransmitString(_i16_Address, _EBTC_TransmitCode, ref Priority, ref StringToTransmit, ref StringLength);
                     if (ErrorCode >= 0)
                     {
                         //ende aufrufen

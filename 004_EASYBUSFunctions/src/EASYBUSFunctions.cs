@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;               // Zuordnung für Dll Import
 using System.ComponentModel;                        // Zuordnung für Backgrundworker
 using System.Xml.Serialization;
 using EASYBUSCommands;
-using ErrorReport;
+using static EASYBUSFunctions.ErrorReport;
 
 namespace EASYBUSFunctions
 {

@@ -36,7 +36,7 @@ namespace EASYBUSFunctions
                     //ErrorCode zu einem Fehlercode wandeln
                     for (UInt16 ui16_Index = 0; ui16_Index < _ErrorMessages.Length; ui16_Index++)
                     {
-                        _ErrorMessages[ui16_Index] = EasyBusFehlerMeldungen.GetEasybusFehlermeldung(value,(Sprache)ui16_Index); 
+                        _ErrorMessages[ui16_Index] = EasyBusFehlerMeldungen.GetEasybusFehlermeldung(value,(Sprache)(ui16_Index * 0x1000)); 
                     }
                 }
                 i16_ErrorCode = value;
@@ -86,7 +86,7 @@ namespace EASYBUSFunctions
         private static short VirtualChannel_ReleaseDeketeVirtualChannel(Int16 param_i16_Address, Int16 param_i16_ChannelNumber)
         {
             //Setze AktuelleFunktion auf Deketevirtualchannel
-            AktuelleFunktion = EB3000GerätespezifischeFunktionen.RemoveVirtualChannel;
+            AktuelleFunktion = EB3000GerätespezifischeFunktionen.EB3000VirtuellerKanalLöschenFreigeben;
             Priority = 0;
             Integer = 0x55AA;
             //Zusatzwort setzen (Beschreibung siehe Dokumentation)
@@ -103,7 +103,7 @@ namespace EASYBUSFunctions
         public static short VirtualChannel_DeleteVirtualChannel(Int16 param_i16_Address, Int16 param_i16_ChannelNumber)
         {
             //Setze AktuelleFunktion auf DeleteVirtualChannel
-            AktuelleFunktion = EB3000GerätespezifischeFunktionen.RemoveCompleteVirtualChannel;
+            AktuelleFunktion = EB3000GerätespezifischeFunktionen.EB3000VirtuellerKanalLöschen;
             //VirtualChannel Releasen
             VirtualChannel_ReleaseDeketeVirtualChannel(param_i16_Address,param_i16_ChannelNumber);
             Priority = 0;
@@ -466,12 +466,12 @@ namespace EASYBUSFunctions
                                     string str_Description;
                                     string str_FunctionName;
                                     i16_Errorcode = GetFunctionName(param_str_Filename.Replace(".csc", ".cie"), out str_FunctionName);
-                                    out_vch_Header.FunctionName.SetDescription(str_FunctionName, Sprache.uni_English);
+                                    out_vch_Header.FunctionName.SetDescription(str_FunctionName, Sprache.English);
 
                                     i16_Errorcode = GetFunctionDescription(param_str_Filename.Replace(".csc", ".cie"), out str_Description);
-                                    out_vch_Header.SetChannelDescription(str_Description, Sprache.uni_English);
+                                    out_vch_Header.SetChannelDescription(str_Description, Sprache.English);
 
-                                    out_vch_Header.vcp_Parameter[i].SetDescription(str_ParameterDescription, Sprache.uni_English);
+                                    out_vch_Header.vcp_Parameter[i].SetDescription(str_ParameterDescription, Sprache.English);
                                 }
                             }
                             if (File.Exists(param_str_Filename.Replace(".csc", ".cig")))
@@ -484,12 +484,12 @@ namespace EASYBUSFunctions
                                     string str_FunctionName; 
                                     //Beschreibung einlesen
                                     GetFunctionDescription(param_str_Filename.Replace(".csc", ".cig"), out str_Description);
-                                    out_vch_Header.SetChannelDescription(str_Description, Sprache.uni_German);
+                                    out_vch_Header.SetChannelDescription(str_Description, Sprache.German);
                                     //Einlesen des Funktionsnamen
                                     GetFunctionName(param_str_Filename.Replace(".csc", ".cig"), out str_FunctionName);
-                                    out_vch_Header.FunctionName.SetDescription(str_FunctionName, Sprache.uni_German);
+                                    out_vch_Header.FunctionName.SetDescription(str_FunctionName, Sprache.German);
 
-                                    out_vch_Header.vcp_Parameter[i].SetDescription(str_ParameterDescription, Sprache.uni_German);
+                                    out_vch_Header.vcp_Parameter[i].SetDescription(str_ParameterDescription, Sprache.German);
                                 }
                             }
                             if (File.Exists(param_str_Filename.Replace(".csc", ".cif")))
@@ -501,12 +501,12 @@ namespace EASYBUSFunctions
                                     string str_Description;
                                     string str_FunctionName; 
                                     i16_Errorcode = GetFunctionDescription(param_str_Filename.Replace(".csc", ".cif"), out str_Description);
-                                    out_vch_Header.SetChannelDescription(str_Description, Sprache.uni_French);
+                                    out_vch_Header.SetChannelDescription(str_Description, Sprache.French);
                                     
                                     i16_Errorcode = GetFunctionName(param_str_Filename.Replace(".csc", ".cif"), out str_FunctionName);
-                                    out_vch_Header.FunctionName.SetDescription(str_FunctionName, Sprache.uni_French);
+                                    out_vch_Header.FunctionName.SetDescription(str_FunctionName, Sprache.French);
 
-                                    out_vch_Header.vcp_Parameter[i].SetDescription(str_ParameterDescription, Sprache.uni_French);
+                                    out_vch_Header.vcp_Parameter[i].SetDescription(str_ParameterDescription, Sprache.French);
                                 }
                             }
                             if (File.Exists(param_str_Filename.Replace(".csc", ".cic")))
@@ -519,11 +519,11 @@ namespace EASYBUSFunctions
                                     string str_FunctionName;
 
                                     i16_Errorcode = GetFunctionDescription(param_str_Filename.Replace(".csc", ".cic"), out str_Description);
-                                    out_vch_Header.SetChannelDescription(str_Description, Sprache.uni_Czech);
+                                    out_vch_Header.SetChannelDescription(str_Description, Sprache.Czech);
 
                                     i16_Errorcode = GetFunctionName(param_str_Filename.Replace(".csc", ".cic"), out str_FunctionName);
-                                    out_vch_Header.FunctionName.SetDescription(str_FunctionName, Sprache.uni_Czech);
-                                    out_vch_Header.vcp_Parameter[i].SetDescription(str_ParameterDescription, Sprache.uni_Czech);
+                                    out_vch_Header.FunctionName.SetDescription(str_FunctionName, Sprache.Czech);
+                                    out_vch_Header.vcp_Parameter[i].SetDescription(str_ParameterDescription, Sprache.Czech);
                                 }
                             }
                             if (File.Exists(param_str_Filename.Replace(".csc", ".cis")))
@@ -535,11 +535,11 @@ namespace EASYBUSFunctions
                                     string str_Description;
                                     string str_FunctionName; 
                                     i16_Errorcode = GetFunctionDescription(param_str_Filename.Replace(".csc", ".cis"), out str_Description);
-                                    out_vch_Header.SetChannelDescription(str_Description, Sprache.uni_Spain);
+                                    out_vch_Header.SetChannelDescription(str_Description, Sprache.Spanish);
 
                                     i16_Errorcode = GetFunctionName(param_str_Filename.Replace(".csc", ".cis"), out str_FunctionName);
-                                    out_vch_Header.FunctionName.SetDescription(str_FunctionName, Sprache.uni_Spain);
-                                    out_vch_Header.vcp_Parameter[i].SetDescription(str_ParameterDescription, Sprache.uni_Spain);
+                                    out_vch_Header.FunctionName.SetDescription(str_FunctionName, Sprache.Spanish);
+                                    out_vch_Header.vcp_Parameter[i].SetDescription(str_ParameterDescription, Sprache.Spanish);
                                 }
                             }
 
@@ -679,19 +679,19 @@ namespace EASYBUSFunctions
                 string str_Extension;
                 switch (param_ecs_Language)
                 {
-                    case Sprache.uni_German:
+                    case Sprache.German:
                         //Dateieindung des gewünschten Speicherortes
                         str_Extension = ".cig";
                         break;
-                    case Sprache.uni_French:
+                    case Sprache.French:
                         //Dateieindung des gewünschten Speicherortes
                         str_Extension = ".cif";
                         break;
-                    case Sprache.uni_Spain:
+                    case Sprache.Spanish:
                         //Dateieindung des gewünschten Speicherortes
                         str_Extension = ".cis";
                         break;
-                    case Sprache.uni_Czech:
+                    case Sprache.Czech:
                         //Dateieindung des gewünschten Speicherortes
                         str_Extension = ".cic";
                         break;
@@ -929,19 +929,19 @@ namespace EASYBUSFunctions
             string str_Extension = "";
             switch (param_ecs_Language)
             {
-                case Sprache.uni_German:
+                case Sprache.German:
                     //Dateieindung des gewünschten Speicherortes
                     str_Extension = ".cig";
                     break;
-                case Sprache.uni_French:
+                case Sprache.French:
                     //Dateieindung des gewünschten Speicherortes
                     str_Extension = ".cif";
                     break;
-                case Sprache.uni_Spain:
+                case Sprache.Spanish:
                     //Dateieindung des gewünschten Speicherortes
                     str_Extension = ".cis";
                     break;
-                case Sprache.uni_Czech:
+                case Sprache.Czech:
                     //Dateieindung des gewünschten Speicherortes
                     str_Extension = ".cic";
                     break;
@@ -1011,16 +1011,16 @@ namespace EASYBUSFunctions
                 string str_Description = "";
                 switch (param_ecs_Language)
                 {
-                    case Sprache.uni_German:
+                    case Sprache.German:
                         str_Description = this.cfd_ChannelFunctionDescription.German;
                         break;
-                    case Sprache.uni_French:
+                    case Sprache.French:
                         str_Description = this.cfd_ChannelFunctionDescription.French;
                         break;
-                    case Sprache.uni_Spain:
+                    case Sprache.Spanish:
                         str_Description = this.cfd_ChannelFunctionDescription.Spain;
                         break;
-                    case Sprache.uni_Czech:
+                    case Sprache.Czech:
                         str_Description = this.cfd_ChannelFunctionDescription.Czech;
                         break;
                     default:
@@ -1034,16 +1034,16 @@ namespace EASYBUSFunctions
             {
                 switch (param_ecs_Language)
                 {
-                    case Sprache.uni_German:
+                    case Sprache.German:
                         this.cfd_ChannelFunctionDescription.German = param_str_Description;
                         break;
-                    case Sprache.uni_French:
+                    case Sprache.French:
                         this.cfd_ChannelFunctionDescription.French = param_str_Description;
                         break;
-                    case Sprache.uni_Spain:
+                    case Sprache.Spanish:
                         this.cfd_ChannelFunctionDescription.Spain = param_str_Description;
                         break;
-                    case Sprache.uni_Czech:
+                    case Sprache.Czech:
                         this.cfd_ChannelFunctionDescription.Czech = param_str_Description;
                         break;
                     default:
@@ -1176,16 +1176,16 @@ namespace EASYBUSFunctions
                     string out_Description = "";
                     switch (param_ecs_Language)
                     {
-                        case Sprache.uni_German:
+                        case Sprache.German:
                             out_Description = this.German;
                             break;
-                        case Sprache.uni_French:
+                        case Sprache.French:
                             out_Description = this.French;
                             break;
-                        case Sprache.uni_Spain:
+                        case Sprache.Spanish:
                             out_Description = this.Spain;
                             break;
-                        case Sprache.uni_Czech:
+                        case Sprache.Czech:
                             out_Description = this.Czech;
                             break;
                         default:
@@ -1199,16 +1199,16 @@ namespace EASYBUSFunctions
                 {
                     switch (param_ecs_Language)
                     {
-                        case Sprache.uni_German:
+                        case Sprache.German:
                             this.German = param_str_Description;
                             break;
-                        case Sprache.uni_French:
+                        case Sprache.French:
                             this.French = param_str_Description;
                             break;
-                        case Sprache.uni_Spain:
+                        case Sprache.Spanish:
                             this.Spain = param_str_Description;
                             break;
-                        case Sprache.uni_Czech:
+                        case Sprache.Czech:
                             this.Czech = param_str_Description;
                             break;
                         default:

@@ -21,7 +21,7 @@ namespace EASYBUSFunctions
                 {
                     for (UInt16 ui16_Sprache = 0; ui16_Sprache < _ErrorMessages.Length; ui16_Sprache++)
                     {
-                        _ErrorMessages[ui16_Sprache] = EasyBusFehlerMeldungen.GetEasybusFehlermeldung(value, (Sprache)ui16_Sprache);
+                        _ErrorMessages[ui16_Sprache] = EasyBusFehlerMeldungen.GetEasybusFehlermeldung(value, (Sprache)(ui16_Sprache * 0x1000));
                     }
                 }
                 i16_ErrorCode = value;

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 using EASYBUSCommands;
-using ErrorReport;
+using static EASYBUSFunctions.ErrorReport;
 using System.Reflection;
 
 namespace EASYBUSFunctions {
@@ -580,7 +580,7 @@ namespace EASYBUSFunctions {
                                 // Old handheld modules after changing produkt, there is no
                                 // signal anymore on com port
                                 // error -34 means no port found
-                                if (this.ErrorCode == (short)EASYBUSError.EASYBUSCommError.NoPortFound) {
+                                if (this.ErrorCode == (short)ProgrammErrors.KeineEchodatenEmpfangen) {
                                     // Close communications
                                     Functions.CloseCom(this._i16_ComPort);
                                     this.ErrorCode = Functions.OpenCom(this._i16_ComPort, this._i16_BaudRate, this._i16_PegelWandler);
@@ -806,7 +806,7 @@ namespace EASYBUSFunctions {
 
                         // Reset ErrorCode
                         if (b_ResetErrorCode) {
-                            this.ErrorCode = (short)EASYBUSError.EASYBUSCommError.AllesOK;
+                            this.ErrorCode = (short)ProgrammErrors.OK;
                         }
 
                         // Hand made transducers next Index is posible 10 higher
@@ -815,7 +815,7 @@ namespace EASYBUSFunctions {
                             if (this.ModuleCounter <= 91) {
                                 // some "old" devices terminate communication at a special index
                                 if (this.ErrorCode == -23) {
-                                    this.ErrorCode = (short)EASYBUSError.EASYBUSCommError.AllesOK;
+                                    this.ErrorCode = (short)ProgrammErrors.OK;
                                 }
                             }
                         } else {
@@ -840,7 +840,7 @@ namespace EASYBUSFunctions {
             if (this.ErrorCode < 0) {
                 // Search ended after modules had been found
                 if (b_ModuleFound && this.ErrorCode == -23) {
-                    this.ErrorCode = (short)EASYBUSError.EASYBUSCommError.AllesOK;
+                    this.ErrorCode = (short)ProgrammErrors.OK;
                 }
                 // Set result
                 e.Result = ErrorCode;

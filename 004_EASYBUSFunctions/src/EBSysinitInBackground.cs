@@ -1,5 +1,5 @@
 using System;
-using ErrorReport;
+using static EASYBUSFunctions.ErrorReport;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Threading;

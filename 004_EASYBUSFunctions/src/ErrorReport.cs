@@ -56,6 +56,13 @@ namespace EASYBUSFunctions
     public enum ProgrammErrors
     {
       OK = 0,
+      ERROR_NONE = OK,
+      NO_ERROR_OCCURRED = OK,
+      NO_ERROR = OK,
+      NoError = OK,
+      No_Error = OK,
+      e_NoError = OK,
+      KEIN_FEHLER = OK,
       #region EBUW232 Schnittstellen Fehlercodes
       #region IZAC Fehler
       AntwortKannNichtDekodiertWerten = -61,	// IZAC Modem unbekannte Antwort
@@ -309,7 +316,14 @@ namespace EASYBUSFunctions
     /// </summary>
     public static DialogResult ShowMessageBox(ProgrammErrors Error)
     {
-      return ShowMessageBox(Error, null);
+      return ShowMessageBox(Error, (string[])null);
+    }
+    /// <summary>
+    /// MessageBox with system Error message ( defined in xml Programm_Error section ), the string fills %/String1/%
+    /// </summary>
+    public static DialogResult ShowMessageBox(ProgrammErrors Error, string DynamicStringValue)
+    {
+      return ShowMessageBox(Error, new string[] { DynamicStringValue });
     }
     /// <summary>
     /// MessageBox with system Error message ( defined in xml Programm_Error section

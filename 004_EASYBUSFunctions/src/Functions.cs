@@ -386,7 +386,7 @@ namespace EASYBUSFunctions {
 			} else {
 				fixed (byte *p_TmpString = &Message[0])
 				{
-					Char Length = GetErrorMessageRet((Int16)(_error + (Int16)LanguageCode), p_TmpString);
+					Char Length = GetErrorMessageRet((Int16)(_error - (Int16)LanguageCode), p_TmpString);
 					UTF7Encoding Convert = new UTF7Encoding();
 					TmpString = Convert.GetString(Message, 0, Length);
 				}
@@ -400,7 +400,7 @@ namespace EASYBUSFunctions {
 			byte[] Message = new byte[1024];
 			fixed (byte *p_TmpString = &Message[0])
 			{
-				Char Length = GetErrorMessageRet((Int16)(_error + (Int16)LanguageCode), p_TmpString);
+				Char Length = GetErrorMessageRet((Int16)(_error - (Int16)LanguageCode), p_TmpString);
 				UTF7Encoding Convert = new UTF7Encoding();
 				TmpString = Convert.GetString(Message, 0, Length);
 			}
@@ -446,27 +446,27 @@ namespace EASYBUSFunctions {
 				switch (Integer) {
 					case 176:
 						if (Float < 31) {
-							out_BusMaster = new BusMaster(BusMasterType.Easybus_III_EBG);
+							out_BusMaster = new BusMaster(BusMasterType.EB2000);
 							out_BusMaster.ProductRevision = SystemOPrecale;
 						} else {
-							out_BusMaster = new BusMaster(BusMasterType.Easybus_III_USB_RS232_Converter);
+							out_BusMaster = new BusMaster(BusMasterType.EB2000MC);
 							out_BusMaster.ProductRevision = SystemOPrecale;
 						}
 
 						break;
 					case 52:
 						if (Ret == -38) {
-							out_BusMaster = new BusMaster(BusMasterType.EBG);
+							out_BusMaster = new BusMaster(BusMasterType.EBUW232);
 							out_BusMaster.ProductRevision = SystemOPrecale;
 						} else {
-							out_BusMaster = new BusMaster(BusMasterType.EB3022o);
+							out_BusMaster = new BusMaster(BusMasterType.EBUW232A);
 							out_BusMaster.ProductRevision = SystemOPrecale;
 						}
 
 						break;
 					default:
 						if (Ret == -38) {
-							out_BusMaster = new BusMaster(BusMasterType.Easybus_III_EBG);
+							out_BusMaster = new BusMaster(BusMasterType.EB2000);
 							out_BusMaster.ProductRevision = SystemOPrecale;
 						}
 
@@ -787,83 +787,83 @@ namespace EASYBUSFunctions {
 			string ret = "";
 			ValidDisplayValue = false;
 
-			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (UInt16)12)) {
+			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (Int16)12)) {
 				string TempString = "";
 
-				if (!(GetStatusMessage((UInt16)12, (Int16) SystemLanguage, out TempString) < 0))
+				if (!(GetStatusMessage((UInt16)(1 << 12), (Int16) SystemLanguage, out TempString) < 0))
 					ret += TempString + "\r\n";
 			}
 
-			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (UInt16)2)) {
+			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (Int16)2)) {
 				ValidDisplayValue = true;
 
 				string TempString = "";
 
-				if (!(GetStatusMessage((UInt16)2, (Int16) SystemLanguage, out TempString) < 0))
+				if (!(GetStatusMessage((UInt16)(1 << 2), (Int16) SystemLanguage, out TempString) < 0))
 					ret += TempString + "\r\n";
 			}
 
-			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (UInt16)3)) {
+			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (Int16)3)) {
 				ValidDisplayValue = true;
 
 				string TempString = "";
 
-				if (!(GetStatusMessage((UInt16)3, (Int16) SystemLanguage, out TempString) < 0))
+				if (!(GetStatusMessage((UInt16)(1 << 3), (Int16) SystemLanguage, out TempString) < 0))
 					ret += TempString + "\r\n";
 			}
 
-			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (UInt16)14)) {
+			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (Int16)14)) {
 				ValidDisplayValue = true;
 
 				string TempString = "";
 
-				if (!(GetStatusMessage((UInt16)14, (Int16) SystemLanguage, out TempString) < 0))
+				if (!(GetStatusMessage((UInt16)(1 << 14), (Int16) SystemLanguage, out TempString) < 0))
 					ret += TempString + "\r\n";
 			}
 
-			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (UInt16)0)) {
+			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (Int16)0)) {
 				ValidDisplayValue = true;
 
 				string TempString = "";
 
-				if (!(GetStatusMessage((UInt16)0, (Int16) SystemLanguage, out TempString) < 0))
+				if (!(GetStatusMessage((UInt16)(1 << 0), (Int16) SystemLanguage, out TempString) < 0))
 					ret += TempString + "\r\n";
 			}
 
-			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (UInt16)1)) {
+			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (Int16)1)) {
 				ValidDisplayValue = true;
 
 				string TempString = "";
 
-				if (!(GetStatusMessage((UInt16)1, (Int16) SystemLanguage, out TempString) < 0))
+				if (!(GetStatusMessage((UInt16)(1 << 1), (Int16) SystemLanguage, out TempString) < 0))
 					ret += TempString + "\r\n";
 			}
 
-			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (UInt16)7)) {
+			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (Int16)7)) {
 				string TempString = "";
 
-				if (!(GetStatusMessage((UInt16)7, (Int16) SystemLanguage, out TempString) < 0))
+				if (!(GetStatusMessage((UInt16)(1 << 7), (Int16) SystemLanguage, out TempString) < 0))
 					ret += TempString + "\r\n";
 			}
 
-			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (UInt16)8)) {
+			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (Int16)8)) {
 				string TempString = "";
 
-				if (!(GetStatusMessage((UInt16)8, (Int16) SystemLanguage, out TempString) < 0))
+				if (!(GetStatusMessage((UInt16)(1 << 8), (Int16) SystemLanguage, out TempString) < 0))
 					ret += TempString + "\r\n";
 			}
 
-			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (UInt16)9)) {
+			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (Int16)9)) {
 				string TempString = "";
 
-				if (!(GetStatusMessage((UInt16)9, (Int16) SystemLanguage, out TempString) < 0))
+				if (!(GetStatusMessage((UInt16)(1 << 9), (Int16) SystemLanguage, out TempString) < 0))
 					ret += TempString + "\r\n";
 			}
 
-			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (UInt16)11)) {
+			if (NeedfulThings.Conversions.IsBitSet(SystemStatus, (Int16)11)) {
 				string TempString = "";
 
-				if (!(GetStatusMessage((UInt16)11, (Int16) SystemLanguage, out TempString) < 0))
+				if (!(GetStatusMessage((UInt16)(1 << 11), (Int16) SystemLanguage, out TempString) < 0))
 					ret += TempString + "\r\n";
 			}
 
@@ -1778,7 +1778,7 @@ namespace EASYBUSFunctions {
 		}
 		
 		public static Int16 StartLogger(Int16 param_i16_Address) {
-			return StartLogger(param_i16_Address, LoggerStartCase.SendEnvelope, 0);
+			return StartLogger(param_i16_Address, LoggerStartCase.Direct, 0);
 		}
 		
 		public static Int16 StartLogger(Int16 param_i16_Address, LoggerStartCase param_lsc_StartCaseMatch) {
@@ -1810,7 +1810,7 @@ namespace EASYBUSFunctions {
 			if (Ret <= 0)
 				return (EASYBUSCommands.LoggerState)(Int16)Integer;
 			
-			return EASYBUSCommands.LoggerState.IsRunning;
+			return EASYBUSCommands.LoggerState.Active;
 		}
 		
 		public static Int16 SearchIDAndAssignAddress(ref Int16 ref_i16_Address, out Int32 out_i32_IDNumber) {
@@ -1878,7 +1878,7 @@ namespace EASYBUSFunctions {
 					EASYBUSCommands.BusMaster busMaster;
 					ErrorCode = EASYBUSFunctions.Functions.SearchEasyBusMaster(out busMaster);
 					
-					if ((busMaster != null)  && (busMaster.ConverterType == Pegelwandler.EBG)) {						
+					if ((busMaster != null)  && (busMaster.ConverterType == Pegelwandler.EB2000)) {						
 						Integer = -1;
 						Float = 0;
 						//Check if EB2000 or EB3000 found

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using ErrorReport;
+using static EASYBUSFunctions.ErrorReport;
 using System.IO;
 namespace EASYBUSFunctions
 {

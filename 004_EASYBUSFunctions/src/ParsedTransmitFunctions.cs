@@ -138,12 +138,12 @@ namespace EASYBUSFunctions
                         Error = Commando.Get(EBTransmitFunktion.transmitKommandiIndirekt, Parameter, 0);
                         if (Error >= 0)
                         {
-                            out_dbl_Offset = Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue) / Math.Pow(10, 1);
+                            out_dbl_Offset = NeedfulThings.Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue) / Math.Pow(10, 1);
                         }
                         out_Ergebnis = Commando.Result.ResultOfReading;
                         break;
                     default:
-                        Error = Commando.Get(EBTransmitFunktion.transmitKommandaMinAlarm, 0, 0);
+                        Error = Commando.Get(EBTransmitFunktion.EBReadOffset, 0, 0);
                         if (Error >= 0)
                         {
                             out_dbl_Offset = Commando.Result.ResultOfReading.FloatValue;
@@ -168,20 +168,20 @@ namespace EASYBUSFunctions
                             ref_dbl_Offset = ref_dbl_Offset * 10;
                         }
                         int Parameter = 0 * 10 + (int)EBParameterModul.ParameterModulOffset;
-                        int val = Conversions.ConvertFromInt16((Int16)ref_dbl_Offset);
+                        int val = NeedfulThings.Conversions.ConvertFromInt16((Int16)ref_dbl_Offset);
                         double ToUse = Parameter + 0x100;
 
                         Error = Commando.Set(EBTransmitFunktion.transmitKommandiIndirekt, ref ToUse, ref val);
                         if (Error >= 0)
                         {
-                            ref_dbl_Offset = Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue) / Math.Pow(10, 1);
+                            ref_dbl_Offset = NeedfulThings.Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue) / Math.Pow(10, 1);
                         }
                         out_Ergebnis = Commando.Result.ResultOfReading;
                         break;
                     default:
                         double Adress = ref_dbl_Offset;
                         int Value = 0;
-                        Error = Commando.Set(EBTransmitFunktion.transmitKommandaMinAlarm, ref Adress, ref Value);
+                        Error = Commando.Set(EBTransmitFunktion.transmitKommandaSetOffset, ref Adress, ref Value);
                         if (Error >= 0)
                         {
                             ref_dbl_Offset = Commando.Result.ResultOfReading.FloatValue;
@@ -262,7 +262,7 @@ namespace EASYBUSFunctions
                         Error = Commando.Get(EBTransmitFunktion.transmitKommandiIndirekt, Parameter, 0);
                         if (Error >= 0)
                         {
-                            int wert = Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue);
+                            int wert = NeedfulThings.Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue);
                             short DecPointPos = 0;
                             cl_sub_Result Ergebnis = new cl_sub_Result();
                             short Fehler = DecimalPointPosition.Get(out DecPointPos, out Ergebnis);
@@ -306,13 +306,13 @@ namespace EASYBUSFunctions
                                 break;
                         }
 
-                        int val = Conversions.ConvertFromInt16((Int16)ref_dbl_MinAlarmGrenze);
+                        int val = NeedfulThings.Conversions.ConvertFromInt16((Int16)ref_dbl_MinAlarmGrenze);
                         double ToUse = Parameter + 0x100;
 
                         Error = Commando.Set(EBTransmitFunktion.transmitKommandiIndirekt, ref ToUse, ref val);
                         if (Error >= 0)
                         {
-                            val = Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue);
+                            val = NeedfulThings.Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue);
                             short DecPointPos = 0;
                             cl_sub_Result Ergebnis = new cl_sub_Result();
                             short Fehler = DecimalPointPosition.Get(out DecPointPos, out Ergebnis);
@@ -382,7 +382,7 @@ namespace EASYBUSFunctions
                         Error = Commando.Get(EBTransmitFunktion.transmitKommandiIndirekt, Parameter, 0);
                         if (Error >= 0)
                         {
-                            int wert = Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue);
+                            int wert = NeedfulThings.Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue);
                             short DecPointPos = 0;
                             cl_sub_Result Ergebnis = new cl_sub_Result();
                             short Fehler = DecimalPointPosition.Get(out DecPointPos, out Ergebnis);
@@ -426,13 +426,13 @@ namespace EASYBUSFunctions
                                 break;
                         }
 
-                        int val = Conversions.ConvertFromInt16((Int16)ref_dbl_MaxAlarmGrenze);
+                        int val = NeedfulThings.Conversions.ConvertFromInt16((Int16)ref_dbl_MaxAlarmGrenze);
                         double ToUse = Parameter + 0x100;
 
                         Error = Commando.Set(EBTransmitFunktion.transmitKommandiIndirekt, ref ToUse, ref val);
                         if (Error >= 0)
                         {
-                            val = Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue);
+                            val = NeedfulThings.Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue);
                             short DecPointPos = 0;
                             cl_sub_Result Ergebnis = new cl_sub_Result();
                             short Fehler = DecimalPointPosition.Get(out DecPointPos, out Ergebnis);
@@ -502,7 +502,7 @@ namespace EASYBUSFunctions
                         Error = Commando.Get(EBTransmitFunktion.transmitKommandiIndirekt, Parameter, 0);
                         if (Error >= 0)
                         {
-                            int wert = Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue);
+                            int wert = NeedfulThings.Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue);
                             short DecPointPos = 0;
                             cl_sub_Result Ergebnis = new cl_sub_Result();
                             short Fehler = DecimalPointPosition.Get(out DecPointPos, out Ergebnis);
@@ -539,13 +539,13 @@ namespace EASYBUSFunctions
 
                         int Parameter = (int)EBParameterModul.ParameterModulMinAnzeigeWert;
 
-                        int val = Conversions.ConvertFromInt16((Int16)ref_dbl_MinAnzeigeBereichsGrenze);
+                        int val = NeedfulThings.Conversions.ConvertFromInt16((Int16)ref_dbl_MinAnzeigeBereichsGrenze);
                         double ToUse = Parameter + 0x100;
 
                         Error = Commando.Set(EBTransmitFunktion.transmitKommandiIndirekt, ref ToUse, ref val);
                         if (Error >= 0)
                         {
-                            val = Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue);
+                            val = NeedfulThings.Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue);
                             short DecPointPos = 0;
                             cl_sub_Result Ergebnis = new cl_sub_Result();
                             short Fehler = DecimalPointPosition.Get(out DecPointPos, out Ergebnis);
@@ -609,7 +609,7 @@ namespace EASYBUSFunctions
                         Error = Commando.Get(EBTransmitFunktion.transmitKommandiIndirekt, Parameter, 0);
                         if (Error >= 0)
                         {
-                            int wert = Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue);
+                            int wert = NeedfulThings.Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue);
                             short DecPointPos = 0;
                             cl_sub_Result Ergebnis = new cl_sub_Result();
                             short Fehler = DecimalPointPosition.Get(out DecPointPos, out Ergebnis);
@@ -645,13 +645,13 @@ namespace EASYBUSFunctions
 
                         int Parameter = (int)EBParameterModul.ParameterModulMaxAnzeigeWert;
 
-                        int val = Conversions.ConvertFromInt16((Int16)ref_dbl_MaxAnzeigeBereichsGrenze);
+                        int val = NeedfulThings.Conversions.ConvertFromInt16((Int16)ref_dbl_MaxAnzeigeBereichsGrenze);
                         double ToUse = Parameter + 0x100;
 
                         Error = Commando.Set(EBTransmitFunktion.transmitKommandiIndirekt, ref ToUse, ref val);
                         if (Error >= 0)
                         {
-                            val = Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue);
+                            val = NeedfulThings.Conversions.ConvertFromUInt16((UInt16)Commando.Result.ResultOfReading.IntegerValue);
                             short DecPointPos = 0;
                             cl_sub_Result Ergebnis = new cl_sub_Result();
                             short Fehler = DecimalPointPosition.Get(out DecPointPos, out Ergebnis);
