@@ -59,7 +59,7 @@ namespace ManagedEASYBus
                 InitialisiereSerielleSchnittstelle(ini16ComPortNummer);
 
                 privFehlerMeldung = PortOeffnen(inui32BaudRate);
-                if (privFehlerMeldung == EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen.KeinFehler)
+                if (privFehlerMeldung == EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen.OK)
                 {
                     privbPortIstOffen = true;
                 }
@@ -78,7 +78,7 @@ namespace ManagedEASYBus
             privFehlerMeldung = EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen.NichtInitialisiert;
             privFehlerMeldung = PortSchliessen();
 
-            if (privFehlerMeldung == EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen.KeinFehler)
+            if (privFehlerMeldung == EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen.OK)
             {
                 privbPortIstOffen = false;
             }
@@ -107,7 +107,7 @@ namespace ManagedEASYBus
                 privGesendetesDatenPaket.EASYBusDatenPaket(inbyAdresse, inEASYBusBefehl, indblFloatWert,
                     ini32IntegerWert, PegelWandler);
                 privFehlerMeldung = SendeDatenPaketUeberSchnittstelle(ref privGesendetesDatenPaket);
-                if (privFehlerMeldung == EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen.KeinFehler)
+                if (privFehlerMeldung == EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen.OK)
                 {
                     privEmpfangenesDatenPaket = HoleDatenPaketVonSchnittstelle(ref privGesendetesDatenPaket);
                     privFehlerMeldung = privEmpfangenesDatenPaket.FehlerCode();

@@ -368,6 +368,8 @@ namespace ManagedEASYBus
             if (iPostitionDp == 2)
             {
                 dblZahl /= 100.0;
+                outdblFliesspunkt = dblZahl;
+                outi16Dezimalpunkt = (Int16)(iPostitionDp);
             }
             else
             {
@@ -1813,7 +1815,7 @@ namespace ManagedEASYBus
                         }
 
                     case EASYBusSerienNummern.eHersteller.SELRENOHandMessGeraete:
-                    case EASYBusSerienNummern.eHersteller.KoboldHandMessGeraete:
+                    case EASYBusSerienNummern.eHersteller.BelsaviaHandMessGeraete:
                     case EASYBusSerienNummern.eHersteller.OEMHandMessgeraet:
                     case EASYBusSerienNummern.eHersteller.DORTARENHandMessgeraeteOhneSchnittstelleMitPruefProtokoll:
                         {
@@ -1934,8 +1936,8 @@ namespace ManagedEASYBus
                             ostrHersteller = Properties.Resources.HerstellerSelreno;
                             break;
                         }
-                    case EASYBusSerienNummern.eHersteller.KoboldHandMessGeraete:
-                    case EASYBusSerienNummern.eHersteller.Kobus://Rückwärts-Kompatibel
+                    case EASYBusSerienNummern.eHersteller.BelsaviaHandMessGeraete:
+                    case EASYBusSerienNummern.eHersteller.Tormetor://Rückwärts-Kompatibel
                         {
                             bGefunden = true;
                             ostrHersteller = Properties.Resources.HerstellerKobold;

@@ -3,11 +3,9 @@ using System.Threading;
 using ManagedEASYBus.EASYBusFehlerMeldungen;
 using ManagedEASYBus.EASYBusBefehle;
 using ManagedEASYBus.EASYBusPegelWandler;
-using ManagedEASYBus.EASYBusMesswerte;
 using ManagedEASYBus.EASYBusEigenschaften;
 using ManagedEASYBus.EASYBusStatusFlags;
 using ManagedEASYBus.EASYBusSerienNummern;
-using ManagedEASYBus.EASYBusProduktKennungen;
 
 namespace ManagedEASYBus.EASYBusEigenschaften
 {

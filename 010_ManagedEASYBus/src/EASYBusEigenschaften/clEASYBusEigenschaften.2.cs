@@ -244,7 +244,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             ProgrammKennung.WertLesen(out enuFehlerMeldung, out i32Version);
 
-            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
             {
                 outi16GeräteTypenKennung = (Int16)(i32Version & 0xFF);
                 outdblVersion = outi16GeräteTypenKennung / 10;
@@ -308,7 +308,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             Bezeichner01.WertLesen(out enuFehlerMeldung, out iWert);
 
-            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
             {
                 outstrBezeichner01 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xF)), (char)(iWert >> 8 & 0xF));
             }
@@ -340,7 +340,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             Bezeichner23.WertLesen(out enuFehlerMeldung, out iWert);
 
-            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
             {
                 outstrBezeichner23 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xF)), (char)(iWert >> 8 & 0xF));
             }
@@ -374,7 +374,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             Bezeichner45.WertLesen(out enuFehlerMeldung, out iWert);
 
-            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
             {
                 outstrBezeichner45 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xF)), (char)(iWert >> 8 & 0xF));
             }
@@ -408,7 +408,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             Bezeichner67.WertLesen(out enuFehlerMeldung, out iWert);
 
-            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
             {
                 outstrBezeichner67 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xF)), (char)(iWert >> 8 & 0xF));
             }
@@ -442,7 +442,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             Bezeichner89.WertLesen(out enuFehlerMeldung, out iWert);
 
-            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
             {
                 outstrBezeichner89 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xF)), (char)(iWert >> 8 & 0xF));
             }
@@ -476,7 +476,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             BezeichnerAB.WertLesen(out enuFehlerMeldung, out iWert);
 
-            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
             {
                 outstrBezeichnerAB = string.Format("{0}{1}", char.ToString((char)(iWert & 0xF)), (char)(iWert >> 8 & 0xF));
             }
@@ -510,7 +510,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             BezeichnerCD.WertLesen(out enuFehlerMeldung, out iWert);
 
-            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
             {
                 outstrBezeichnerCD = string.Format("{0}{1}", char.ToString((char)(iWert & 0xF)), (char)(iWert >> 8 & 0xF));
             }
@@ -544,7 +544,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             BezeichnerEF.WertLesen(out enuFehlerMeldung, out iWert);
 
-            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
             {
                 outstrBezeichnerEF = string.Format("{0}{1}", char.ToString((char)(iWert & 0xF)), (char)(iWert >> 8 & 0xF));
             }
@@ -565,7 +565,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             outstrBezeichner = "";
 
-            if (Bezeichner01Lesen(out strBezeichner) == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+            if (Bezeichner01Lesen(out strBezeichner) == eEASYBusFehlerMeldungen.OK)
             {
                 outstrBezeichner += strBezeichner;
             }
@@ -576,7 +576,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                 outstrBezeichner += "  ";
             }
 
-            if (Bezeichner23Lesen(out strBezeichner) == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+            if (Bezeichner23Lesen(out strBezeichner) == eEASYBusFehlerMeldungen.OK)
             {
                 outstrBezeichner += strBezeichner;
             }
@@ -587,7 +587,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                 outstrBezeichner += "  ";
             }
 
-            if (Bezeichner45Lesen(out strBezeichner) == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+            if (Bezeichner45Lesen(out strBezeichner) == eEASYBusFehlerMeldungen.OK)
             {
                 outstrBezeichner += strBezeichner;
             }
@@ -598,7 +598,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                 outstrBezeichner += "  ";
             }
 
-            if (Bezeichner67Lesen(out strBezeichner) == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+            if (Bezeichner67Lesen(out strBezeichner) == eEASYBusFehlerMeldungen.OK)
             {
                 outstrBezeichner += strBezeichner;
             }
@@ -609,7 +609,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                 outstrBezeichner += "  ";
             }
 
-            if (Bezeichner89Lesen(out strBezeichner) == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+            if (Bezeichner89Lesen(out strBezeichner) == eEASYBusFehlerMeldungen.OK)
             {
                 outstrBezeichner += strBezeichner;
             }
@@ -620,7 +620,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                 outstrBezeichner += "  ";
             }
 
-            if (BezeichnerABLesen(out strBezeichner) == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+            if (BezeichnerABLesen(out strBezeichner) == eEASYBusFehlerMeldungen.OK)
             {
                 outstrBezeichner += strBezeichner;
             }
@@ -631,7 +631,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                 outstrBezeichner += "  ";
             }
 
-            if (BezeichnerCDLesen(out strBezeichner) == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+            if (BezeichnerCDLesen(out strBezeichner) == eEASYBusFehlerMeldungen.OK)
             {
                 outstrBezeichner += strBezeichner;
             }
@@ -642,7 +642,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                 outstrBezeichner += "  ";
             }
 
-            if (BezeichnerEFLesen(out strBezeichner) == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+            if (BezeichnerEFLesen(out strBezeichner) == eEASYBusFehlerMeldungen.OK)
             {
                 outstrBezeichner += strBezeichner;
             }
@@ -1129,7 +1129,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                 JSON += string.Format("\"LetzterSchreibZugriff\": \"{0:yyyy-MM-dd HH:mm:ss}\",\r\n", privdtLetzterSchreibZugriff);
 
                 enuFehlerMeldung = SystemStatusLesen(out i32Wert);
-                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
                 {
                     JSON += string.Format("\"SystemZustand\": {0},\r\n", i32Wert);
                 }
@@ -1139,7 +1139,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                 }
 
                 enuFehlerMeldung = ProgrammKennungLesen(out i32Wert);
-                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
                 {
                     JSON += string.Format("\"Version\": {0},\r\n", i32Wert);
                 }
@@ -1149,7 +1149,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                 }
 
                 enuFehlerMeldung = SerienNummerLesen(out i32Wert);
-                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
                 {
                     JSON += string.Format("\"SerienNummer\": \"{0}\",\r\n", ManagedEASYBus.EASYBusSerienNummern.clEASYBusSerienNummern.ToEASYBusSerialNumber(i32Wert));
                 }
@@ -1160,7 +1160,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
                 JSON += "\"Bezeichner\": { \"Value\": ";
                 enuFehlerMeldung = BezeichnerLesen(out outstrBezeichner);
-                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
                 {
                     JSON += string.Format("\"{0}\", \"ErrorCode\": 0", outstrBezeichner);
                 }
@@ -1173,7 +1173,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                 JSON += "\"AnzeigeBereich\":\r\n{\r\n";
                 enuFehlerMeldung = AnzeigeEinheitLesen(out outEASYBusEinheit);
                 JSON += "\t\"Einheit\": { \"Value\": ";
-                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
                 {
                     JSON += string.Format("\"{0}\", \"ErrorCode\": 0", (int)outEASYBusEinheit);
                 }
@@ -1185,7 +1185,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
                 enuFehlerMeldung = AnzeigeMessArtLesen(out outEASYBusMessArt);
                 JSON += "\t\"MessArt\": { \"Value\": ";
-                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
                 {
                     JSON += string.Format("\"{0}\", \"ErrorCode\": 0", (int)outEASYBusMessArt);
                 }
@@ -1198,7 +1198,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
                 enuFehlerMeldung = AnzeigeWertMinLesen(out dblMyValue);
                 JSON += "\t\"Min\": { \"Value\": ";
-                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
                 {
                     JSON += string.Format(System.Globalization.CultureInfo.InvariantCulture, "\"{0}\", \"ErrorCode\": 0", dblMyValue);
                 }
@@ -1210,7 +1210,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
                 enuFehlerMeldung = AnzeigeWertMaxLesen(out dblMyValue);
                 JSON += "\t\"Max\": { \"Value\": ";
-                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
                 {
                     JSON += string.Format(System.Globalization.CultureInfo.InvariantCulture, "\"{0}\", \"ErrorCode\": 0", dblMyValue);
                 }
@@ -1223,7 +1223,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
                 enuFehlerMeldung = OffsetLesen(out dblMyValue);
                 JSON += "\"Offset\": { \"Value\": ";
-                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
                 {
                     JSON += string.Format(System.Globalization.CultureInfo.InvariantCulture, "\"{0}\", \"ErrorCode\": 0", dblMyValue);
                 }
@@ -1235,7 +1235,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
                 enuFehlerMeldung = ScaleLesen(out dblMyValue);
                 JSON += "\"Scale\": { \"Value\": ";
-                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
                 {
                     JSON += string.Format(System.Globalization.CultureInfo.InvariantCulture, "\"{0}\", \"ErrorCode\": 0", dblMyValue);
                 }
@@ -1248,7 +1248,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                 JSON += "\"MessBereich\":\r\n{\r\n";
                 enuFehlerMeldung = MessbereichEinheitLesen(out outEASYBusEinheit);
                 JSON += "\t\"Einheit\": { \"Value\": ";
-                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
                 {
                     JSON += string.Format(System.Globalization.CultureInfo.InvariantCulture, "\"{0}\", \"ErrorCode\": 0", (int)outEASYBusEinheit);
                 }
@@ -1260,7 +1260,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
                 enuFehlerMeldung = MessbereichMessArtLesen(out outEASYBusMessArt);
                 JSON += "\t\"Messart\": { \"Value\": ";
-                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
                 {
                     JSON += string.Format(System.Globalization.CultureInfo.InvariantCulture, "\"{0}\", \"ErrorCode\": 0", (int)outEASYBusMessArt);
                 }
@@ -1273,7 +1273,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
                 enuFehlerMeldung = MessbereichMinLesen(out dblMyValue);
                 JSON += "\t\"Min\": { \"Value\": ";
-                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
                 {
                     JSON += string.Format(System.Globalization.CultureInfo.InvariantCulture, "\"{0}\", \"ErrorCode\": 0", dblMyValue);
                 }
@@ -1285,7 +1285,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
                 enuFehlerMeldung = MessbereichMaxLesen(out dblMyValue);
                 JSON += "\t\"Max\": { \"Value\": ";
-                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.KeinFehlerAufgetreten)
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
                 {
                     JSON += string.Format(System.Globalization.CultureInfo.InvariantCulture, "\"{0}\", \"ErrorCode\": 0", dblMyValue);
                 }

@@ -32,7 +32,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften {
       /// status is; only the stored status tells a reader whether they are usable.
       /// </summary>
       public void WertSetzen(eEASYBusFehlerMeldungen inEASYBusFehlerMeldung, double indblFloatWert, Int32 ini32IntegerWert) {
-         if (inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.IO_Ok || inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.GesendeterWertUngleichEmpfangenerWertCRCIstOK) {
+         if (inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.OK || inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.GesendeterWertUngleichEmpfangenerWertCRCIstOK) {
             this.privi32IntegerWert = ini32IntegerWert;
             this.privdblFloatWert = indblFloatWert;
          }
@@ -69,7 +69,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften {
       /// any other status replaces the value with -1.
       /// </summary>
       public void WertSetzen(eEASYBusFehlerMeldungen inEASYBusFehlerMeldung, Int32 ini32IntegerWert) {
-         if (inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.IO_Ok || inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.GesendeterWertUngleichEmpfangenerWertCRCIstOK) {
+         if (inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.OK || inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.GesendeterWertUngleichEmpfangenerWertCRCIstOK) {
             this.privi32IntegerWert = ini32IntegerWert;
          }
          else if (inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.RueckgabewertIstFehlercode) {
@@ -153,7 +153,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften {
          Double dblTmpFloatWert = 0.0;
 
          base.WertLesen(out eTmpFehler, out dblTmpFloatWert, out i32TmpIntegerWert);
-         if (eTmpFehler == eEASYBusFehlerMeldungen.IO_Ok) outstrAnzeigeWertMin = EASYBusHilfsFunktionen.FloatAlsTextGenerieren(dblTmpFloatWert, i32TmpIntegerWert);
+         if (eTmpFehler == eEASYBusFehlerMeldungen.OK) outstrAnzeigeWertMin = EASYBusHilfsFunktionen.FloatAlsTextGenerieren(dblTmpFloatWert, i32TmpIntegerWert);
 
          return eTmpFehler;
       }
@@ -175,7 +175,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften {
          Int32 i32TmpIntegerWert = 0;
 
          base.WertLesen(out eTmpFehler, out i32TmpIntegerWert);
-         if (eTmpFehler == eEASYBusFehlerMeldungen.IO_Ok && Enum.IsDefined(typeof(eEASYBusEinheiten), i32TmpIntegerWert)) outEASYBusEinheit = (eEASYBusEinheiten)i32TmpIntegerWert;
+         if (eTmpFehler == eEASYBusFehlerMeldungen.OK && Enum.IsDefined(typeof(eEASYBusEinheiten), i32TmpIntegerWert)) outEASYBusEinheit = (eEASYBusEinheiten)i32TmpIntegerWert;
 
          return eTmpFehler;
       }
@@ -188,7 +188,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften {
          string strTmpTextErgebnis = "";
          eEASYBusEinheiten eTmpEinheit = eEASYBusEinheiten.Unbekannt;
          eEASYBusFehlerMeldungen eTmpFehler = this.Einheit(out eTmpEinheit);
-         if (eTmpFehler == eEASYBusFehlerMeldungen.IO_Ok) {
+         if (eTmpFehler == eEASYBusFehlerMeldungen.OK) {
             strTmpTextErgebnis = ManagedEASYBus.EASYBusEinheiten.SprachAusgabe.Texte(eTmpEinheit);
          }
          else {
@@ -213,7 +213,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften {
          Int32 i32TmpIntegerWert = 0;
 
          base.WertLesen(out eTmpFehler, out i32TmpIntegerWert);
-         if (eTmpFehler == eEASYBusFehlerMeldungen.IO_Ok && Enum.IsDefined(typeof(eEASYBusMessArten), i32TmpIntegerWert)) outEASYBusMessart = (eEASYBusMessArten)i32TmpIntegerWert;
+         if (eTmpFehler == eEASYBusFehlerMeldungen.OK && Enum.IsDefined(typeof(eEASYBusMessArten), i32TmpIntegerWert)) outEASYBusMessart = (eEASYBusMessArten)i32TmpIntegerWert;
 
          return eTmpFehler;
       }
@@ -237,7 +237,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften {
       /// read never leaves an earlier value behind.
       /// </summary>
       public void WertSetzen(eEASYBusFehlerMeldungen inEASYBusFehlerMeldung, double indblFloatWert) {
-         if (inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.IO_Ok || inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.GesendeterWertUngleichEmpfangenerWertCRCIstOK) {
+         if (inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.OK || inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.GesendeterWertUngleichEmpfangenerWertCRCIstOK) {
             this.privdblFloatWert = indblFloatWert;
          }
          else {
@@ -293,8 +293,8 @@ namespace ManagedEASYBus.EASYBusEigenschaften {
 
          // Only a code other than IO_Ok is copied, so a successful packet keeps the new packet's
          // own starting code.
-         if (inEingehendesDatenPaket.FehlerCode() != eEASYBusFehlerMeldungen.IO_Ok) this.privEingehendesDatenPaket.FehlerCode(inEingehendesDatenPaket.FehlerCode());
-         if (inAusgehendesDatenPaket.FehlerCode() != eEASYBusFehlerMeldungen.IO_Ok) this.privAusgehendesDatenPaket.FehlerCode(inAusgehendesDatenPaket.FehlerCode());
+         if (inEingehendesDatenPaket.FehlerCode() != eEASYBusFehlerMeldungen.OK) this.privEingehendesDatenPaket.FehlerCode(inEingehendesDatenPaket.FehlerCode());
+         if (inAusgehendesDatenPaket.FehlerCode() != eEASYBusFehlerMeldungen.OK) this.privAusgehendesDatenPaket.FehlerCode(inAusgehendesDatenPaket.FehlerCode());
       }
 
       #region Member

@@ -1,0 +1,49 @@
+using System.Globalization;
+using Xunit;
+using ManagedEASYBus;
+using ManagedEASYBus.EASYBusEinheiten;
+using ManagedEASYBus.EASYBusFehlerMeldungen;
+using ManagedEASYBus.EASYBusMessArten;
+using ManagedEASYBus.EASYBusStatusFlags;
+using Resources = ManagedEASYBus.Properties.Resources;
+using FehlerTexte = ManagedEASYBus.EASYBusFehlerMeldungen.SprachAusgabe;
+using StatusTexte = ManagedEASYBus.EASYBusStatusFlags.SprachAusgabe;
+using EinheitenTexte = ManagedEASYBus.EASYBusEinheiten.SprachAusgabe;
+using MessartTexte = ManagedEASYBus.EASYBusMessArten.SprachAusgabe;
+
+public class ManagedEASYBusTests
+{
+    [Fact]
+    public void SprachAusgabe_GibtFehlerStatusEinheitUndMessartInDerGewaehltenSprache()
+    {
+        try
+        {
+            // the language is chosen as 017 does it, through Resources.Culture
+            Resources.Culture = CultureInfo.GetCultureInfo("de-DE");
+            Assert.Equal("Sensormodul antwortet nicht", FehlerTexte.Texte(-23L));
+            Assert.Equal("Unbekannter Fehlercode", FehlerTexte.Texte(-99L));
+            Assert.Equal("Batterie leer", FehlerTexte.Texte(eEASYBusFehlerMeldungen.RueckgabewertIstFehlercode, 100000012));
+            Assert.Equal("Max-Alarm", StatusTexte.Texte(eStatusFlags.MaxAlarm));
+            Assert.Equal("% rF", EinheitenTexte.Texte(0x0AL));
+            Assert.Equal("Temperatur", MessartTexte.Texte(1L));
+
+            // English comes from the "en" satellite assembly
+            Resources.Culture = CultureInfo.GetCultureInfo("en-US");
+            Assert.Equal("Sensor module does not respond", FehlerTexte.Texte(-23L));
+            Assert.Equal("Max alarm", StatusTexte.Texte(eStatusFlags.MaxAlarm));
+            Assert.Equal("% RH", EinheitenTexte.Texte(0x0AL));
+            Assert.Equal("°C", EinheitenTexte.Texte(eEASYBusEinheiten.Celsius));
+            Assert.Equal("Temperature", MessartTexte.Texte(eEASYBusMessArten.Temperatur));
+        }
+        finally { Resources.Culture = null; }
+    }
+
+    [Fact]
+    public void FloatDekodieren32_SchreibtDenWertAuchMitZweiNachkommastellen()
+    {
+        // exponent field 0x98 >> 3 = 19 gives decimal position 2; value bits 0x20004D2 - 0x2000000 = 1234
+        EASYBusHilfsFunktionen.GALRERIOFloatDekodieren32(0x9A, 0x00, 0x04, 0xD2, out double wert, out short dp);
+        Assert.Equal(12.34, wert, 6);
+        Assert.Equal(2, dp);
+    }
+}
