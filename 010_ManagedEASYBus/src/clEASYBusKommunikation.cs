@@ -1126,6 +1126,15 @@ namespace ManagedEASYBus
                             }
                         } // ENDE NACH   A D R E S S E N   S U C H E N 
                     }
+                    else if (iRetCode == eEASYBusFehlerMeldungen.OK)
+                    {
+                        // einziges Modul gefunden: aufnehmen und abmelden wie bei der Suche nach Adressen
+                        arrModules.Add(new clModule((uint)objEASYBusAntwort.IntegerWert(), objEASYBusAntwort.Adresse()));
+                        objEASYBusAufruf.EASYBusDatenPaket((byte)251, eEASYBusBefehl.AdresseZuweisen, 0.0, objEASYBusAntwort.IntegerWert(), base.PegelWandler);
+                        SendeDatenPaketUeberSchnittstelle(ref objEASYBusAufruf);
+                        HoleDatenPaketVonSchnittstelle(ref objEASYBusAufruf);
+                        uiResult++;
+                    }
                 } // wenn nicht keine Antwort von erste SUCHE
             } // ENDE  if( iRetCode == eEASYBusFehlerMeldungen.OK )
 
