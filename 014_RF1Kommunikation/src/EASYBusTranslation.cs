@@ -557,19 +557,19 @@ namespace RF1Kommunikation
                                     ref_i32_Integer = 0;
                                     if (Current_Channel.MaxAlarmÜberschritten)
                                     {
-                                        ref_i32_Integer |= Convert.ToInt32(SystemZustand.SYST_ALARM1);
+                                        ref_i32_Integer |= 1 << Convert.ToInt32(SystemZustand.MaxAlarm);
                                     }
                                     if (Current_Channel.MinAlarmUnterschritten)
                                     {
-                                        ref_i32_Integer |= Convert.ToInt32(SystemZustand.SYST_ALARM2);
+                                        ref_i32_Integer |= 1 << Convert.ToInt32(SystemZustand.MinAlarm);
                                     }
                                     if (Current_Channel.MessbereichÜberschritten)
                                     {
-                                        ref_i32_Integer |= Convert.ToInt32(SystemZustand.SYST_TEMPERATURFEHLER);
+                                        ref_i32_Integer |= 1 << Convert.ToInt32(SystemZustand.MessbereichÜberschritten);
                                     }
                                     if (Current_Channel.MessbereichUnterschritten)
                                     {
-                                        ref_i32_Integer |= Convert.ToInt32(SystemZustand.SYST_TEMPERATURFEHLER_1);
+                                        ref_i32_Integer |= 1 << Convert.ToInt32(SystemZustand.MessbereichUnterschritten);
                                     }
                                     rdy_error_Code = Current_Channel.ErrorCode;
                                     break;

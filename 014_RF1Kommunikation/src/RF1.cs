@@ -171,6 +171,10 @@ namespace RF1Kommunikation
       {
         priv_ComPort_DataReceived(sender, null);
       }
+      else
+      {
+        priv_tmr_DatenPrüfung.Start();
+      }
     }
 
     private void priv_EASYBusTranslation_evh_MesswertAnfordern(object sender, EventArgs e)
