@@ -34,7 +34,16 @@ namespace EASYBUSCommands
         GRS3100 = 0x0008,
         GRS3105 = 0x0008,
         USB100 = 0x0009,
-        Modem = 0x0064
+        Modem = 0x0064,
+        Unbekannt = -1,
+        BUS_W = 0x0002,
+        BUS_DAG30B0 = 0x0003,
+        BUS_DAG20B0 = 0x0004,
+        UseDtr = 0x0005,
+        UseDtrInverted = 0x000A,
+        STN6047Genuine = 0x000B,
+        RS232 = 0x000C,
+        EASYBus_RaspberryPi_Level = 0x000D
     }
 }
 

@@ -120,6 +120,7 @@ namespace EASYBUSCommands
         English = 0x1000,
         Czech = 0x2000,
         Spanish = 0x3000,
-        French = 0x4000
+        French = 0x4000,
+        Italian = 0x5000
    }
 }

@@ -14,13 +14,12 @@ namespace EBS20MGlobals
     using NeedfulThings;
     using System.Runtime.InteropServices;
 
-    [Serializable]
-    public static class EASYBUSNavigationPanel
+    public partial class EASYBUSNavigationPanel
     {
 
         public static string BuildUniqueNodeName(string param_str_ComPortNameAndNumber, BusType param_bt_BusType, long param_i64_ModuleIDNumber)
         {
-            if (param_bt_BusType == BusType.bt_GALRERIO)
+            if (param_bt_BusType == BusType.GALRERIO)
                 throw new Exception("BELVIVAN modules needs an address for getting an unique name string!");
             else
                 return EASYBUSNavigationPanel.BuildUniqueNodeName(param_str_ComPortNameAndNumber, param_bt_BusType, param_i64_ModuleIDNumber, -1);
@@ -34,15 +33,15 @@ namespace EBS20MGlobals
             switch (param_bt_BusType)
             {
 
-                case BusType.bt_Unknown:
+                case BusType.Modbus:
                     _str_ComPortNameAndNumber = "";
                     break;
 
-                case BusType.bt_RF1:
+                case BusType.RF1:
                     _str_ComPortNameAndNumber = param_str_ComPortNameAndNumber + "_Address" + param_i16_ModuleAddress.ToString() + "_" + param_i64_ModuleIDNumber.ToString();
                     break;
 
-                case BusType.bt_GALRERIO:
+                case BusType.GALRERIO:
                     _str_ComPortNameAndNumber = param_str_ComPortNameAndNumber + "_Address" + param_i16_ModuleAddress.ToString() + "_" + param_i64_ModuleIDNumber.ToString();
                     break;
 
@@ -150,7 +149,7 @@ namespace EBS20MGlobals
 
                 #region  Variables_Global 
 
-                public BusType BusType = BusType.bt_EASYBUI;
+                public BusType BusType = BusType.EASYBus;
 
                 public ParsedTransmitFunctions.cl_sub_Result ResultOfTransmit;
 
@@ -217,18 +216,18 @@ namespace EBS20MGlobals
 
                         switch (this.BusType)
                         {
-                            case BusType.bt_RF1:
+                            case BusType.RF1:
                                 _str_ValueOut = "RF1 - " + EASYBUSFunctions.Conversions.GetIDNumberAsString((int)_i64_ModuleIDNumber);
                                 break;
 
-                            case BusType.bt_EASYBUI:
+                            case BusType.EASYBus:
                                 _str_ValueOut = _str_ModuleName;
                                 break;
 
-                            case BusType.bt_Unknown:
+                            case BusType.Modbus:
                                 break;
 
-                            case BusType.bt_GALRERIO:
+                            case BusType.GALRERIO:
                                 break;
 
                             default:
@@ -256,10 +255,10 @@ namespace EBS20MGlobals
 
                         switch (this.BusType)
                         {
-                            case BusType.bt_RF1:
+                            case BusType.RF1:
                                 return "Welvetor RF1";
 
-                            case BusType.bt_Unknown:
+                            case BusType.Modbus:
                                 return str_Typ;
                         }
 
@@ -273,7 +272,7 @@ namespace EBS20MGlobals
 
                     set
                     {
-                        if (this.BusType == BusType.bt_EASYBUI || this.BusType == BusType.bt_GALRERIO)
+                        if (this.BusType == BusType.EASYBus || this.BusType == BusType.GALRERIO)
                             throw new Exception("Type is defined from IDNumber for GALRERIO and EASYBus devices");
                         else
                             _str_ModuleType = value;
@@ -293,7 +292,7 @@ namespace EBS20MGlobals
 
                         switch (this.BusType)
                         {
-                            case BusType.bt_Unknown:
+                            case BusType.Modbus:
                                 break;
 
                             default:
@@ -325,7 +324,7 @@ namespace EBS20MGlobals
 
                         switch (this.BusType)
                         {
-                            case BusType.bt_Unknown:
+                            case BusType.Modbus:
                                 break;
 
                             default:
@@ -382,7 +381,7 @@ namespace EBS20MGlobals
 
                         switch (this.BusType)
                         {
-                            case BusType.bt_Unknown:
+                            case BusType.Modbus:
                                 break;
 
                             default:
@@ -395,7 +394,7 @@ namespace EBS20MGlobals
                     }
                     set
                     {
-                        if (this.BusType == BusType.bt_EASYBUI || this.BusType == BusType.bt_GALRERIO)
+                        if (this.BusType == BusType.EASYBus || this.BusType == BusType.GALRERIO)
                             throw new Exception("Portname is fixed to COM for GALRERIO and EASYBus devices");
                         else
                             _str_PortName = value;
@@ -415,7 +414,7 @@ namespace EBS20MGlobals
 
                         switch (this.BusType)
                         {
-                            case BusType.bt_Unknown:
+                            case BusType.Modbus:
                                 break;
 
                             default:
@@ -442,10 +441,10 @@ namespace EBS20MGlobals
 
                         switch (this.BusType)
                         {
-                            case BusType.bt_Unknown:
+                            case BusType.Modbus:
                                 break;
 
-                            case BusType.bt_RF1:
+                            case BusType.RF1:
                                 if (_i16_ChannelCount > 0)
                                     _i16_ValueOut = _i16_ModuleAddress;
                                 else
@@ -797,13 +796,13 @@ namespace EBS20MGlobals
                     string _str_FullName = "";
                     switch (this.BusType)
                     {
-                        case BusType.bt_Unknown:
+                        case BusType.Modbus:
                             break;
 
-                        case BusType.bt_RF1:
+                        case BusType.RF1:
                             break;
 
-                        case BusType.bt_GALRERIO:
+                        case BusType.GALRERIO:
                             _str_FullName = this.ModuleType + " - " + EASYBUSFunctions.Conversions.GetIDNumberAsString((int)_i64_ModuleIDNumber);
                             _str_FullName = _str_FullName + " (" + this.Address.ToString() + ")";
                             break;
@@ -846,7 +845,7 @@ namespace EBS20MGlobals
 
                 public cl_ModuleProperties()
                 {
-                    this.BusType = BusType.bt_EASYBUI;
+                    this.BusType = BusType.EASYBus;
                     this.Name = "Modul";
                     this.CycleTime = 2500;
                     this.UseModuleInRecording = false;
@@ -1115,13 +1114,13 @@ namespace EBS20MGlobals
                     //		--- Hiermit werden die Daten wieder rekonstruiert...
 
                     if (param_XMLNode.SelectSingleNode("BusType").InnerXml == "GALRERIO")
-                        ClassOut.ModuleProperties.BusType = BusType.bt_GALRERIO;
+                        ClassOut.ModuleProperties.BusType = BusType.GALRERIO;
                     else if (param_XMLNode.SelectSingleNode("BusType").InnerXml == "Modbus")
-                        ClassOut.ModuleProperties.BusType = BusType.bt_Unknown;
+                        ClassOut.ModuleProperties.BusType = BusType.Modbus;
                     else if (param_XMLNode.SelectSingleNode("BusType").InnerXml == "RF1")
-                        ClassOut.ModuleProperties.BusType = BusType.bt_RF1;
+                        ClassOut.ModuleProperties.BusType = BusType.RF1;
                     else
-                        ClassOut.ModuleProperties.BusType = BusType.bt_EASYBUI;
+                        ClassOut.ModuleProperties.BusType = BusType.EASYBus;
 
                     //		--- Module settings...
                     ClassOut.ModuleProperties.Address = System.Convert.ToInt16(param_XMLNode.SelectSingleNode("Address").InnerXml);
@@ -1142,7 +1141,7 @@ namespace EBS20MGlobals
                     ClassOut.ModuleProperties.MinAlarm = System.Convert.ToDouble(param_XMLNode.SelectSingleNode("_dbl_MinAlarm").InnerXml);
                     ClassOut.ModuleProperties.AlarmDelay = System.Convert.ToInt16(param_XMLNode.SelectSingleNode("_i16_AlarmDelay").InnerXml);
 
-                    if (ClassOut.ModuleProperties.BusType != BusType.bt_GALRERIO && ClassOut.ModuleProperties.BusType != BusType.bt_EASYBUI)
+                    if (ClassOut.ModuleProperties.BusType != BusType.GALRERIO && ClassOut.ModuleProperties.BusType != BusType.EASYBus)
                         ClassOut.ModuleProperties.PortName = System.Convert.ToString(param_XMLNode.SelectSingleNode("_str_PortName").InnerXml);
 
                     ClassOut.ModuleProperties.PortNumber = System.Convert.ToInt16(param_XMLNode.SelectSingleNode("_str_PortNumber").InnerXml);

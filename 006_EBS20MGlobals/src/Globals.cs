@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
-using EASYBUSNavigationPanel;
+using static EBS20MGlobals.EASYBUSNavigationPanel;
 using System.Reflection;
 using XML_Helper;
 using EASYBUSCommands;
@@ -12,6 +12,8 @@ using NeedfulThings;
 using System.IO;
 
 using EASYBUSFunctions;
+using Conversions = EASYBUSFunctions.Conversions;
+using Functions = EASYBUSFunctions.Functions;
 using ErrorLogging;
 using System.Net.Sockets;
 
@@ -165,7 +167,7 @@ namespace EBS20MGlobals
 
             switch (param_BusType)
             {
-                case BusType.USB : //USB Verbindung
+                case BusType.EASYBus : //USB Verbindung
 
                     if (param_i16_ChannelNumber == -1)
                     {
@@ -177,14 +179,14 @@ namespace EBS20MGlobals
                     }
                     
                 break;
-                case BusType.LAN : //LAN Verbindung
+                case BusType.GALRERIO : //LAN Verbindung
                 str_KeyVonIntern = Conversions.GetImageKeyFromIDNumber((Int32) param_i64_IDNummer);
                 break;
 
-                case BusType.Bus : //BUS Verbindung
+                case BusType.Modbus : //BUS Verbindung
                     str_KeyVonIntern = "?";
                 break;
-                case BusType.Virtual: //ACHTUNG !!!!!!!!!: Virtuelles Modul
+                case BusType.RF1: //ACHTUNG !!!!!!!!!: Virtuelles Modul
                     str_KeyVonIntern = "?";
                 break;
             }
@@ -205,10 +207,10 @@ namespace EBS20MGlobals
      
             switch (param_ModuleTag.ModuleProperties.BusType)
             {
-                case BusType.Bus: //BUS 
+                case BusType.Modbus: //BUS 
                     l_str_SentKey          = "?";
                 break;
-                case BusType.Virtual: //ACHTUNG !!!!!!!!!: Virtuelles Modul
+                case BusType.RF1: //ACHTUNG !!!!!!!!!: Virtuelles Modul
 
                     l_str_SentKey = Conversions.GetImageKeyFromUnitCode(param_ModuleTag.ModuleProperties.AnzeigeMessEinheit);
 
@@ -223,8 +225,8 @@ namespace EBS20MGlobals
                     }
 
                 break;
-                case BusType.USB: //USB 
-                case BusType.LAN: //LAN
+                case BusType.EASYBus: //USB 
+                case BusType.GALRERIO: //LAN
 
                     if (param_ModuleTag.ModuleProperties.ChannelNumber > 0)
                     {
@@ -287,8 +289,8 @@ namespace EBS20MGlobals
         {
             // M01:
             String str_IDSubZone = Conversions.GetIDNumberAsString((Int32)param_i64_ModuleIDNumber) + param_i16_DisplayKindOfMeasureIndex.ToString() + param_i16_EinheitIndex.ToString();
-            String str_Messart = Functions.GetMeasurmentString(param_i16_DisplayKindOfMeasureIndex, Sprache.Deutsch);
-            String str_Einheit = Functions.GetUnitString(param_i16_EinheitIndex, Sprache.Deutsch);
+            String str_Messart = Functions.GetMeasurmentString(param_i16_DisplayKindOfMeasureIndex, Sprache.German);
+            String str_Einheit = Functions.GetUnitString(param_i16_EinheitIndex, Sprache.German);
 
             str_IDSubZone = Security.CalculateMD5Sum(str_IDSubZone);
 

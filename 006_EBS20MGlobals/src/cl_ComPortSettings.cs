@@ -183,14 +183,14 @@ namespace EBS20MGlobals
                 {
                     if (priv_ComPorts[index].ComPortNumber == param_cp_ComPort.ComPortNumber)
                     {
-                        return ErrorReport.ProgrammErrors.ComPortNumberNotLegal;
+                        return ErrorReport.ProgrammErrors.UngülitgeOderNichtUnterstütztePortnummer;
                     }
                 }
                 Array.Resize(ref priv_ComPorts, priv_ComPorts.Length + 1);
                 priv_ComPorts[priv_ComPorts.Length - 1] = param_cp_ComPort;
                 return ErrorReport.ProgrammErrors.NoError;
             }
-            return ErrorReport.ProgrammErrors.MemberNotInitialized;
+            return ErrorReport.ProgrammErrors.NichtInitialisiert;
         }
 
 
@@ -202,14 +202,14 @@ namespace EBS20MGlobals
                 {
                     if (priv_ComPorts[index].ComPortNumber == param_i16_ComPortNumber)
                     {
-                        return ErrorReport.ProgrammErrors.ComPortNumberNotLegal;
+                        return ErrorReport.ProgrammErrors.UngülitgeOderNichtUnterstütztePortnummer;
                     }
                 }
                 Array.Resize(ref priv_ComPorts, priv_ComPorts.Length + 1);
                 priv_ComPorts[priv_ComPorts.Length - 1] = new cl_ComPort(param_i16_ComPortNumber);
                 return ErrorReport.ProgrammErrors.NoError;
             }
-            return ErrorReport.ProgrammErrors.MemberNotInitialized;
+            return ErrorReport.ProgrammErrors.NichtInitialisiert;
         }
 
         public EASYBUSFunctions.ErrorReport.ProgrammErrors RemoveComPort(short param_i16_ComPortNumber)
@@ -232,7 +232,7 @@ namespace EBS20MGlobals
                 }
                 priv_ComPorts = temp_Array;
             }
-            return ErrorReport.ProgrammErrors.MemberNotInitialized;
+            return ErrorReport.ProgrammErrors.NichtInitialisiert;
         }
 
         public cl_ComPortSettings GetSelectedComPorts()

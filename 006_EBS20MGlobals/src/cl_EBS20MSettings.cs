@@ -204,11 +204,11 @@ namespace EBS20MGlobals
                                     {
                                         if(System.Globalization.CultureInfo.CurrentCulture.EnglishName.ToString().Contains("German"))
                                         {
-                                            GeneralSettings.SystemLanguage = EASYBUSCommands.Sprache.german;
+                                            GeneralSettings.SystemLanguage = EASYBUSCommands.Sprache.German;
                                         }
                                         else
                                         {
-                                            GeneralSettings.SystemLanguage = EASYBUSCommands.Sprache.italian;
+                                            GeneralSettings.SystemLanguage = EASYBUSCommands.Sprache.Italian;
                                         }
                                     }
                                     try
@@ -367,7 +367,7 @@ namespace EBS20MGlobals
             public bool UseExactTimeStamp;
 
             public int TimeDeviation = 25;
-            public EASYBUSCommands.Sprache SystemLanguage = EASYBUSCommands.Sprache.italian;
+            public EASYBUSCommands.Sprache SystemLanguage = EASYBUSCommands.Sprache.Italian;
             public string DataBaseNameAndPath = NeedfulThings.SystemInfo.DirectoryPath.Personal.ToString() + "\\" + System.Reflection.Assembly.GetEntryAssembly().GetName().Name + ".db3";
             public ArrayList GarbageFiles = new ArrayList();
             public bool ModulAnsichtAktiv = true;

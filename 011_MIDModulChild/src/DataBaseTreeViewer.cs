@@ -20,7 +20,7 @@ using NeedfulThings;
 
 using EASYBUSFunctions;
 using EBS20MGlobals;
-using EBS20MGlobals.EASYBUSNavigationPanel;
+using static EBS20MGlobals.EASYBUSNavigationPanel;
 using DataCollector;
 
 namespace MIDModulChild

@@ -28,7 +28,7 @@ using EASYBUSFunctions;
 using cl_ModulAnsicht;
 using EBS20MGlobals;
 using System.Xml;
-using EBS20MGlobals.EASYBUSNavigationPanel;
+using static EBS20MGlobals.EASYBUSNavigationPanel;
 using System.Drawing.Imaging;
 
 namespace MIDModulChild
@@ -484,11 +484,11 @@ namespace MIDModulChild
             Functions.RaiseEvent(evh_FormActivated, new object[] { this.ts_MDIModulAnsichtToolBar, this.ModuleTag, this.pt_ModulAnsichtToolBarLocation });
             // Only the graph and table pages use the graph strip, so only they announce it again,
             // with an empty diagram label.
-            if (ma_ModulAnsicht.ActiveTabPage == EBS20MGlobals.Globals.Pages.GraphView)
+            if (ma_ModulAnsicht.ActiveTabPage == EBS20MGlobals.Globals.Pages.GraphAnzeige)
             {
                 Functions.RaiseEvent(evh_ShowDiagramMenu, new object[] { this.ts_GraphEdit, this.Text, this.pt_GraphEditLocation, this.priv_Tag, "", this });
             }
-            else if (ma_ModulAnsicht.ActiveTabPage == EBS20MGlobals.Globals.Pages.TableView)
+            else if (ma_ModulAnsicht.ActiveTabPage == EBS20MGlobals.Globals.Pages.TabellenAnzeige)
             {
                 Functions.RaiseEvent(evh_ShowDiagramMenu, new object[] { this.ts_GraphEdit, this.Text, this.pt_GraphEditLocation, this.priv_Tag, "", this });
             }
@@ -839,7 +839,7 @@ namespace MIDModulChild
             // 
             // ma_ModulAnsicht
             // 
-            this.ma_ModulAnsicht.ActiveTabPage = EBS20MGlobals.Globals.Pages.TableView;
+            this.ma_ModulAnsicht.ActiveTabPage = EBS20MGlobals.Globals.Pages.TabellenAnzeige;
             this.ma_ModulAnsicht.BackColor = System.Drawing.SystemColors.Control;
             this.ma_ModulAnsicht.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.ma_ModulAnsicht.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
@@ -1137,12 +1137,12 @@ namespace MIDModulChild
         /// </summary>
         private void tbb_DiagrammView_Click(object sender, EventArgs e)
         {
-            ma_ModulAnsicht.SetTabPage(Globals.Pages.GraphView);
+            ma_ModulAnsicht.SetTabPage(Globals.Pages.GraphAnzeige);
         }
 
         private void tbb_DisplayView_Click(object sender, EventArgs e)
         {
-            ma_ModulAnsicht.SetTabPage (Globals.Pages.ValueView);
+            ma_ModulAnsicht.SetTabPage (Globals.Pages.GrossAnzeige);
         }
 
         /// <summary>
@@ -1150,13 +1150,13 @@ namespace MIDModulChild
         /// </summary>
         private void tbb_TableView_Click(object sender, EventArgs e)
         {
-            ma_ModulAnsicht.SetTabPage(Globals.Pages.TableView);
+            ma_ModulAnsicht.SetTabPage(Globals.Pages.TabellenAnzeige);
             this.tbb_ErrorView.Visible = true;
         }
 
         private void tbb_TachoView_Click(object sender, EventArgs e)
         {
-            ma_ModulAnsicht.SetTabPage(Globals.Pages.TachoView);
+            ma_ModulAnsicht.SetTabPage(Globals.Pages.TachometerAnzeige);
             this.tbb_ErrorView.Visible = true;
         }
 

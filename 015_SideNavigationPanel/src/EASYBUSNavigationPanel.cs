@@ -6,7 +6,7 @@ using System.Runtime.Serialization;
 using System.Diagnostics;
 using System.ComponentModel;
 
-namespace SideNavigationPanel
+namespace EBS20MGlobals
 {
     [Serializable]
     public partial class EASYBUSNavigationPanel : TreeView, ISerializable
@@ -1052,7 +1052,7 @@ namespace SideNavigationPanel
                 case EASYBUSCommands.Pegelwandler.BUS_DAG30B0:
                     returnValue = 1;
                     break;
-                case EASYBUSCommands.Pegelwandler.EBW:
+                case EASYBUSCommands.Pegelwandler.EBW1:
                     returnValue = 0;
                     break;
                 case EASYBUSCommands.Pegelwandler.EBW64E:
@@ -1338,7 +1338,7 @@ namespace SideNavigationPanel
                 }
                 if (this.IsModuleCountExceeded() & b_Enabled == true)
                 {
-                    EASYBUSFunctions.ErrorReport.ShowMessageBox(EASYBUSFunctions.ErrorReport.ProgrammErrors.XInsgesamtZeichnenAktiviert, new string[] { this.priv_i16_MaximumModuleCount.ToString() });
+                    EASYBUSFunctions.ErrorReport.ShowMessageBox(EASYBUSFunctions.ErrorReport.ProgrammErrors.ZuVieleModuleAusgewählt, new string[] { this.priv_i16_MaximumModuleCount.ToString() });
 
                 }
                 else
@@ -2322,14 +2322,14 @@ namespace SideNavigationPanel
                     else
                     {
                         
-                        if (tag.ModuleProperties.BusType == EASYBUSCommands.BusType.EASYBusHOST)
+                        if (tag.ModuleProperties.BusType == EASYBUSCommands.BusType.EASYBus)
                         {
                             nodetext = EASYBUSFunctions.Conversions.GetIDNumberAsString((int)tag.ModuleProperties.IDNumber);
                             nodetext = nodetext + "\n" + tag.ModuleProperties.ModuleName;
                         }
                         else
                         {
-                            if (tag.ModuleProperties.BusType == EASYBUSCommands.BusType.EASYBusKanaleUSB)
+                            if (tag.ModuleProperties.BusType == EASYBUSCommands.BusType.GALRERIO)
                             {
                                 //Kanal
                                 nodetext = EASYBUSFunctions.Conversions.GetIDNumberAsString((int)tag.ModuleProperties.IDNumber);
@@ -2337,7 +2337,7 @@ namespace SideNavigationPanel
                             }
                             else
                             {
-                                if (tag.ModuleProperties.BusType == EASYBUSCommands.BusType.WelvetorRF1)
+                                if (tag.ModuleProperties.BusType == EASYBUSCommands.BusType.RF1)
                                 {
                                     if (e.Node.Level >= 3)
                                     {
@@ -2373,7 +2373,7 @@ namespace SideNavigationPanel
                         if (tag.ModuleProperties.UseModuleInRecording == true)
                         {
                             Pen myPen = new Pen(Brushes.Red, 2);
-                            Image test = Image.FromFile(NeedfulThings.SystemInfo.CurrentDirectory + "\\" + ImagePath + "\\checked.png");
+                            Image test = Image.FromFile((NeedfulThings.SystemInfo.CurrentDirectory + "\\" + ImagePath + "\\checked.png").Replace('\\', System.IO.Path.DirectorySeparatorChar));
                             e.Graphics.DrawImage(test, new Rectangle(e.Bounds.Left - 30, e.Bounds.Top, 30, 30));
                         }
                     }
@@ -2724,11 +2724,11 @@ namespace SideNavigationPanel
             string strNodeText = "";
             if (param_b_IsContainer == false)
             {
-                if ((param_bt_BusType == EASYBUSCommands.BusType.EASYBusHOST) || (param_bt_BusType == EASYBUSCommands.BusType.EASYBusKanaleUSB))
+                if ((param_bt_BusType == EASYBUSCommands.BusType.EASYBus) || (param_bt_BusType == EASYBUSCommands.BusType.GALRERIO))
                 {
                     if (EASYBUSNavigationPanelViewSettings.ShowType && ((param_i16_ChannelNumber <= 0)))
                     {
-                        if ((param_bt_BusType == EASYBUSCommands.BusType.EASYBusHOST) || (param_bt_BusType == EASYBUSCommands.BusType.EASYBusKanaleUSB))
+                        if ((param_bt_BusType == EASYBUSCommands.BusType.EASYBus) || (param_bt_BusType == EASYBUSCommands.BusType.GALRERIO))
                         {
                             string returnValue_ModuleType = "";
                             if (EASYBUSFunctions.Functions.GetType((int)param_i64_ModuleIDNumber, out returnValue_ModuleType) >= 0)
@@ -2737,11 +2737,11 @@ namespace SideNavigationPanel
                             }
                         }
                     }
-                    if (EASYBUSNavigationPanelViewSettings.ShowIDNumber || (param_bt_BusType == EASYBUSCommands.BusType.EASYBusHOST))
+                    if (EASYBUSNavigationPanelViewSettings.ShowIDNumber || (param_bt_BusType == EASYBUSCommands.BusType.EASYBus))
                     {
-                        if (!((param_bt_BusType == EASYBUSCommands.BusType.EASYBusKanaleUSB) && (param_i16_ChannelNumber >= 0)))
+                        if (!((param_bt_BusType == EASYBUSCommands.BusType.GALRERIO) && (param_i16_ChannelNumber >= 0)))
                         {
-                            if ((param_bt_BusType == EASYBUSCommands.BusType.EASYBusHOST) || (param_bt_BusType == EASYBUSCommands.BusType.EASYBusKanaleUSB))
+                            if ((param_bt_BusType == EASYBUSCommands.BusType.EASYBus) || (param_bt_BusType == EASYBUSCommands.BusType.GALRERIO))
                             {
                                 if (strNodeText != "") strNodeText += " - ";
                                 strNodeText += EASYBUSFunctions.Conversions.GetIDNumberAsString((int)param_i64_ModuleIDNumber);
@@ -2749,8 +2749,8 @@ namespace SideNavigationPanel
                         }
                     }
                     if ((EASYBUSNavigationPanelViewSettings.ShowAddress ||
-                        ((param_bt_BusType == EASYBUSCommands.BusType.EASYBusKanaleUSB) && (param_i16_ChannelNumber >= 0))) &&
-                        (param_bt_BusType == EASYBUSCommands.BusType.EASYBusHOST || param_bt_BusType == EASYBUSCommands.BusType.EASYBusKanaleUSB))
+                        ((param_bt_BusType == EASYBUSCommands.BusType.GALRERIO) && (param_i16_ChannelNumber >= 0))) &&
+                        (param_bt_BusType == EASYBUSCommands.BusType.EASYBus || param_bt_BusType == EASYBUSCommands.BusType.GALRERIO))
                     {
                         if (strNodeText != "") strNodeText += " - ";
                         strNodeText = strNodeText + "(" + param_i16_ModuleAddress + ")";
@@ -2760,17 +2760,17 @@ namespace SideNavigationPanel
                 {
                     if (EASYBUSNavigationPanelViewSettings.ShowIDNumber)
                     {
-                        if (!((param_bt_BusType == EASYBUSCommands.BusType.WelvetorRF1) && (param_i16_ChannelNumber >= 0)))
+                        if (!((param_bt_BusType == EASYBUSCommands.BusType.RF1) && (param_i16_ChannelNumber >= 0)))
                         {
-                            if (param_bt_BusType == EASYBUSCommands.BusType.WelvetorRF1)
+                            if (param_bt_BusType == EASYBUSCommands.BusType.RF1)
                             {
                                 strNodeText = "Welvetor RF1 - " + EASYBUSFunctions.Conversions.GetIDNumberAsString((int)param_i64_ModuleIDNumber);
                             }
                         }
                     }
                     if ((EASYBUSNavigationPanelViewSettings.ShowAddress ||
-                            ((param_bt_BusType == EASYBUSCommands.BusType.WelvetorRF1) && (param_i16_ChannelNumber >= 0))) &&
-                            (param_bt_BusType == EASYBUSCommands.BusType.WelvetorRF1))
+                            ((param_bt_BusType == EASYBUSCommands.BusType.RF1) && (param_i16_ChannelNumber >= 0))) &&
+                            (param_bt_BusType == EASYBUSCommands.BusType.RF1))
                     {
                         strNodeText = "RF1 (" + param_i16_ModuleAddress + ")";
                     }
@@ -2780,19 +2780,19 @@ namespace SideNavigationPanel
             {
                 string returnValue_ModuleType = "";
                 EASYBUSFunctions.Functions.GetType((int)param_i64_ModuleIDNumber, out returnValue_ModuleType);
-                if ((param_bt_BusType == EASYBUSCommands.BusType.EASYBusKanaleUSB))
+                if ((param_bt_BusType == EASYBUSCommands.BusType.GALRERIO))
                 {
                     strNodeText = strNodeText + returnValue_ModuleType + " - " + EASYBUSFunctions.Conversions.GetIDNumberAsString((int)param_i64_ModuleIDNumber);
                 }
                 else
                 {
-                    if (param_bt_BusType == EASYBUSCommands.BusType.EASYBusHOST)
+                    if (param_bt_BusType == EASYBUSCommands.BusType.EASYBus)
                     {
                         strNodeText += returnValue_ModuleType;
                     }
                     else
                     {
-                        if (param_bt_BusType == EASYBUSCommands.BusType.WelvetorRF1)
+                        if (param_bt_BusType == EASYBUSCommands.BusType.RF1)
                         {
                             strNodeText = "Welvetor RF1 - " +
                                 EASYBUSFunctions.Conversions.GetIDNumberAsString((int)param_i64_ModuleIDNumber);
@@ -2812,12 +2812,12 @@ namespace SideNavigationPanel
                 TreeNode[] tn_ContainerParent = null;
                 TreeNode[] tn_Module = null;
 
-                if (BusType == EASYBUSCommands.BusType.EASYBusHOST)
+                if (BusType == EASYBUSCommands.BusType.EASYBus)
                 {
                     tn_ContainerParent = tn[0].Nodes.Find(ComPortNameAndNumber + "_" + ContainerModuleID.ToString() + str_ContainerModule, true);
                     tn_Module = tn[0].Nodes.Find(ComPortNameAndNumber + "_" + ModuleIDNumber.ToString(), true);
                 }
-                else if (BusType == EASYBUSCommands.BusType.EASYBusKanaleUSB)
+                else if (BusType == EASYBUSCommands.BusType.GALRERIO)
                 {
                     short firstModuleInContainerAddress = (short)(ModuleIDNumber - (ChannelNumber - 1));
                     short lastModuleInContainerAddress = (short)(firstModuleInContainerAddress + (ChannelNumber - 1));
@@ -2826,7 +2826,7 @@ namespace SideNavigationPanel
                     name = EBS20MGlobals.EASYBUSNavigationPanel.BuildUniqueNodeName(ComPortNameAndNumber, BusType, ContainerModuleID, lastModuleInContainerAddress);
                     tn_Module = tn[0].Nodes.Find(name, true);
                 }
-                else if (BusType == EASYBUSCommands.BusType.WelvetorRF1)
+                else if (BusType == EASYBUSCommands.BusType.RF1)
                 {
                     short firstModuleInContainerAddress = (short)(ModuleIDNumber - (ChannelNumber - 1));
                     short lastModuleInContainerAddress = (short)(firstModuleInContainerAddress + (ChannelNumber - 1));
@@ -2906,15 +2906,15 @@ namespace SideNavigationPanel
                 EASYBUSFunctions.Functions.GetType((int)ModuleIDNumber, out moduleType);
                 //hier muss jetzt das Module dieses Containers angelegt werden... 
                 this.AddModule(ComPortNameAndNumber, BusType, ModuleIDNumber, ModuleAddress, VersionNumber, ChannelCount, SteigendeIDNummern, AnzeigeMessArt, AnzeigeMessEinheit);
-                if (BusType == EASYBUSCommands.BusType.EASYBusHOST)
+                if (BusType == EASYBUSCommands.BusType.EASYBus)
                 {
                     this.AddModuleToContainerModule(ComPortNameAndNumber, BusType, ModuleIDNumber, ModuleIDNumber, 1);
                 }
-                else if (BusType == EASYBUSCommands.BusType.EASYBusKanaleUSB)
+                else if (BusType == EASYBUSCommands.BusType.GALRERIO)
                 {
                     this.AddModuleToContainerModule(ComPortNameAndNumber, BusType, ModuleIDNumber, ModuleAddress, 1);
                 }
-                else if (BusType == EASYBUSCommands.BusType.WelvetorRF1)
+                else if (BusType == EASYBUSCommands.BusType.RF1)
                 {
                     this.AddModuleToContainerModule(ComPortNameAndNumber, BusType, ModuleIDNumber, ModuleAddress, 1);
                 }
@@ -3147,10 +3147,10 @@ namespace SideNavigationPanel
                                             {
                                                 switch (my_Tag.ModuleProperties.BusType)
                                                 {
-                                                    case EASYBUSCommands.BusType.EASYBusHOST:
+                                                    case EASYBUSCommands.BusType.EASYBus:
                                                         tn.ToolTipText = tn.ToolTipText + Kanalräume_be;
                                                         break;
-                                                    case EASYBUSCommands.BusType.EASYBusKanaleUSB:
+                                                    case EASYBUSCommands.BusType.GALRERIO:
                                                         tn.ToolTipText = tn.ToolTipText + AnzeigeMessarträume_be;
                                                         break;
                                                     default:
@@ -3178,7 +3178,7 @@ namespace SideNavigationPanel
                                             string be;
                                             switch (my_Tag.ModuleProperties.BusType)
                                             {
-                                                case EASYBUSCommands.BusType.EASYBusHOST:
+                                                case EASYBUSCommands.BusType.EASYBus:
                                                     XML_Helper.XML_Helper_Functions.GetLabelFromXMLFile(XMLPathAndFileName, "IDNummer", SystemLanguage.ToString(), out be);
                                                     tn.ToolTipText = be + ": " + EASYBUSFunctions.Conversions.GetIDNumberAsString((int)my_Tag.ModuleProperties.IDNumber) + "\r\n";
                                                     XML_Helper.XML_Helper_Functions.GetLabelFromXMLFile(XMLPathAndFileName, "ModulTyp", SystemLanguage.ToString(), out be);
@@ -3187,7 +3187,7 @@ namespace SideNavigationPanel
                                                     tn.ToolTipText = tn.ToolTipText + be + ": " + my_Tag.ModuleProperties.ModuleName + "\r\n";
                                                     tn.ToolTipText = tn.ToolTipText + my_Tag.ModuleProperties.PortName + " " + my_Tag.ModuleProperties.PortNumber;
                                                     break;
-                                                case EASYBUSCommands.BusType.EASYBusKanaleUSB:
+                                                case EASYBUSCommands.BusType.GALRERIO:
                                                     XML_Helper.XML_Helper_Functions.GetLabelFromXMLFile(XMLPathAndFileName, "IDNummer", SystemLanguage.ToString(), out be);
                                                     tn.ToolTipText = be + ": " + EASYBUSFunctions.Conversions.GetIDNumberAsString((int)my_Tag.ModuleProperties.IDNumber) + "\r\n";
                                                     XML_Helper.XML_Helper_Functions.GetLabelFromXMLFile(XMLPathAndFileName, "ModulTyp", SystemLanguage.ToString(), out be);
@@ -3339,56 +3339,56 @@ namespace SideNavigationPanel
                     this.StrukturImageList.ColorDepth = ColorDepth.Depth32Bit;
                     this.StrukturImageList.ImageSize = new System.Drawing.Size(param_int_ImageWidth, param_int_ImageHeight);
 
-                    this.StrukturImageList.Images.Add("?", Image.FromFile(ImagePath + @"\Unknown.PNG"));
-                    this.StrukturImageList.Images.Add("T", Image.FromFile(ImagePath + @"\T.png"));
-                    this.StrukturImageList.Images.Add("F", Image.FromFile(ImagePath + @"\F.png"));
-                    this.StrukturImageList.Images.Add("D", Image.FromFile(ImagePath + @"\D.png"));
-                    this.StrukturImageList.Images.Add("TF", Image.FromFile(ImagePath + @"\TF.png"));
-                    this.StrukturImageList.Images.Add("TFD", Image.FromFile(ImagePath + @"\TFD.png"));
-                    this.StrukturImageList.Images.Add("NORMSIGNAL", Image.FromFile(ImagePath + @"\Normsignal.png"));
-                    this.StrukturImageList.Images.Add("REDOX", Image.FromFile(ImagePath + @"\Leitfähigkeit.png"));
+                    this.StrukturImageList.Images.Add("?", Image.FromFile(System.IO.Path.Combine(ImagePath, "Unknown.PNG")));
+                    this.StrukturImageList.Images.Add("T", Image.FromFile(System.IO.Path.Combine(ImagePath, "T.png")));
+                    this.StrukturImageList.Images.Add("F", Image.FromFile(System.IO.Path.Combine(ImagePath, "F.png")));
+                    this.StrukturImageList.Images.Add("D", Image.FromFile(System.IO.Path.Combine(ImagePath, "D.png")));
+                    this.StrukturImageList.Images.Add("TF", Image.FromFile(System.IO.Path.Combine(ImagePath, "TF.png")));
+                    this.StrukturImageList.Images.Add("TFD", Image.FromFile(System.IO.Path.Combine(ImagePath, "TFD.png")));
+                    this.StrukturImageList.Images.Add("NORMSIGNAL", Image.FromFile(System.IO.Path.Combine(ImagePath, "Normsignal.png")));
+                    this.StrukturImageList.Images.Add("REDOX", Image.FromFile(System.IO.Path.Combine(ImagePath, "Leitfähigkeit.png")));
 
-                    this.StrukturImageList.Images.Add("COMPUTER", Image.FromFile(ImagePath + @"\Computer.png"));
-                    this.StrukturImageList.Images.Add("EB2000", Image.FromFile(ImagePath + @"\EB2000.png"));
-                    this.StrukturImageList.Images.Add("COMPORT", Image.FromFile(ImagePath + @"\ComPort.png"));
-                    this.StrukturImageList.Images.Add("CONVERTER", Image.FromFile(ImagePath + @"\PegelWandler.png"));
-                    this.StrukturImageList.Images.Add("SWITCH", Image.FromFile(ImagePath + @"\SchaltModul.png"));
-                    this.StrukturImageList.Images.Add("REGLER", Image.FromFile(ImagePath + @"\Regler.png"));
-                    this.StrukturImageList.Images.Add("EB3000", Image.FromFile(ImagePath + @"\EB3000.png"));
-                    this.StrukturImageList.Images.Add("EBUW", Image.FromFile(ImagePath + @"\EBUW.png"));
+                    this.StrukturImageList.Images.Add("COMPUTER", Image.FromFile(System.IO.Path.Combine(ImagePath, "Computer.png")));
+                    this.StrukturImageList.Images.Add("EB2000", Image.FromFile(System.IO.Path.Combine(ImagePath, "EB2000.png")));
+                    this.StrukturImageList.Images.Add("COMPORT", Image.FromFile(System.IO.Path.Combine(ImagePath, "ComPort.png")));
+                    this.StrukturImageList.Images.Add("CONVERTER", Image.FromFile(System.IO.Path.Combine(ImagePath, "PegelWandler.png")));
+                    this.StrukturImageList.Images.Add("SWITCH", Image.FromFile(System.IO.Path.Combine(ImagePath, "SchaltModul.png")));
+                    this.StrukturImageList.Images.Add("REGLER", Image.FromFile(System.IO.Path.Combine(ImagePath, "Regler.png")));
+                    this.StrukturImageList.Images.Add("EB3000", Image.FromFile(System.IO.Path.Combine(ImagePath, "EB3000.png")));
+                    this.StrukturImageList.Images.Add("EBUW", Image.FromFile(System.IO.Path.Combine(ImagePath, "EBUW.png")));
 
-                    this.StrukturImageList.Images.Add("Gewicht", Image.FromFile(ImagePath + @"\GEWICHT.png"));
-                    this.StrukturImageList.Images.Add("Impuls", Image.FromFile(ImagePath + @"\Impuls.png"));
-                    this.StrukturImageList.Images.Add("Leitfähigkeit", Image.FromFile(ImagePath + @"\Leitfähigkeit.png"));
-                    this.StrukturImageList.Images.Add("O2Flüssig", Image.FromFile(ImagePath + @"\O2Flüssig.png"));
-                    this.StrukturImageList.Images.Add("O2Gas", Image.FromFile(ImagePath + @"\O2Gas.png"));
-                    this.StrukturImageList.Images.Add("ph", Image.FromFile(ImagePath + @"\ph.png"));
-                    this.StrukturImageList.Images.Add("PPM", Image.FromFile(ImagePath + @"\PPM.png"));
-                    this.StrukturImageList.Images.Add("Selected?", Image.FromFile(ImagePath + @"\Unknown.PNG"));
-                    this.StrukturImageList.Images.Add("SelectedT", Image.FromFile(ImagePath + @"\T.png"));
-                    this.StrukturImageList.Images.Add("SelectedF", Image.FromFile(ImagePath + @"\F.png"));
-                    this.StrukturImageList.Images.Add("SelectedD", Image.FromFile(ImagePath + @"\D.png"));
-                    this.StrukturImageList.Images.Add("SelectedTF", Image.FromFile(ImagePath + @"\TF.png"));
-                    this.StrukturImageList.Images.Add("SelectedTFD", Image.FromFile(ImagePath + @"\TFD.png"));
-                    this.StrukturImageList.Images.Add("SelectedNORMSIGNAL", Image.FromFile(ImagePath + @"\Normsignal.png"));
-                    this.StrukturImageList.Images.Add("SelectedREDOX", Image.FromFile(ImagePath + @"\Leitfähigkeit.png"));
+                    this.StrukturImageList.Images.Add("Gewicht", Image.FromFile(System.IO.Path.Combine(ImagePath, "GEWICHT.png")));
+                    this.StrukturImageList.Images.Add("Impuls", Image.FromFile(System.IO.Path.Combine(ImagePath, "Impuls.png")));
+                    this.StrukturImageList.Images.Add("Leitfähigkeit", Image.FromFile(System.IO.Path.Combine(ImagePath, "Leitfähigkeit.png")));
+                    this.StrukturImageList.Images.Add("O2Flüssig", Image.FromFile(System.IO.Path.Combine(ImagePath, "O2Flüssig.png")));
+                    this.StrukturImageList.Images.Add("O2Gas", Image.FromFile(System.IO.Path.Combine(ImagePath, "O2Gas.png")));
+                    this.StrukturImageList.Images.Add("ph", Image.FromFile(System.IO.Path.Combine(ImagePath, "ph.png")));
+                    this.StrukturImageList.Images.Add("PPM", Image.FromFile(System.IO.Path.Combine(ImagePath, "PPM.png")));
+                    this.StrukturImageList.Images.Add("Selected?", Image.FromFile(System.IO.Path.Combine(ImagePath, "Unknown.PNG")));
+                    this.StrukturImageList.Images.Add("SelectedT", Image.FromFile(System.IO.Path.Combine(ImagePath, "T.png")));
+                    this.StrukturImageList.Images.Add("SelectedF", Image.FromFile(System.IO.Path.Combine(ImagePath, "F.png")));
+                    this.StrukturImageList.Images.Add("SelectedD", Image.FromFile(System.IO.Path.Combine(ImagePath, "D.png")));
+                    this.StrukturImageList.Images.Add("SelectedTF", Image.FromFile(System.IO.Path.Combine(ImagePath, "TF.png")));
+                    this.StrukturImageList.Images.Add("SelectedTFD", Image.FromFile(System.IO.Path.Combine(ImagePath, "TFD.png")));
+                    this.StrukturImageList.Images.Add("SelectedNORMSIGNAL", Image.FromFile(System.IO.Path.Combine(ImagePath, "Normsignal.png")));
+                    this.StrukturImageList.Images.Add("SelectedREDOX", Image.FromFile(System.IO.Path.Combine(ImagePath, "Leitfähigkeit.png")));
 
-                    this.StrukturImageList.Images.Add("SelectedEB2000", Image.FromFile(ImagePath + @"\EB2000.png"));
-                    this.StrukturImageList.Images.Add("SelectedCOMPORT", Image.FromFile(ImagePath + @"\ComPort.png"));
-                    this.StrukturImageList.Images.Add("SelectedCONVERTER", Image.FromFile(ImagePath + @"\PegelWandler.png"));
-                    this.StrukturImageList.Images.Add("SelectedSWITCH", Image.FromFile(ImagePath + @"\SchaltModul.png"));
-                    this.StrukturImageList.Images.Add("SelectedREGLER", Image.FromFile(ImagePath + @"\Regler.png"));
-                    this.StrukturImageList.Images.Add("SelectedEB3000", Image.FromFile(ImagePath + @"\EB3000.png"));
-                    this.StrukturImageList.Images.Add("SelectedEBUW", Image.FromFile(ImagePath + @"\EBUW.png"));
+                    this.StrukturImageList.Images.Add("SelectedEB2000", Image.FromFile(System.IO.Path.Combine(ImagePath, "EB2000.png")));
+                    this.StrukturImageList.Images.Add("SelectedCOMPORT", Image.FromFile(System.IO.Path.Combine(ImagePath, "ComPort.png")));
+                    this.StrukturImageList.Images.Add("SelectedCONVERTER", Image.FromFile(System.IO.Path.Combine(ImagePath, "PegelWandler.png")));
+                    this.StrukturImageList.Images.Add("SelectedSWITCH", Image.FromFile(System.IO.Path.Combine(ImagePath, "SchaltModul.png")));
+                    this.StrukturImageList.Images.Add("SelectedREGLER", Image.FromFile(System.IO.Path.Combine(ImagePath, "Regler.png")));
+                    this.StrukturImageList.Images.Add("SelectedEB3000", Image.FromFile(System.IO.Path.Combine(ImagePath, "EB3000.png")));
+                    this.StrukturImageList.Images.Add("SelectedEBUW", Image.FromFile(System.IO.Path.Combine(ImagePath, "EBUW.png")));
 
-                    this.StrukturImageList.Images.Add("SelectedGewicht", Image.FromFile(ImagePath + @"\GEWICHT.png"));
-                    this.StrukturImageList.Images.Add("SelectedImpuls", Image.FromFile(ImagePath + @"\Impuls.png"));
-                    this.StrukturImageList.Images.Add("SelectedLeitfähigkeit", Image.FromFile(ImagePath + @"\Leitfähigkeit.png"));
-                    this.StrukturImageList.Images.Add("SelectedO2Flüssig", Image.FromFile(ImagePath + @"\O2Flüssig.png"));
-                    this.StrukturImageList.Images.Add("SelectedO2Gas", Image.FromFile(ImagePath + @"\O2Gas.png"));
-                    this.StrukturImageList.Images.Add("Selectedph", Image.FromFile(ImagePath + @"\ph.png"));
-                    this.StrukturImageList.Images.Add("SelectedPPM", Image.FromFile(ImagePath + @"\PPM.png"));
-                    this.StrukturImageList.Images.Add("CheckedItem", Image.FromFile(ImagePath + @"\checked.png"));
+                    this.StrukturImageList.Images.Add("SelectedGewicht", Image.FromFile(System.IO.Path.Combine(ImagePath, "GEWICHT.png")));
+                    this.StrukturImageList.Images.Add("SelectedImpuls", Image.FromFile(System.IO.Path.Combine(ImagePath, "Impuls.png")));
+                    this.StrukturImageList.Images.Add("SelectedLeitfähigkeit", Image.FromFile(System.IO.Path.Combine(ImagePath, "Leitfähigkeit.png")));
+                    this.StrukturImageList.Images.Add("SelectedO2Flüssig", Image.FromFile(System.IO.Path.Combine(ImagePath, "O2Flüssig.png")));
+                    this.StrukturImageList.Images.Add("SelectedO2Gas", Image.FromFile(System.IO.Path.Combine(ImagePath, "O2Gas.png")));
+                    this.StrukturImageList.Images.Add("Selectedph", Image.FromFile(System.IO.Path.Combine(ImagePath, "ph.png")));
+                    this.StrukturImageList.Images.Add("SelectedPPM", Image.FromFile(System.IO.Path.Combine(ImagePath, "PPM.png")));
+                    this.StrukturImageList.Images.Add("CheckedItem", Image.FromFile(System.IO.Path.Combine(ImagePath, "checked.png")));
 
                     this.ImageList = this.StrukturImageList;
                 }
@@ -3503,7 +3503,7 @@ namespace SideNavigationPanel
 
         public bool ChangeAddress(short param_i16_ComPortNummer, int param_i32_SerienNummer, short param_i16_NeueAdresse)
         {
-            string param_str_UniqueNodeName = EBS20MGlobals.EASYBUSNavigationPanel.BuildUniqueNodeName("COM" + param_i16_ComPortNummer.ToString(), EASYBUSCommands.BusType.EASYBusHOST , (long)param_i32_SerienNummer);
+            string param_str_UniqueNodeName = EBS20MGlobals.EASYBUSNavigationPanel.BuildUniqueNodeName("COM" + param_i16_ComPortNummer.ToString(), EASYBUSCommands.BusType.EASYBus , (long)param_i32_SerienNummer);
             return this.ChangeAddress(param_str_UniqueNodeName, param_i16_NeueAdresse);
         }
 
@@ -3726,6 +3726,16 @@ namespace SideNavigationPanel
             {
                 this.SystemArrayRemove<ProgressBar>(ref pbArray, i);
             }
+        }
+
+        public void SystemArrayRemove<T>(ref T[] ref_o_Source, int param_i32_Index)
+        {
+            if ((param_i32_Index < 0) || (param_i32_Index >= ref_o_Source.Length))
+                return;
+            T[] o_Target = new T[ref_o_Source.Length - 1];
+            Array.Copy(ref_o_Source, 0, o_Target, 0, param_i32_Index);
+            Array.Copy(ref_o_Source, param_i32_Index + 1, o_Target, param_i32_Index, o_Target.Length - param_i32_Index);
+            ref_o_Source = o_Target;
         }
 
         public void Remove(ref ProgressBar[] ref_o_Source, ProgressBar param_o_Value)

@@ -901,26 +901,26 @@ namespace SideNavigationPanel
                         // port with both GALRERIO and RF1 set reports ModuleBus.
                         if (comPortSetting.TLogg == true)
                         {
-                            return EASYBUSCommands.BusType.ModuleBus;
+                            return EASYBUSCommands.BusType.GALRERIO;
                         }
 
                         if (comPortSetting.GALRERIO == true)
                         {
-                            return EASYBUSCommands.BusType.ModuleBus;
+                            return EASYBUSCommands.BusType.GALRERIO;
                         }
 
                         if (comPortSetting.RF1 == true)
                         {
-                            return EASYBUSCommands.BusType.Rf1Bus;
+                            return EASYBUSCommands.BusType.RF1;
                         }
 
-                        return EASYBUSCommands.BusType.EasyBus;
+                        return EASYBUSCommands.BusType.EASYBus;
                     }
                     catch { /* Defaultreturn*/ }
                 }
             }
 
-            return EASYBUSCommands.BusType.EasyBus;
+            return EASYBUSCommands.BusType.EASYBus;
         }
 
         /// <summary>
@@ -1636,12 +1636,12 @@ namespace SideNavigationPanel
                 switch (Modul.ModuleProperties.BusType)
                 {
                     // EasyBUS
-                    case EASYBUSCommands.BusType.EasyBus:
+                    case EASYBUSCommands.BusType.EASYBus:
                         ModuleText = EASYBUSFunctions.Conversions.GetIDNumberAsString((int)Modul.ModuleProperties.IDNumber);
                         ModuleText = ModuleText + "\n" + Modul.ModuleProperties.ModuleName;
                         break;
 
-                    case EASYBUSCommands.BusType.ModuleBus:
+                    case EASYBUSCommands.BusType.GALRERIO:
 
                         ModuleText = EASYBUSFunctions.Conversions.GetIDNumberAsString((int)Modul.ModuleProperties.IDNumber);
                         ModuleText = ModuleText + "\n" + Modul.ModuleProperties.Address.ToString();

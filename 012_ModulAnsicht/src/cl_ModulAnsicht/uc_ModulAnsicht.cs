@@ -12,7 +12,7 @@
 
     using EASYBUSCommands;
     using EBS20MGlobals;
-    using EBS20MGlobals.EASYBUSNavigationPanel;
+    using static EBS20MGlobals.EASYBUSNavigationPanel;
 
     using ErrorLogging;
 
