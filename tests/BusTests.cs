@@ -24,7 +24,7 @@ public class BusTests
 
         public BusStandIn(params string[] ports)
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            string dir = Path.GetDirectoryName(typeof(BusTests).Assembly.Location);
             while (!File.Exists(Path.Combine(dir, "stubs", "busstandin.py")))
                 dir = Path.GetDirectoryName(dir.TrimEnd('/'));
             prozess = Process.Start(new ProcessStartInfo("python3", $"\"{Path.Combine(dir, "stubs", "busstandin.py")}\" \"{ordner}\" {string.Join(" ", ports)}")

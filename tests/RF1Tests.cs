@@ -23,7 +23,7 @@ public class RF1Tests
 
         public FunkModul()
         {
-            string stubs = AppDomain.CurrentDomain.BaseDirectory;
+            string stubs = Path.GetDirectoryName(typeof(RF1Tests).Assembly.Location);
             while (!File.Exists(Path.Combine(stubs, "stubs", "rf1standin.py"))) stubs = Path.GetDirectoryName(stubs);
             standIn = Process.Start(new ProcessStartInfo("python3", $"\"{Path.Combine(stubs, "stubs", "rf1standin.py")}\" \"{Ordner}\" {Port} 1001=23.45,55.2 1002=19.8")
             { UseShellExecute = false, RedirectStandardOutput = true });
