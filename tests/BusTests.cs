@@ -16,7 +16,7 @@ using ManagedEASYBus.EASYBusPegelWandler;
 public class BusTests
 {
     /// <summary>Runs the bus stand-in in a temp folder that is the working folder meanwhile.</summary>
-    sealed class BusStandIn : IDisposable
+    internal sealed class BusStandIn : IDisposable
     {
         [DllImport("libc")] static extern int kill(int pid, int sig);
         readonly Process prozess;

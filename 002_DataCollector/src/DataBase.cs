@@ -68,7 +68,7 @@ InitializeDatabase(DataBase, DataBaseName);
 
 private void InitializeDatabase()
 {
-InitializeDatabase(UniversalDataBaseConnection.DataBaseType.SQLiteSingleFile);
+InitializeDatabase(UniversalDataBaseConnection.DataBaseType.SQLite);
 }
 
 /// <summary>
@@ -87,11 +87,11 @@ private void InitializeDatabase(UniversalDataBaseConnection.DataBaseType DataBas
 {
 switch (DataBaseType)
 {
-case UniversalDataBaseConnection.DataBaseType.SQLiteSingleFile:
+case UniversalDataBaseConnection.DataBaseType.SQLite:
 priv_str_DatenBankName = DataBaseName;
-DataBaseConnection.InitializeDataBase(UniversalDataBaseConnection.DataBaseType.SQLiteSingleFile, priv_str_DatenBankName);
+DataBaseConnection.InitializeDataBase(UniversalDataBaseConnection.DataBaseType.SQLite, priv_str_DatenBankName);
 return;
-case UniversalDataBaseConnection.DataBaseType.PostgreSQLLocal:
+case UniversalDataBaseConnection.DataBaseType.PostgreSQL:
 break;
 default:
 if (DataBaseType == UniversalDataBaseConnection.DataBaseType.SQLiteSingleFileVistaSidebar)
@@ -101,7 +101,7 @@ return;
 }
 break;
 }
-DataBaseConnection.InitializeDataBase(UniversalDataBaseConnection.DataBaseType.PostgreSQLLocal, DataBaseName, "pgsql", "YOUR_DATABASE_PASSWORD", "192.168.66.101", 5432);
+DataBaseConnection.InitializeDataBase(UniversalDataBaseConnection.DataBaseType.PostgreSQL, DataBaseName, "pgsql", "YOUR_DATABASE_PASSWORD", "192.168.66.101", 5432);
 }
 //FUNKTIONSBEGINN(GetActualValue)#################################################
 // ''' <summary>
@@ -212,10 +212,10 @@ switch (DataBaseConnection.DataBaseType)
 case UniversalDataBaseConnection.DataBaseType.SQLiteSingleFileVistaSidebar:
 str_QueryCommand = dtCreationsTime.ToString("yyyy-MM-dd HH:mm:ss.ffff");
 break;
-case UniversalDataBaseConnection.DataBaseType.PostgreSQLLocal:
+case UniversalDataBaseConnection.DataBaseType.PostgreSQL:
 str_QueryCommand = dtCreationsTime.ToString("yyyy-MM-dd HH:mm:ss.ffff");
 break;
-case UniversalDataBaseConnection.DataBaseType.SQLiteSingleFile:
+case UniversalDataBaseConnection.DataBaseType.SQLite:
 str_QueryCommand = dtCreationsTime.ToString("yyyy-MM-ddTHH:mm:ss.ffff");
 break;
 }
@@ -232,22 +232,22 @@ switch (DataBaseConnection.DataBaseType)
 case UniversalDataBaseConnection.DataBaseType.SQLiteSingleFileVistaSidebar:
 str_QueryCommand = dtCreationsTime.ToString("yyyy-MM-dd HH:mm:ss.ffff");
 break;
-case UniversalDataBaseConnection.DataBaseType.PostgreSQLLocal:
+case UniversalDataBaseConnection.DataBaseType.PostgreSQL:
 str_QueryCommand = dtCreationsTime.ToString("yyyy-MM-dd HH:mm:ss.ffff");
 break;
-case UniversalDataBaseConnection.DataBaseType.SQLiteSingleFile:
+case UniversalDataBaseConnection.DataBaseType.SQLite:
 str_QueryCommand = dtCreationsTime.ToString("yyyy-MM-ddTHH:mm:ss.ffff");
 break;
 }
 //returns a prepared string of needed values for inserting a new record into the database
 string str_Identification = (param_str_Identification ?? "").Replace("'", "''");
-return "(" + DataBaseStrings.RecordTableRow + ") VALUES (" + param_i64_ModuleIndexInDataBase.ToString() + ", " + param_i64_AufzeichnungsIndexInDataBase.ToString() + ", '" + str_QueryCommand + "', '" + str_Identification + "', " + param_i16_DecimalPointPosition + ", " + param_dbl_MinAlarm.ToString().Replace(",", ".") + ", " + param_dbl_MaxAlarm.ToString().Replace(",", ".") + ", " + param_i16_Verzögerung + ", '" + param_dbl_CycleTime + "', '" + param_str_HashCode + "');";
+return "(" + DataBaseStrings.RecordTableRow + ") VALUES (" + param_i64_ModuleIndexInDataBase.ToString() + ", " + param_i64_AufzeichnungsIndexInDataBase.ToString() + ", '" + str_QueryCommand + "', '" + str_Identification + "', " + param_i16_DecimalPointPosition + ", " + param_dbl_MinAlarm.ToString().Replace(",", ".") + ", " + param_dbl_MaxAlarm.ToString().Replace(",", ".") + ", " + param_i16_Verzögerung + ", " + param_dbl_CycleTime.ToString().Replace(",", ".") + ", '" + param_str_HashCode + "');";
 }
 /// FUNKTIONSBEGINN(GetDataSource)#################################################
 public ProgrammErrors GetDataSourceFromDataBase(string param_str_TableName, string param_str_SelectCommand, string[] param_str_arr_RowNames, out DataSet out_DS_DataSet)
 {
 out_DS_DataSet = null;
-return DataBaseConnection.GetDataSourceFromDataBase(param_str_TableName, param_str_SelectCommand, param_str_arr_RowNames, ref out_DS_DataSet);
+return DataBaseConnection.GetDataSourceFromDataBase(param_str_TableName, param_str_SelectCommand, param_str_arr_RowNames, out out_DS_DataSet);
 }
 /// FUNKTIONSENDE(GetDataSource)################################################
 /// FUNKTIONSBEGINN(GetDataTable)#################################################
@@ -375,7 +375,7 @@ return DataBaseConnection.GetModuleIndexFromDatabase(param_i64_ModuleIDNumber, p
 public ProgrammErrors GetModuleHashCode(long param_i64_ModuleIndexInDatabase, out string out_str_ModuleHashCode)
 {
 out_str_ModuleHashCode = null;
-return DataBaseConnection.GetModuleHashCode(param_i64_ModuleIndexInDatabase, ref out_str_ModuleHashCode);
+return DataBaseConnection.GetModuleHashCode(param_i64_ModuleIndexInDatabase, out out_str_ModuleHashCode);
 }
 
 // FUNKTIONSBEGINN(GetSensorNames)#################################################
@@ -387,14 +387,14 @@ return DataBaseConnection.GetSensorCount();
 public long GetSensorNames(out string[] AvailableSensors)
 {
 AvailableSensors = null;
-return DataBaseConnection.GetSensorNames(ref AvailableSensors);
+return DataBaseConnection.GetSensorNames(out AvailableSensors);
 //FUNKTIONSENDE(GetSensorNames)#################################################
 }
 
 public long GetRecords(long param_i64_SensorIndex, out string[] out_str_RecordSets)
 {
 out_str_RecordSets = null;
-return DataBaseConnection.GetRecords(param_i64_SensorIndex, ref out_str_RecordSets);
+return DataBaseConnection.GetRecords(param_i64_SensorIndex, out out_str_RecordSets);
 }
 
 public bool GetDataSet(long[] param_i64_SensorIndex, long[] param_i64_RecordIndex, out DataSet out_DataSet, out double[] out_dbl_MinAlarm, out double[] out_dbl_MaxAlarm, out short[] out_i16_AnzeigeEinheit, out short[] out_i16_AnzeigeMessart, out short[] out_i16_DezimalPunktPosition, out long[] out_i64_IDNumber, out DateTime[] out_dt_StartZeit, out DateTime[] out_dt_StoppZeit, out string[] out_str_Bezeichner, out double[] out_dbl_Scale, out double[] out_dbl_Offset, out double[] out_dbl_CycleTime)
@@ -412,7 +412,7 @@ out_str_Bezeichner = null;
 out_dbl_Scale = null;
 out_dbl_Offset = null;
 out_dbl_CycleTime = null;
-return DataBaseConnection.GetDataSet(param_i64_SensorIndex, param_i64_RecordIndex, ref out_DataSet, ref out_dbl_MinAlarm, ref out_dbl_MaxAlarm, ref out_i16_AnzeigeEinheit, ref out_i16_AnzeigeMessart, ref out_i16_DezimalPunktPosition, ref out_i64_IDNumber, ref out_dt_StartZeit, ref out_dt_StoppZeit, ref out_str_Bezeichner, ref out_dbl_Scale, ref out_dbl_Offset, ref out_dbl_CycleTime);
+return DataBaseConnection.GetDataSet(param_i64_SensorIndex, param_i64_RecordIndex, out out_DataSet, out out_dbl_MinAlarm, out out_dbl_MaxAlarm, out out_i16_AnzeigeEinheit, out out_i16_AnzeigeMessart, out out_i16_DezimalPunktPosition, out out_i64_IDNumber, out out_dt_StartZeit, out out_dt_StoppZeit, out out_str_Bezeichner, out out_dbl_Scale, out out_dbl_Offset, out out_dbl_CycleTime);
 }
 
 
@@ -421,7 +421,7 @@ public bool GetDataSet(ref cl_Tag[] ref_ModuleTag, out DataSet out_DataSet, out 
 out_DataSet = null;
 out_dt_StartZeit = null;
 out_dt_StoppZeit = null;
-return DataBaseConnection.GetDataSet(ref ref_ModuleTag, ref out_DataSet, ref out_dt_StartZeit, ref out_dt_StoppZeit);
+return DataBaseConnection.GetDataSet(ref ref_ModuleTag, out out_DataSet, out out_dt_StartZeit, out out_dt_StoppZeit);
 }
 
 public void GetSQLiteDataInBackground(cl_Tag[] ModuleTag)
@@ -517,21 +517,21 @@ public bool GetExportDataSet(long[] param_i64_SensorIndex, long[] param_i64_Reco
 {
 bool param_b_ShowStatusColumn = false;
 out_DataSet = null;
-return DataBaseConnection.GetExportDataSet(param_i64_SensorIndex, param_i64_RecordIndex, ref out_DataSet, param_SystemLanguage, param_b_DatenReduktion, true, param_b_ShowStatusColumn);
+return DataBaseConnection.GetExportDataSet(param_i64_SensorIndex, param_i64_RecordIndex, out out_DataSet, param_SystemLanguage, param_b_DatenReduktion, true, param_b_ShowStatusColumn);
 }
 
 public bool GetExportDataSet(long[] param_i64_SensorIndex, long[] param_i64_RecordIndex, out DataSet out_DataSet, EASYBUSCommands.Sprache param_SystemLanguage, bool param_b_DatenReduktion, bool param_b_ShowFullErrorInformation)
 {
 bool param_b_ShowStatusColumn = false;
 out_DataSet = null;
-return DataBaseConnection.GetExportDataSet(param_i64_SensorIndex, param_i64_RecordIndex, ref out_DataSet, param_SystemLanguage, param_b_DatenReduktion, param_b_ShowFullErrorInformation, param_b_ShowStatusColumn);
+return DataBaseConnection.GetExportDataSet(param_i64_SensorIndex, param_i64_RecordIndex, out out_DataSet, param_SystemLanguage, param_b_DatenReduktion, param_b_ShowFullErrorInformation, param_b_ShowStatusColumn);
 }
 
 
 public bool GetExportDataSet(long[] param_i64_SensorIndex, long[] param_i64_RecordIndex, out DataSet out_DataSet, EASYBUSCommands.Sprache param_SystemLanguage, bool param_b_DatenReduktion, bool param_b_ShowFullErrorInformation, bool param_b_ShowStatusColumn)
 {
 out_DataSet = null;
-return DataBaseConnection.GetExportDataSet(param_i64_SensorIndex, param_i64_RecordIndex, ref out_DataSet, param_SystemLanguage, param_b_DatenReduktion, param_b_ShowFullErrorInformation, param_b_ShowStatusColumn);
+return DataBaseConnection.GetExportDataSet(param_i64_SensorIndex, param_i64_RecordIndex, out out_DataSet, param_SystemLanguage, param_b_DatenReduktion, param_b_ShowFullErrorInformation, param_b_ShowStatusColumn);
 }
 /// <summary>
 /// Stops a measuring in the Database...
@@ -587,7 +587,7 @@ out_i32_Address = 0;
 out_i32_ComPortNumber = 0;
 out_i32_MessArt = 0;
 out_i32_MessEinheit = 0;
-return DataBaseConnection.GetSensorInformation(param_i64_ModuleIndexInDatabase, ref out_i64_IDNummer, ref out_i32_Address, ref out_i32_ComPortNumber, ref out_i32_MessArt, ref out_i32_MessEinheit);
+return DataBaseConnection.GetSensorInformation(param_i64_ModuleIndexInDatabase, out out_i64_IDNummer, out out_i32_Address, out out_i32_ComPortNumber, out out_i32_MessArt, out out_i32_MessEinheit);
 }
 
 public ProgrammErrors GetRecordInformation(long param_i64_ModuleIndexInDatabase, long param_i64_RecordIndexInDataBase, out long out_i64_AnzahlDerAufzeichnungen, out long out_i64_AnzahlDerMesswerte, out DateTime out_dt_ErsterMesswert, out DateTime out_dt_LetzterMesswert)
@@ -596,7 +596,7 @@ out_i64_AnzahlDerAufzeichnungen = 0;
 out_i64_AnzahlDerMesswerte = 0;
 out_dt_ErsterMesswert = new DateTime();
 out_dt_LetzterMesswert = new DateTime();
-return DataBaseConnection.GetRecordInformation(param_i64_ModuleIndexInDatabase, param_i64_RecordIndexInDataBase, ref out_i64_AnzahlDerAufzeichnungen, ref out_i64_AnzahlDerMesswerte, ref out_dt_ErsterMesswert, ref out_dt_LetzterMesswert);
+return DataBaseConnection.GetRecordInformation(param_i64_ModuleIndexInDatabase, param_i64_RecordIndexInDataBase, out out_i64_AnzahlDerAufzeichnungen, out out_i64_AnzahlDerMesswerte, out out_dt_ErsterMesswert, out out_dt_LetzterMesswert);
 }
 
 public void GetAnzahlDerMesswerteInBackground(long param_i64_ModuleIndexInDatabase, long param_i64_RecordIndexInDataBase)

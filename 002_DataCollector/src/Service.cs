@@ -9,6 +9,8 @@ using EASYBUSCommands;
 using EBS20MGlobals;
 using NeedfulThings;
 using ErrorLogging;
+using Conversions = NeedfulThings.Conversions;
+using Functions = EASYBUSFunctions.Functions;
 
 namespace DataCollector
 {
@@ -267,7 +269,7 @@ namespace DataCollector
 
             try
             {
-                DateTime l_dt_StartTime = DateTime.UtcNow;
+                DateTime l_dt_StartTime = Conversions.Make500MilliSecondsInterval(DateTime.UtcNow);
                 foreach (var module in priv_ModuleSettings)
                 {
                     TimeSpan l_ts_Time = Conversions.Make500MilliSecondsInterval(DateTime.UtcNow) - l_dt_StartTime;
@@ -294,14 +296,14 @@ namespace DataCollector
                             // Condition for not having accepted the right baudrate anymore
                             if (priv_b_Handmessgerät == true)
                             {
-                                if (ErrorCode == (short)Programmfehler.DetehctedCOMPortIsClosed)
+                                if (l_i16_Error == (short)Programmfehler.DetehctedCOMPortIsClosed)
                                 {
                                     l_i16_Error = Functions.CloseCom(priv_i16_ComPort);
                                     l_i16_Error = Functions.OpenCom(priv_i16_ComPort, priv_i16_BaudRate, priv_i16_PegelWandler);
                                     l_i16_Error = Functions.Transmit(module.ModuleProperties.Address, EBTransmitFunktion.GetIdentifier,
                                                                       ref l_i16_StatusCode, ref l_dbl_MeasuringValue, ref l_i32_ModuleId);
                                 }
-                                else if (ErrorCode == (short)Programmfehler.OKStatusCode)
+                                else if (l_i16_Error == (short)Programmfehler.OK)
                                 {
                                     priv_i16_BaudRate = 3840;
                                     priv_i16_PegelWandler = 7;
@@ -390,8 +392,8 @@ namespace DataCollector
         {
             try
             {
-                Functions.OpenCom(priv_i16_ComPort, priv_i16_BaudRate, priv_i16_PegelWandler);
                 priv_i16_ComPort = priv_ModuleSettings[0].ModuleProperties.PortNumber;
+                Functions.OpenCom(priv_i16_ComPort, priv_i16_BaudRate, priv_i16_PegelWandler);
                     
                 // Function that mainly transmits a measurement
                 _tmr_Mearuring.Start();
@@ -482,7 +484,7 @@ namespace DataCollector
                 _tmr_Mearuring.Enabled = true;
 
                 bgw.RunWorkerAsync();
-                return (Programmfehler.OKStatusCode);
+                return (Programmfehler.OK);
             }
             else
             {
@@ -492,7 +494,7 @@ namespace DataCollector
                 }
                 if (priv_i16_PegelWandler < 0)
                 {
-                    return (Programmfehler.InitialisationErrorPMW);
+                    return (Programmfehler.KeinPegelwandlerGewählt);
                 }
                 if (priv_i16_BaudRate < 0)
                 {
@@ -500,7 +502,7 @@ namespace DataCollector
                 }
                 if (priv_i16_Address < 0)
                 {
-                    return (Programmfehler.InitialisationErrorAddress);
+                    return (Programmfehler.AdresseUngültig);
                 }
                 _b_ProcessRunning = false;
                 _b_ProcessFinished = true;

@@ -91,6 +91,9 @@ namespace EASYBUSCommands
         KonnteAdresseNichtSetzen=-202,//        // " Adresse konnte bei der angegebenen IDNummer nicht gesetzt werden";
         KonnteAdresseNichtEinlesen=-201,//        // Ereignis: Adresse konnte bei dieser IDNummer nicht gelesen werden
             //" Adresse konnte nicht gelesen werden";
+        InitialisationError = -21,//        " Schnittstelle nicht eingestellt" (wie Schnittstelle nicht initialisiert)
+        DetehctedCOMPortIsClosed = -3,//        " Port nicht bereit"
+        BlockedLineMEssageForMinusOne = -1,
         OK = 0x0,
         EB3000_VirtuellerKanal_KanalErfolgreichGelöscht = 615,// " Virtueller Kanal erfolgreich gelöscht\n";
         EB3000_VirtuellerKanal_ProgrammierungErfolgreich = 616,// " Virtual Channel Programmierung erfolgreich\n";

@@ -174,6 +174,18 @@ namespace EASYBUSFunctions
       DatenbankIsNichtGeöffnet = -69994,//IDS_DATABASE_IS_NOT_OPEN
       ModulIstBereitsVorhanden = -71000,	//IDS_MODULE_IS_ALREADY_INCLUDED
       ZuVieleModuleAusgewählt = -70999,	//IDS_TOO_MANY_MODULES_SELECTED
+      DATENBANK_FEHLER = -69993,
+      ERROR_DATABASE_EXECUTENONQUERY = -69992,
+      GET_VALUE_ERROR = -69991,
+      UDB_FAILED_TO_SEND_SQL_SELECT_QUERY = -69990,
+      UDB_PROC_FAILED_TO_RESET_MODULE_NUMBER = -69989,
+      UDB_FAILED_TO_GET_ACTUAL_RECORD_INDEX_FROM_DATABASE = -69988,
+      GetAnzahlDerAufzeichnungenPerRecordIndexFehlgeschlagen = -69987,
+      GetAnzahlDerMesswerteInRecordingFehlgeschlagen = -69986,
+      GetStartZeitInRecordingFehlgeschlagen = -69985,
+      GetStoppZeitInRecordingFehlgeschlagen = -69984,
+      GetRecordingInfosFehlgeschlagen = -69983,
+      ReadSensorNameFromSensorInformationDatabaseFehlgeschlagen = -69982,
       #endregion
       SystemExceptionOccured = -999999
     }

@@ -5,6 +5,7 @@ using System.Data.Odbc;
 using System.Data.SQLite;
 using EBS20MGlobals;
 using ManagedEASYBus;
+using EASYBusFehlerMeldungen = ManagedEASYBus.EASYBusFehlerMeldungen;
 
 namespace UniversalDataBaseConnection
 {
@@ -372,7 +373,7 @@ namespace UniversalDataBaseConnection
                                     SQLiteCommand.Parameters[0].Value = ModuleTag.ModuleProperties.ModuleIndexInDatabase;
                                     SQLiteCommand.Parameters[1].Value = ModuleTag.ModuleProperties.AufzeichnungsIndexInDatabase;
                                     SQLiteCommand.Parameters[2].Value = dateNowSecondRecord;
-                                    SQLiteCommand.Parameters[3].Value = ((int)EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen.ACTIVATED);
+                                    SQLiteCommand.Parameters[3].Value = ((int)EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen.DatenAufzeichnungGestartet);
                                     SQLiteCommand.Parameters[4].Value = 0;
                                     SQLiteCommand.Parameters[5].Value = 0;
 

@@ -12,6 +12,7 @@ using EASYBUSCommands;
 using EASYBUSFunctions;
 using NeedfulThings;
 using ErrorLogging;
+using Functions = NeedfulThings.Functions;
 
 namespace UniversalDataBaseConnection
 {
@@ -20,7 +21,7 @@ namespace UniversalDataBaseConnection
 	/// </summary>
 	public partial class UniversalDataBaseConnection
 	{
-		private static Sprache ecs_Language = Sprache.deutsch;
+		private static Sprache ecs_Language = Sprache.German;
 
         //----------------------------------------------------------------------
 		public bool DeleteRecordingFromDataBase(long param_i64_ModulIndexInDatabase, long param_i64_RecordIndexInDatabase, bool param_b_MakeABackup)
@@ -340,7 +341,7 @@ namespace UniversalDataBaseConnection
 							break;
 						}
 					}
-					return EASYBUSFunctions.ErrorReport.ProgrammErrors.DATENBANK_NICHT_GEOEFFNET;
+					return EASYBUSFunctions.ErrorReport.ProgrammErrors.DatenbankIsNichtGeöffnet;
 				}
 			}
 			catch(Exception exc){

@@ -330,7 +330,7 @@ namespace UniversalDataBaseConnection
 
                             SQLiteDataAdapter = new SQLiteDataAdapter("SELECT * FROM DummyMesswerte", SQLiteConnection);
                             CompleteValueTable.DataSetName = "Messwerten";
-                            String tablename = EASYBUSFunctions.Functions.GetMeasurmentString(ref_ModuleTag[i].ModuleProperties.AnzeigeMessArt, EASYBUSCommands.Sprache.ENGLISH);
+                            String tablename = EASYBUSFunctions.Functions.GetMeasurmentString(ref_ModuleTag[i].ModuleProperties.AnzeigeMessArt, EASYBUSCommands.Sprache.English);
                             tablename = "ID:" + ref_ModuleTag[i].ModuleProperties.IDNumber.ToString();
                             tablename = "ModulIndex:" + ref_ModuleTag[i].ModuleProperties.ModuleIndexInDatabase.ToString() + "\r\n" + tablename;
                             tablename = "AufzeichnungsIndex:" + ref_ModuleTag[i].ModuleProperties.AufzeichnungsIndexInDatabase.ToString() + "\r\n" + tablename;

@@ -359,7 +359,7 @@ namespace UniversalDataBaseConnection
 
                             CompleteValueTable.DataSetName = "Messwerten";
 
-                            string MessArtString = EASYBUSFunctions.Functions.GetMeasurmentString(ref_ModuleTag[i].ModuleProperties.AnzeigeMessArt, Sprache.Deutsch);
+                            string MessArtString = EASYBUSFunctions.Functions.GetMeasurmentString(ref_ModuleTag[i].ModuleProperties.AnzeigeMessArt, Sprache.German);
                             MessArtString = "ID:" + ref_ModuleTag[i].ModuleProperties.IDNumber.ToString();
                             MessArtString = "ModulIndex:" + ref_ModuleTag[i].ModuleProperties.ModuleIndexInDatabase.ToString() + "\r\n" + MessArtString;
                             MessArtString = "AufzeichnungsIndex:" + ref_ModuleTag[i].ModuleProperties.AufzeichnungsIndexInDatabase.ToString() + "\r\n" + MessArtString;

@@ -367,7 +367,7 @@ String.Format("\r\n(c.ModulIndex = {0} AND c.Aufzeichnung = {1})", i64_SensorInd
                                     FehlerCodeArray = new Int16[0];
                                     SystemStatusArray = new Int16[0];
 
-                                    for (short i16_Index = 0; i16_Index < DataReductionDateTime.Length; i16_Index++)
+                                    for (int i16_Index = 0; i16_Index < DataReductionDateTime.Length; i16_Index++)
                                     {
                                         double ProgressValue = 100f * i16_Index / DataReductionDateTime.Length;
                                         ProgressChanged(this, new ProgressChangedEventArgs(System.Convert.ToInt32(ProgressValue), null));

@@ -4,6 +4,8 @@ using System.Text;
 using System.Reflection;
 using System.Windows.Forms;
 using ManagedEASYBus;
+using EASYBusFehlerMeldungen = ManagedEASYBus.EASYBusFehlerMeldungen;
+using EASYBusStatusFlags = ManagedEASYBus.EASYBusStatusFlags;
 using XML_Helper;
 using EASYBUSCommands;
 using EBS20MGlobals;
@@ -346,27 +348,27 @@ namespace UniversalDataBaseConnection
                         System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.GetCultureInfo("en-US");
                         switch (SystemLanguage)
                         {
-                            case Sprache.cz:
+                            case Sprache.Czech:
                                 {
                                     ci = System.Globalization.CultureInfo.GetCultureInfo("cs-CZ");
                                     break;
                                 }
-                            case Sprache.en:
+                            case Sprache.English:
                                 {
                                     ci = System.Globalization.CultureInfo.GetCultureInfo("en-US");
                                     break;
                                 }
-                            case Sprache.fr:
+                            case Sprache.French:
                                 {
                                     ci = System.Globalization.CultureInfo.GetCultureInfo("fr-FR");
                                     break;
                                 }
-                            case Sprache.de:
+                            case Sprache.German:
                                 {
                                     ci = System.Globalization.CultureInfo.GetCultureInfo("de-DE");
                                     break;
                                 }
-                            case Sprache.sp:
+                            case Sprache.Spanish:
                                 {
                                     ci = System.Globalization.CultureInfo.GetCultureInfo("es-ES");
                                     break;
@@ -431,11 +433,11 @@ namespace UniversalDataBaseConnection
                                 }
                                 else if (i64_FaultValue >= 1000000)
                                 {
-                                    localizedValue = Convert.ToString(EASYBusFehlerMeldungen.SprachAusgabe.Texte((EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen.EASyStatus211SensorKalibErreicht), Convert.ToDouble(i64_FaultValue)));
+                                    localizedValue = Convert.ToString(EASYBusFehlerMeldungen.SprachAusgabe.Texte((EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen.RueckgabewertIstFehlercode), Convert.ToDouble(i64_FaultValue)));
                                 }
                                 else if (i64_FaultValue == 0)
                                 {
-                                    localizedValue = Convert.ToString(EASYBusFehlerMeldungen.SprachAusgabe.Texte((EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen.ohne_Fehler)));
+                                    localizedValue = Convert.ToString(EASYBusFehlerMeldungen.SprachAusgabe.Texte((EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen.OK)));
                                 }
                                 else
                                 {
@@ -466,5 +468,6 @@ namespace UniversalDataBaseConnection
         MSSQLServer,
         Oracle,
         MSAccess,
+        SQLiteSingleFileVistaSidebar,
     }
 }

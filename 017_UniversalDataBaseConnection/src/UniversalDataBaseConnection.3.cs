@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SQLite;
 using System.Data.Odbc;
 using ManagedEASYBus;
-using ManagedEASYBus.DataTypes;
 using ErrorLogging;
 using NeedfulThings;
 using System.Diagnostics;
@@ -28,7 +27,7 @@ namespace UniversalDataBaseConnection
                         {
                             switch (this.db_DataBaseType)
                             {
-                                case UniversalDataBaseConnection.DataBaseType.MSAccess:
+                                case DataBaseType.MSAccess:
                                     {
                                         try
                                         {
@@ -47,7 +46,7 @@ namespace UniversalDataBaseConnection
                                     }
                                     break;
 
-                                case UniversalDataBaseConnection.DataBaseType.MSSQLServer:
+                                case DataBaseType.MSSQLServer:
                                     {
                                         try
                                         {
@@ -63,7 +62,7 @@ namespace UniversalDataBaseConnection
                                     }
                                     break;
 
-                                case UniversalDataBaseConnection.DataBaseType.MySQL:
+                                case DataBaseType.MySQL:
                                     {
                                         try
                                         {
@@ -79,12 +78,12 @@ namespace UniversalDataBaseConnection
                                     }
                                     break;
 
-                                case UniversalDataBaseConnection.DataBaseType.PostgreSQL:
+                                case DataBaseType.PostgreSQL:
                                     {
                                     }
                                     break;
 
-                                case UniversalDataBaseConnection.DataBaseType.SQLite:
+                                case DataBaseType.SQLite:
                                     {
                                         try
                                         {
@@ -151,7 +150,7 @@ namespace UniversalDataBaseConnection
                         {
                             switch (this.db_DataBaseType)
                             {
-                                case UniversalDataBaseConnection.DataBaseType.MSAccess:
+                                case DataBaseType.MSAccess:
                                     {
                                         try
                                         {
@@ -170,7 +169,7 @@ namespace UniversalDataBaseConnection
                                     }
                                     break;
 
-                                case UniversalDataBaseConnection.DataBaseType.MSSQLServer:
+                                case DataBaseType.MSSQLServer:
                                     {
                                         try
                                         {
@@ -186,7 +185,7 @@ namespace UniversalDataBaseConnection
                                     }
                                     break;
 
-                                case UniversalDataBaseConnection.DataBaseType.MySQL:
+                                case DataBaseType.MySQL:
                                     {
                                         try
                                         {
@@ -202,12 +201,12 @@ namespace UniversalDataBaseConnection
                                     }
                                     break;
 
-                                case UniversalDataBaseConnection.DataBaseType.PostgreSQL:
+                                case DataBaseType.PostgreSQL:
                                     {
                                     }
                                     break;
 
-                                case UniversalDataBaseConnection.DataBaseType.SQLite:
+                                case DataBaseType.SQLite:
                                     {
                                         try
                                         {
@@ -299,7 +298,7 @@ namespace UniversalDataBaseConnection
                         switch (this.db_DataBaseType)
                         {
 
-                            case UniversalDataBaseConnection.DataBaseType.MSAccess:
+                            case DataBaseType.MSAccess:
                                 {
                                     if (this.ODBCConnection.State == System.Data.ConnectionState.Open)
                                     {
@@ -307,25 +306,25 @@ namespace UniversalDataBaseConnection
                                 }
                                 break;
 
-                            case UniversalDataBaseConnection.DataBaseType.MSSQLServer:
+                            case DataBaseType.MSSQLServer:
                                 {
                                     
                                 }
                                 break;
 
-                            case UniversalDataBaseConnection.DataBaseType.MySQL:
+                            case DataBaseType.MySQL:
                                 {
                                     
                                 }
                                 break;
 
-                            case UniversalDataBaseConnection.DataBaseType.PostgreSQL:
+                            case DataBaseType.PostgreSQL:
                                 {
                                   
                                 }
                                 break;
 
-                            case UniversalDataBaseConnection.DataBaseType.SQLite:
+                            case DataBaseType.SQLite:
                                 {
                                     if (this.SQLiteConnection.State == System.Data.ConnectionState.Open)
                                     {
@@ -337,11 +336,16 @@ namespace UniversalDataBaseConnection
                                         this.SQLiteCommand.Connection = this.SQLiteConnection;
 
                                         //Get Max Index from Measuring Values
-                                        string St_SQLiteComand = "SELECT" + " MAX(\"Index\")" + " FROM (" + "SELECT" + " \"Index\"" + " FROM " + "\"Messwerten\"" + " WHERE " + "\"IDNummer\"" + " = @IDNummer" + ")";
+                                        string St_SQLiteComand = "SELECT" + " MAX(\"Index\")" + " FROM (" + "SELECT" + " \"Index\"" + " FROM " + "\"Messwerten\"" + " WHERE " + "ModulIndex IN (SELECT \"Index\" FROM SensorListe WHERE IDNummer = @IDNummer)" + ")";
                                         this.SQLiteCommand.CommandText = St_SQLiteComand;
                                         this.SQLiteCommand.Parameters.AddWithValue("@IDNummer", param_i64_IDNumber);
                                         this.SQLiteDataReader = SQLiteCommand.ExecuteReader();
                                         this.SQLiteDataReader.Read();
+                                        if (this.SQLiteDataReader.IsDBNull(0))
+                                        {
+                                            this.SQLiteDataReader.Close();
+                                            return EASYBUSFunctions.ErrorReport.ProgrammErrors.GET_VALUE_ERROR;
+                                        }
                                         Int64 i64_Index = this.SQLiteDataReader.GetInt64(0);
                                         this.SQLiteDataReader.Close();
 
@@ -398,7 +402,7 @@ namespace UniversalDataBaseConnection
                         switch (this.db_DataBaseType)
                         {
 
-                            case UniversalDataBaseConnection.DataBaseType.MSAccess:
+                            case DataBaseType.MSAccess:
                                 {
                                     if (this.ODBCConnection.State == System.Data.ConnectionState.Open)
                                     {
@@ -406,22 +410,22 @@ namespace UniversalDataBaseConnection
                                 }
                                 break;
 
-                            case UniversalDataBaseConnection.DataBaseType.MSSQLServer:
+                            case DataBaseType.MSSQLServer:
                                 {
                                 }
                                 break;
 
-                            case UniversalDataBaseConnection.DataBaseType.MySQL:
+                            case DataBaseType.MySQL:
                                 {
                                 }
                                 break;
 
-                            case UniversalDataBaseConnection.DataBaseType.PostgreSQL:
+                            case DataBaseType.PostgreSQL:
                                 {
                                 }
                                 break;
 
-                            case UniversalDataBaseConnection.DataBaseType.SQLite:
+                            case DataBaseType.SQLite:
                                 {
                                     try
                                     {
@@ -437,6 +441,8 @@ namespace UniversalDataBaseConnection
                                             this.SQLiteCommand.Parameters.AddWithValue("@ModulIndex", param_i64_ModuleIndexInDatabase);
                                             this.SQLiteDataReader = SQLiteCommand.ExecuteReader();
                                             this.SQLiteDataReader.Read();
+                                            if (this.SQLiteDataReader.IsDBNull(0))
+                                                break;
                                             Int64 i64_Index = this.SQLiteDataReader.GetInt64(0);
                                             this.SQLiteDataReader.Close();
 
@@ -492,7 +498,7 @@ namespace UniversalDataBaseConnection
                     switch (this.db_DataBaseType)
                     {
 
-                        case UniversalDataBaseConnection.DataBaseType.MSAccess:
+                        case DataBaseType.MSAccess:
                             {
                                 try
                                 {
@@ -510,7 +516,7 @@ namespace UniversalDataBaseConnection
                             }
                             break;
 
-                        case UniversalDataBaseConnection.DataBaseType.MSSQLServer:
+                        case DataBaseType.MSSQLServer:
                             {
                                 try
                                 {
@@ -526,7 +532,7 @@ namespace UniversalDataBaseConnection
                             }
                             break;
 
-                        case UniversalDataBaseConnection.DataBaseType.MySQL:
+                        case DataBaseType.MySQL:
                             {
                                 try
                                 {
@@ -542,12 +548,12 @@ namespace UniversalDataBaseConnection
                             }
                             break;
 
-                        case UniversalDataBaseConnection.DataBaseType.PostgreSQL:
+                        case DataBaseType.PostgreSQL:
                             {
                             }
                             break;
 
-                        case UniversalDataBaseConnection.DataBaseType.SQLite:
+                        case DataBaseType.SQLite:
                             {
                                 try
                                 {
@@ -565,7 +571,7 @@ namespace UniversalDataBaseConnection
                             }
                             break;
                     }
-                    return EASYBUSFunctions.ErrorReport.ProgrammErrors.DATABASE_NOT_INITIALIZED;
+                    return EASYBUSFunctions.ErrorReport.ProgrammErrors.DatenbankNichtInitialisiert;
                 }
             }
 

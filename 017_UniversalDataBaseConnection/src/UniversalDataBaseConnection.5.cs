@@ -6,8 +6,6 @@ using System.Data.Odbc;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using AffinityCommands;
-using EASYBUS_Objects;
 using EASYBUSCommands;
 using ErrorLogging;
 using ManagedEASYBus;

@@ -11,6 +11,7 @@ using EASYBUSCommands;
 using ErrorLogging;
 using NeedfulThings;
 using System.Data.SQLite;
+using Conversions = EASYBUSFunctions.Conversions;
 
 namespace UniversalDataBaseConnection
 {

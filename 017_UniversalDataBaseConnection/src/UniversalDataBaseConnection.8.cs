@@ -217,7 +217,7 @@ namespace UniversalDataBaseConnection
                                                 SQLiteDataAdapter.FillError += new FillErrorEventHandler(SQLiteDataAdapter_FillError);
                                                 out_DataSet.DataSetName = "Messwerten";
 
-                                                string sMessartString = EASYBUSFunctions.Functions.GetMeasurmentString(out_i16_AnzeigeMessart[counter], EASYBUSCommands.Sprache.G);
+                                                string sMessartString = EASYBUSFunctions.Functions.GetMeasurmentString(out_i16_AnzeigeMessart[counter], EASYBUSCommands.Sprache.German);
                                                 string sTableName = "ID:" + out_i64_IDNumber[counter].ToString();
                                                 sTableName = "ModulIndex:" + param_i64_SensorIndex[counter].ToString() + "\r\n" + sTableName;
                                                 sTableName = "AufzeichnungsIndex:" + param_i64_RecordIndex[counter].ToString() + "\r\n" + sTableName;

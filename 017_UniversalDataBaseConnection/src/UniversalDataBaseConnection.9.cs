@@ -13,6 +13,8 @@ using XML_Helper;
 using NeedfulThings;
 using EASYBUSCommands;
 using EASYBUSFunctions;
+using Conversions = EASYBUSFunctions.Conversions;
+using Functions = EASYBUSFunctions.Functions;
 
 namespace UniversalDataBaseConnection
 {
@@ -231,7 +233,7 @@ namespace UniversalDataBaseConnection
                                                         i16_FehlerCode = new Int16[0];
                                                         i16_SystemStatus = new Int16[0];
 
-                                                        for (Int16 i16_DRCounter = 0; i16_DRCounter < dt_BufZeit.Length; i16_DRCounter++)
+                                                        for (Int32 i16_DRCounter = 0; i16_DRCounter < dt_BufZeit.Length; i16_DRCounter++)
                                                         {
                                                             onelength = dt_Zeit.Length;
                                                             Boolean readd = true;

@@ -59,20 +59,20 @@ namespace UniversalDataBaseConnection
                 CultureInfo ci_Culture = CultureInfo.GetCultureInfo("de-DE");
                 switch (value)
                 {
-                    case Sprache.Tschechisch:
+                    case Sprache.Czech:
                         ci_Culture = CultureInfo.GetCultureInfo("cs-CZ");
                         break;
-                    case Sprache.Englisch:
+                    case Sprache.English:
                     default:
                         ci_Culture = CultureInfo.GetCultureInfo("en-GB");
                         break;
-                    case Sprache.Franzoesisch:
+                    case Sprache.French:
                         ci_Culture = CultureInfo.GetCultureInfo("fr-FR");
                         break;
-                    case Sprache.Deutsch:
+                    case Sprache.German:
                         ci_Culture = CultureInfo.GetCultureInfo("de-DE");
                         break;
-                    case Sprache.Italienisch:
+                    case Sprache.Italian:
                         ci_Culture = CultureInfo.GetCultureInfo("it-IT");
                         break;
                 }
@@ -156,7 +156,7 @@ namespace UniversalDataBaseConnection
 
         public ErrorReport.ProgrammErrors CreateDatabase(DataBaseType param_dbt_DataBaseType, string param_str_DataBaseName)
         {
-            ErrorReport.ProgrammErrors PERReturn = ErrorReport.ProgrammErrors.ERROR_DATABASE_CONNECT;
+            ErrorReport.ProgrammErrors PERReturn = ErrorReport.ProgrammErrors.KonnteDatenbankNichtÖffnen;
 
             switch (param_dbt_DataBaseType)
             {
@@ -256,7 +256,7 @@ namespace UniversalDataBaseConnection
                 }
                 return PERReturn;
             }
-            return ErrorReport.ProgrammErrors.ERROR_DATABASE_CONNECT;
+            return ErrorReport.ProgrammErrors.KonnteDatenbankNichtÖffnen;
         }
 
         public ErrorReport.ProgrammErrors CreateTableInDataBase(string param_str_TableName, string[] param_str_RowNames, string[] param_str_RowTypes)
@@ -346,7 +346,7 @@ namespace UniversalDataBaseConnection
                 }
                 return PERReturn;
             }
-            return ErrorReport.ProgrammErrors.ERROR_DATABASE_CONNECT;
+            return ErrorReport.ProgrammErrors.KonnteDatenbankNichtÖffnen;
         }
 
         public ErrorReport.ProgrammErrors GetDataSourceFromDataBase(string param_str_TableName, string param_str_SelectCommand, string[] param_str_arr_RowNames, out System.Data.DataSet out_DS_DataSet)
@@ -399,7 +399,7 @@ namespace UniversalDataBaseConnection
             else
             {
                 out_DS_DataSet = null;
-                return ErrorReport.ProgrammErrors.ERROR_DATABASE_CONNECT;
+                return ErrorReport.ProgrammErrors.KonnteDatenbankNichtÖffnen;
             }
         }
 
@@ -454,7 +454,7 @@ namespace UniversalDataBaseConnection
             else
             {
                 out_DT_DataTable = null;
-                return ErrorReport.ProgrammErrors.ERROR_DATABASE_CONNECT;
+                return ErrorReport.ProgrammErrors.KonnteDatenbankNichtÖffnen;
             }
         }
 
@@ -537,7 +537,7 @@ namespace UniversalDataBaseConnection
                 EventLogging.WriteEventLog(str_stackTrace + " failed...\n", Assembly.GetExecutingAssembly(), ERROR, EventLogEntryType.Error);
                 MessageBox.Show(str_stackTrace + "\n" + Assembly.GetExecutingAssembly().ToString() + "\n" + ERROR.Message.ToString() + "\n" + ERROR.StackTrace.ToString(), "Error Message", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
-            return ErrorReport.ProgrammErrors.ERROR_DATABASE_CONNECT;
+            return ErrorReport.ProgrammErrors.KonnteDatenbankNichtÖffnen;
         }
 
         public ErrorReport.ProgrammErrors ExecuteNonQuery(string[] param_str_CommandTexts)
@@ -590,7 +590,7 @@ namespace UniversalDataBaseConnection
                 }
                 return this.CloseDataBase();
             }
-            return ErrorReport.ProgrammErrors.ERROR_DATABASE_CONNECT;
+            return ErrorReport.ProgrammErrors.KonnteDatenbankNichtÖffnen;
         }
     }
 }
