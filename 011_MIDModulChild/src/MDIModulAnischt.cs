@@ -23,7 +23,8 @@ using System.Windows.Forms;
 using ErrorLogging;
 using EASYBUSCommands;
 using NeedfulThings;
-using NeedfulThings.SystemInfo;
+using static NeedfulThings.SystemInfo;
+using Functions = NeedfulThings.Functions;
 using EASYBUSFunctions;
 using cl_ModulAnsicht;
 using EBS20MGlobals;
@@ -56,7 +57,7 @@ namespace MIDModulChild
         /// is assigned, so the texts for this starting language come from InitializeToolBar and
         /// InitializeMainMenu instead.
         /// </summary>
-        EASYBUSCommands.Sprache priv_SystemLanguage = EASYBUSCommands.Sprache.DE;
+        EASYBUSCommands.Sprache priv_SystemLanguage = EASYBUSCommands.Sprache.German;
         /// <summary>
         /// Tag of the module shown here; its ModuleProperties supply the title, indexes, cycle
         /// time, measurement kind and unit, so every member that reads them depends on a populated
@@ -345,15 +346,15 @@ namespace MIDModulChild
         }
 
        /// <summary>
-       /// A path without a drive separator is prefixed with the current directory and stored back,
+       /// A relative path is prefixed with the current directory and stored back,
        /// so the prefix is added only once: "Icons\\" becomes the current directory followed by
-       /// "\\Icons\\". Paths that already contain ":\\" are kept as they are.
+       /// "\\Icons\\". Rooted paths are kept as they are.
        /// </summary>
        public string IconPathAndFileName
         {
             get
             {
-                if (!str_IconPath.Contains(@":\"))
+                if (!Path.IsPathRooted(str_IconPath))
                 {
                     str_IconPath = SystemInfo.CurrentDirectory + "\\" + str_IconPath;
                 }
@@ -361,7 +362,7 @@ namespace MIDModulChild
             }
             set
             {
-                if (!value.Contains(@":\"))
+                if (!Path.IsPathRooted(value))
                 {
                     str_IconPath = SystemInfo.CurrentDirectory + "\\" + value;
                 }
@@ -381,7 +382,7 @@ namespace MIDModulChild
         {
             get
             {
-                if (!str_XMLPath.Contains(@":\"))
+                if (!Path.IsPathRooted(str_XMLPath))
                 {
                     str_XMLPath = SystemInfo.CurrentDirectory + "\\" + str_XMLPath;
                     ma_ModulAnsicht.XMLFile = str_XMLPath;
@@ -390,7 +391,7 @@ namespace MIDModulChild
             }
             set
             {
-                if (!value.Contains(@":\"))
+                if (!Path.IsPathRooted(value))
                 {
                     str_XMLPath = SystemInfo.CurrentDirectory + "\\" + value;
                 }
@@ -1059,8 +1060,8 @@ namespace MIDModulChild
                     this.ShowGraphIcons(true);
                     // The caption is the localised measurement name followed by the localised unit
                     // in brackets, in the form "<measurement> [<unit>]".
-                    string strDiagrammBezeichnung = Functions.GetMeasurmentString(priv_Tag.ModuleProperties.AnzeigeMessArt, this.priv_SystemLanguage);
-                    strDiagrammBezeichnung += " [" + Functions.GetUnitString(priv_Tag.ModuleProperties.AnzeigeMessEinheit, priv_SystemLanguage) + "]";
+                    string strDiagrammBezeichnung = EASYBUSFunctions.Functions.GetMeasurmentString(priv_Tag.ModuleProperties.AnzeigeMessArt, this.priv_SystemLanguage);
+                    strDiagrammBezeichnung += " [" + EASYBUSFunctions.Functions.GetUnitString(priv_Tag.ModuleProperties.AnzeigeMessEinheit, priv_SystemLanguage) + "]";
                     Functions.RaiseEvent(evh_ShowDiagramMenu, new object[] { this.ts_GraphEdit, this.Text, this.pt_GraphEditLocation, this.priv_Tag, strDiagrammBezeichnung, this });
                 }
                 else
@@ -1090,8 +1091,8 @@ namespace MIDModulChild
                 {
                     this.ShowGraphIcons(false);
                     this.ShowTableIcons(true);
-                    string strDiagrammBezeichnung = Functions.GetMeasurmentString(priv_Tag.ModuleProperties.AnzeigeMessArt, this.priv_SystemLanguage);
-                    strDiagrammBezeichnung += " [" + Functions.GetUnitString(priv_Tag.ModuleProperties.AnzeigeMessEinheit, priv_SystemLanguage) + "]";
+                    string strDiagrammBezeichnung = EASYBUSFunctions.Functions.GetMeasurmentString(priv_Tag.ModuleProperties.AnzeigeMessArt, this.priv_SystemLanguage);
+                    strDiagrammBezeichnung += " [" + EASYBUSFunctions.Functions.GetUnitString(priv_Tag.ModuleProperties.AnzeigeMessEinheit, priv_SystemLanguage) + "]";
                     Functions.RaiseEvent(evh_ShowDiagramMenu, new object[] { this.ts_GraphEdit, this.Text, this.pt_GraphEditLocation, this.priv_Tag, strDiagrammBezeichnung, this });
                 }
                 else

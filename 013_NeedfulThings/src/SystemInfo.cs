@@ -30,7 +30,7 @@ namespace NeedfulThings
 
                 try
                 {
-                    _temp = Path.GetDirectoryName(Assembly.GetCallingAssembly().GetName().CodeBase).Replace(@"file:\", "");
+                    _temp = Path.GetDirectoryName(Assembly.GetCallingAssembly().GetName().CodeBase).Replace(@"file:\", "").Replace("file:", "");
                 }
                 catch
                 {

@@ -107,7 +107,7 @@ namespace ModulAnsicht
                     int li32_ErrorCode = priv_Tag.ModuleProperties.Last_i32_ErrorCode;
                     int li32_SystemStatus = priv_Tag.ModuleProperties.Last_i32_SystemStatus;
                     int i32_DecPnt = priv_Tag.ModuleProperties.AnzeigeDecimalPointPosition;
-                    string str_Unit = priv_Tag.ModuleProperties.AnzeigeMessEinheit;
+                    string str_Unit = EASYBUSFunctions.Functions.GetUnitString(priv_Tag.ModuleProperties.AnzeigeMessEinheit, SystemLanguage);
                     // Limits and range are copied on every tick, whatever the error code, so
                     // changes to them show up within five seconds.
                     this.aquaGauge1.AlarmMax = (float)priv_Tag.ModuleProperties.MaxAlarm;

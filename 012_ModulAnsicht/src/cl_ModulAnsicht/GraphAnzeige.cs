@@ -1444,11 +1444,7 @@ namespace cl_ModulAnsicht
         private void ChangeCommentTextInDatabase(EBS20MGlobals.EASYBUSNavigationPanel.cl_Tag.cl_ModuleProperties inModuleProperties, DateTime indtTimeValue, String instrModuleText)
         {
             string instrText = "UPDATE Messwerten SET DataLabel = @DataLabel WHERE Zeit = @Zeit AND ModulIndex = @ModulIndex;";
-            string strZeit = indtTimeValue.ToString("yyyy-MM-dd HH:mm:ss.f");
-            if (indtTimeValue.Millisecond == 0)
-            {
-                strZeit = indtTimeValue.ToString("yyyy-MM-dd HH:mm:ss");
-            }
+            string strZeit = indtTimeValue.ToString("yyyy-MM-ddTHH:mm:ss.ffff");
             using (SQLiteConnection m_dbConnection = new SQLiteConnection("Data Source=" + DataBaseName + "; Version=3; New=True; Compress=True;"))
             {
                 using (SQLiteCommand l_cmd = m_dbConnection.CreateCommand())
@@ -2857,7 +2853,7 @@ namespace cl_ModulAnsicht
             string str_TableName = "";
             if (ModuleTag.ModuleProperties.ModuleName == "")
             {
-                if ((ModuleTag.ModuleProperties.BusType == EASYBUSCommands.EASYBUSType.USB_ELM_10) || (ModuleTag.ModuleProperties.BusType == EASYBUSCommands.EASYBUSType.Modbus_ELM_20))
+                if ((ModuleTag.ModuleProperties.BusType == EASYBUSCommands.BusType.EASYBus) || (ModuleTag.ModuleProperties.BusType == EASYBUSCommands.BusType.Modbus))
                 {
                     str_TableName = ModuleTag.ModuleProperties.ModuleType
                         + " - " + EASYBUSFunctions.Conversions.GetIDNumberAsString((Int32)ModuleTag.ModuleProperties.IDNumber)

@@ -3,8 +3,8 @@
  * reading into a row of a DataTable, and the DataGridView, run in virtual mode, pulls cell values
  * from that table on demand. The module's change event only raises a flag. The 500 ms timer tick
  * on the UI thread does all the work: it reads the module's last time, value, error code and
- * status, formats them to text and trims the oldest rows. Grid columns are built after
- * construction through a background thread that hands the setup back to the grid, and column and
+ * status, formats them to text and trims the oldest rows. Grid columns are built in the
+ * constructor, and column and
  * menu labels come from the XML language file whenever its path or the language is set. Callers
  * set ModuleTag to attach to a module and call UnregisterEvents to detach.
  */
@@ -655,8 +655,8 @@ namespace cl_ModulAnsicht
 
     /// <summary>
     /// The designer controls must exist before the context menu and clipboard mode are set, and the
-    /// DataTable must be built before FillValueDataGridView hands it to the grid setup. The timer
-    /// starts before the columns exist but touches the grid only once a reading is flagged.
+    /// DataTable must be built before UpdateValueDataGridView hands it to the grid setup, which
+    /// creates the columns before the constructor returns (the designer and ModuleTag write into them).
     /// </summary>
     public TabellenAnzeige()
     {
@@ -689,7 +689,7 @@ namespace cl_ModulAnsicht
       tmr_ValueUpdate.Tick += new EventHandler(tmr_TableUpdate_Tick);
       tmr_ValueUpdate.Start();
 
-      FillValueDataGridView(DataTable);
+      UpdateValueDataGridView(DataTable);
     }
 
     public void UpdateElements(DataSet _ds)

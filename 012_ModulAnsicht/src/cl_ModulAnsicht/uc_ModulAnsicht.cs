@@ -617,6 +617,11 @@
                 {	
                     try
                     {
+                        // Der Wert geht über den Modul Tag an die Anzeigen; der Zeitpunkt zuletzt, sein Setter meldet evh_LastMeasuringChanged
+                        priv_ModuleTag.ModuleProperties.Last_dbl_MeasuringValue = Value.FloatValue;
+                        priv_ModuleTag.ModuleProperties.Last_i32_ErrorCode      = Value.ErrorCode;
+                        priv_ModuleTag.ModuleProperties.Last_i32_SystemStatus   = Value.SystemStatus;
+                        priv_ModuleTag.ModuleProperties.Last_dt_TimeOfValue     = Value.Time;
                     }
                     finally
                     {
