@@ -22,6 +22,7 @@ using EASYBUSFunctions;
 using EBS20MGlobals;
 using static EBS20MGlobals.EASYBUSNavigationPanel;
 using DataCollector;
+using Conversions = EASYBUSFunctions.Conversions;
 
 namespace MIDModulChild
 {
@@ -1316,7 +1317,7 @@ namespace MIDModulChild
             // sender throws, and the error is only logged.
             try
             {
-                DataBase.evh_AnzahlDerMesswerteEingegangen -= DataBase_evh_AnzahlDerMesswerteEingegangen;
+                DataBase.evh_StartzeitEingegangen -= DataBase_evh_StartzeitEingegangen;
 
                 object[] o = (object[])sender;
                 priv_dt_ErsterMesswert = Convert.ToDateTime(o[0]);

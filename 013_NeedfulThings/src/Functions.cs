@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 
 
 namespace NeedfulThings
@@ -18,6 +19,20 @@ namespace NeedfulThings
             {
                 handler(o, null);
             }
+        }
+
+        /// <summary>
+        /// Takes the check box from one node of a tree view with CheckBoxes: the node can no longer be ticked.
+        /// (Mono's managed tree view knows no message that hides the box of a single node, so the box stays
+        /// drawn and the tree refuses every check of this node.)
+        /// </summary>
+        /// <param name="param_TreeViewHandle">Window handle of the tree view</param>
+        /// <param name="param_TreeNodeHandle">Handle of the node within that tree</param>
+        public static void RemoveCheckBoxFromTreeNode(IntPtr param_TreeViewHandle, IntPtr param_TreeNodeHandle)
+        {
+            TreeView tree = (TreeView)Control.FromHandle(param_TreeViewHandle);
+            TreeNode node = TreeNode.FromHandle(tree, param_TreeNodeHandle);
+            tree.BeforeCheck += (sender, e) => { if (e.Node == node) e.Cancel = true; };
         }
     }
 }
