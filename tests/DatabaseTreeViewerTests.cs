@@ -74,6 +74,11 @@ public class DatabaseTreeViewerTests
                 tree.SelectedNode = sensoren[1];
                 Assert.StartsWith("Modul ID: 000 01002", text.Text);
 
+                // a record shows its counts and times once the background queries come in
+                tree.SelectedNode = sensoren[0].Nodes[0];
+                for (int i = 0; i < 500 && !text.Text.Contains("Anzahl der Messwerte"); i++) { Application.DoEvents(); Thread.Sleep(10); }
+                Assert.Contains("Anzahl vorhandener Aufzeichnungen: 1\nAnzahl der Messwerte: 3\n", text.Text);
+
                 // the file node takes no tick; a ticked record and a ticked sensor (with all its records) are returned
                 tree.Nodes[0].Checked = true;
                 sensoren[0].Nodes[0].Checked = true;

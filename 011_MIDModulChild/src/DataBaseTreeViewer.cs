@@ -1465,6 +1465,12 @@ namespace MIDModulChild
                 }
 
                 param_TreeNode.Tag = Tag;
+
+                DataBase.GetRecordInformation(IDNummer, AufzeichnungsIndex, out priv_i64_AnzahlDerAufzeichnungen, out priv_i64_AnzahlDerMesswerte, out priv_dt_ErsterMesswert, out priv_dt_LetzterMesswert);
+                DataBase.evh_AnzahlDerMesswerteEingegangen += DataBase_evh_AnzahlDerMesswerteEingegangen;
+                DataBase.GetAnzahlDerMesswerteInBackground(IDNummer, AufzeichnungsIndex);
+                DataBase.evh_StartzeitEingegangen += DataBase_evh_StartzeitEingegangen;
+                DataBase.GetStartzeitBackground(IDNummer, AufzeichnungsIndex);
             }
             catch (Exception exc)
             {
