@@ -74,7 +74,9 @@ public class DatabaseTreeViewerTests
                 tree.SelectedNode = sensoren[1];
                 Assert.StartsWith("Modul ID: 000 01002", text.Text);
 
-                // a record shows its counts and times once the background queries come in
+                // a record shows its counts and times once the background queries come in (under Mono only
+                // the process's first UI thread gets posted completions: here they run on the pool)
+                SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
                 tree.SelectedNode = sensoren[0].Nodes[0];
                 for (int i = 0; i < 500 && !text.Text.Contains("Anzahl der Messwerte"); i++) { Application.DoEvents(); Thread.Sleep(10); }
                 Assert.Contains("Anzahl vorhandener Aufzeichnungen: 1\nAnzahl der Messwerte: 3\n", text.Text);
