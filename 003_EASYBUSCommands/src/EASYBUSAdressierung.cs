@@ -206,6 +206,15 @@ namespace EASYBUSCommands
 		Modbus = 0000
 	}
 
+	/// <summary>
+	/// Module types of the RF1 radio bus, as the navigation panel shows them (the gateway and its sensors).
+	/// </summary>
+	public enum SupportedModuleType : short
+	{
+		RF1_UnknownModuleType = 0,
+		RF1_Gateway = 1
+	}
+
 	///<summary>
 	/// Functions for eb3000 devices.
 	/// </summary>

@@ -51,6 +51,7 @@ namespace EASYBUSFunctions
       AufzeichnungLäuftNichtAlsoGibtEsAuchKeineModuldaten =-39995,   //"Logging is not active - so no data can be read out!"
       ModulIstNichtInAufzeichnungEingeschlossen = -39994,   //"Selected module cannot log since it is not included!"
       AufzeichnungLäuftProgrammWirdNichtGeschlossen = -39993,   //"The Logger is running! Programme will not be ended until the actual logging activity will be stopped!"
+      SchnittstelleNichtInitialisiert = -39992,   //"The interface is not initialised: no recording is running!"
     }
 
     public enum ProgrammErrors
@@ -297,7 +298,14 @@ namespace EASYBUSFunctions
     /// </summary>
     public static DialogResult ShowMessageBox(ProgramMessages Message)
     {
-      return ShowMessageBox(Message, null);
+      return ShowMessageBox(Message, (string[])null);
+    }
+    /// <summary>
+    /// MessageBox with static message, the string fills %/String1/%
+    /// </summary>
+    public static DialogResult ShowMessageBox(ProgramMessages Message, string DynamicStringValue)
+    {
+      return ShowMessageBox(Message, new string[] { DynamicStringValue });
     }
     /// <summary>
     /// MessageBox with static message and defined caption and sets caption and text in object

@@ -367,7 +367,7 @@ namespace EBS20MGlobals
             public bool UseExactTimeStamp;
 
             public int TimeDeviation = 25;
-            public EASYBUSCommands.Sprache SystemLanguage = EASYBUSCommands.Sprache.Italian;
+            public EASYBUSCommands.Sprache SystemLanguage = EASYBUSCommands.Sprache.German;
             public string DataBaseNameAndPath = NeedfulThings.SystemInfo.DirectoryPath.Personal.ToString() + "\\" + System.Reflection.Assembly.GetEntryAssembly().GetName().Name + ".db3";
             public ArrayList GarbageFiles = new ArrayList();
             public bool ModulAnsichtAktiv = true;

@@ -34,5 +34,32 @@ namespace NeedfulThings
             TreeNode node = TreeNode.FromHandle(tree, param_TreeNodeHandle);
             tree.BeforeCheck += (sender, e) => { if (e.Node == node) e.Cancel = true; };
         }
+
+        /// <summary>
+        /// Enables the close button (X) of a window (Mono's managed forms have no system menu: the control box is shown).
+        /// </summary>
+        public static void EnableXButton(IntPtr param_WindowHandle)
+        {
+            ((Form)Control.FromHandle(param_WindowHandle)).ControlBox = true;
+        }
+
+        /// <summary>
+        /// Disables the close button (X) of a window (Mono's managed forms have no system menu: the control box is hidden).
+        /// </summary>
+        public static void DisableXButton(IntPtr param_WindowHandle)
+        {
+            ((Form)Control.FromHandle(param_WindowHandle)).ControlBox = false;
+        }
+
+        /// <summary>
+        /// Plays the tones one after the other, each with its frequency in Hz and its duration in ms.
+        /// </summary>
+        public static void Beep(int[] param_Frequencies, int[] param_Durations)
+        {
+            for (int i = 0; i < param_Frequencies.Length; i++)
+            {
+                Console.Beep(param_Frequencies[i], param_Durations[i]);
+            }
+        }
     }
 }

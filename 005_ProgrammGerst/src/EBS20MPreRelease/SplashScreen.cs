@@ -562,7 +562,7 @@ namespace EBS20MPreRelease
 
         // File names are appended directly because the IconPath setter guarantees a trailing
         // backslash. A missing file throws into the catch below.
-        pictureBox1.Image = Image.FromFile(IconPath + "Animation.gif");
+        pictureBox1.Image = Image.FromFile((IconPath + "Animation.gif").Replace('\\', Path.DirectorySeparatorChar));
         // Any other assembly name leaves the logo box empty.
         if (Assembly.GetExecutingAssembly().GetName().Name == "EBS 20M")
           pictureBox101.Image = Image.FromFile(IconPath + "EBS20MLogo_W.png");

@@ -42,6 +42,7 @@ namespace ProgrammGerüst
 				{
 					str_XMLPath = NeedfulThings.SystemInfo.CurrentDirectory + "\\XML\\";
 					str_XMLName = "HauptMenü.XML";
+					ErrorReport.XMLPathAndFileName = XMLPathAndFileName;
 					str_IconPath = NeedfulThings.SystemInfo.CurrentDirectory + @"\Icons\";
 
 	                try

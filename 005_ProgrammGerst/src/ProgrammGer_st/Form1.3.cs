@@ -133,6 +133,69 @@ namespace ProgrammGerüst
             return false;
         }
 
+        /// <summary>
+        /// True until the FirstStart flag of the program settings file says otherwise (no file or no flag: first start).
+        /// </summary>
+        private bool IsFirstStart
+        {
+            get { return GetFlagFromXMLFile("FirstStart", true); }
+        }
+
+        /// <summary>
+        /// True while the Broken flag of the program settings file is set: a recording was running when the program ended.
+        /// </summary>
+        private bool IsBrokenFlagSetInXMLFile
+        {
+            get { return GetFlagFromXMLFile("Broken", false); }
+        }
+
+        private bool GetFlagFromXMLFile(string param_str_Flag, bool param_b_Default)
+        {
+            try
+            {
+                XmlDocument lxmDocument = new XmlDocument();
+                lxmDocument.Load(this.ProgrammSettingsPathAndFile);
+                return Convert.ToBoolean(lxmDocument.FirstChild.SelectSingleNode(param_str_Flag).InnerText);
+            }
+            catch (Exception)
+            {
+                return param_b_Default;
+            }
+        }
+
+        /// <summary>
+        /// Names the menu items in the system language (their designer text is the caption's key in the XML file),
+        /// offers the database types, and fills the navigation panel: the module tree of the last run (Modules.lst,
+        /// deleted at a first start) and this computer.
+        /// </summary>
+        private void InitializeComponents()
+        {
+            sp_NavigationPanel.LoadModuleTags();
+            sp_NavigationPanel.AddComputer(priv_str_MACAddress, Networking.GetMachineName(), Networking.GetIPAddress(),
+                                           Networking.GetDomainName(), Networking.GetLoggedInUserName());
+            NameMenuItems(ms_MainMenu.Items);
+            cb_EinstellungenDatenbankTypAuswählen.Items.Add("SQLite");
+            cb_EinstellungenDatenbankTypAuswählen.SelectedIndexChanged -= cb_EinstellungenDatenbankTypAuswählen_SelectedIndexChanged;
+            cb_EinstellungenDatenbankTypAuswählen.SelectedIndex = 0;
+            cb_EinstellungenDatenbankTypAuswählen.SelectedIndexChanged += cb_EinstellungenDatenbankTypAuswählen_SelectedIndexChanged;
+        }
+
+        private void NameMenuItems(ToolStripItemCollection param_Items)
+        {
+            foreach (ToolStripItem lItem in param_Items)
+            {
+                string lstr_Caption;
+                if (XML_Helper_Functions.GetLabelFromXMLFile(this.XMLPathAndFileName, lItem.Text, SystemLanguage.ToString(), out lstr_Caption))
+                {
+                    lItem.Text = lstr_Caption;
+                }
+                if (lItem is ToolStripMenuItem)
+                {
+                    NameMenuItems(((ToolStripMenuItem)lItem).DropDownItems);
+                }
+            }
+        }
+
         private void AddErrorOrStatusMessage(string param_str_Message)
         {
             this.AddErrorOrStatusMessage(param_str_Message, false);
@@ -552,7 +615,7 @@ namespace ProgrammGerüst
                 if (this.RecordIsRunning)
                 {
                     e.Cancel = true;
-                    ErrorReport.ShowMessageBox(ErrorReport.ProgramMessages.Err_AufzeichnungLäuft, this.Text);
+                    ErrorReport.ShowMessageBox(ErrorReport.ProgramMessages.AufzeichnungLäuftProgrammWirdNichtGeschlossen, this.Text);
                 }
                 else
                 {

@@ -302,6 +302,46 @@ namespace ProgrammGerüst
                                             " failed...\n", Assembly.GetExecutingAssembly(), exc, EventLogEntryType.Error);
             }
         }
+        private void hMAnsichtNavigationsPanelAnzeigenToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void untereinanderToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void unsichtbarToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void splitter1_DoubleClick(object sender, EventArgs e)
+        {
+        }
+
+        private void sp_NavigationPanel_evh_ModuleDoubleClicked(object sender, EventArgs e)
+        {
+        }
+
+        private void sp_NavigationPanel_evh_CollapseModuleSelection(object sender, EventArgs e)
+        {
+        }
+
+        private void sp_NavigationPanel_Scroll(object sender, ScrollEventArgs e)
+        {
+        }
+
+        private void splitter1_SplitterMoved(object sender, SplitterEventArgs e)
+        {
+        }
+
+        private void sp_NavigationPanel_evh_ComputerDoubleClicked(object sender, EventArgs e)
+        {
+        }
+
+        private void sp_NavigationPanel_evh_ComPortDoubleClicked(object sender, EventArgs e)
+        {
+        }
+
         #endregion
         #region --- Settings(MainMenu) ---
         /// <summary>
@@ -326,6 +366,18 @@ namespace ProgrammGerüst
                 Settings.StoreDataInXMLFile();
             }
         }
+        private void HM_EinstellungenCOMPort_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void HM_EinstellungenModuleAuswaehlen_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void HM_EinstellungenDatenbankVerbindungTesten_Click(object sender, EventArgs e)
+        {
+        }
+
         #endregion
         #region --- Help (MainMenu) ---
         /// <summary>
@@ -337,7 +389,7 @@ namespace ProgrammGerüst
         {
             try
             {
-                if (SystemLanguage == Sprache.Deutsch)
+                if (SystemLanguage == Sprache.German)
                 {
                     Process.Start(XMLPath + "\\BDA_DEU.pdf");
                 }
@@ -358,6 +410,10 @@ namespace ProgrammGerüst
                 MessageBox.Show(exc.Message.ToString());
             }
         }
+        private void HM_HelpQuestionMark_Click(object sender, EventArgs e)
+        {
+        }
+
         #endregion
         #region --- CallBack ---
         /// <summary>
@@ -369,7 +425,7 @@ namespace ProgrammGerüst
             // Adds the module to the navigation panel under COM1 on the MID bus as an RF1 gateway;
             // the cast from uint to int turns IDs above 2147483647 into negative numbers in an
             // unchecked context.
-            sp_NavigationPanel.AddModule("COM1", BusType.MID_BUS, (int)IDNUmber, (short)SupportedModuleType.RF1_Gateway, -1, -1, false, -1, -1);
+            sp_NavigationPanel.AddModule("COM1", BusType.RF1, (int)IDNUmber, (short)SupportedModuleType.RF1_Gateway, -1, -1, false, -1, -1);
             
             // DoEvents lets the form repaint and handle input between module additions, and
             // Sleep(0) hands the rest of the time slice to other ready threads.
@@ -490,7 +546,7 @@ namespace ProgrammGerüst
                 // and every ID above 2147483647 turns negative.
                 int i32_idnr = (int)Convert.ToUInt32(o[0]);
 
-                sp_NavigationPanel.AddModule(br_Name, BusType.MID_BUS, i32_idnr, (short)SupportedModuleType.RF1_Gateway, -1, -1, false, -1, -1);
+                sp_NavigationPanel.AddModule(br_Name, BusType.RF1, i32_idnr, (short)SupportedModuleType.RF1_Gateway, -1, -1, false, -1, -1);
 
                 // Array.Resize copies the array into one a single slot longer, and the new ID goes
                 // into the slot at the old length, e.g. length 3 grows to 4 and the ID lands at
@@ -529,7 +585,7 @@ namespace ProgrammGerüst
                 string br_Name = "COM1";
                 int i32_Node = (int)Convert.ToUInt32(o[0]);
 
-                sp_NavigationPanel.AddNode(br_Name, BusType.MID_BUS, i32_Node, (short)SupportedModuleType.RF1_UnknownModuleType);
+                sp_NavigationPanel.AddNode(br_Name, BusType.RF1, i32_Node, (short)SupportedModuleType.RF1_UnknownModuleType);
 
                 System.Windows.Forms.Application.DoEvents();
                 System.Threading.Thread.Sleep(0);
@@ -561,7 +617,7 @@ namespace ProgrammGerüst
                 int i32_Node = (int)Convert.ToUInt32(o[0]);
                 int i32_idnr = (int)Convert.ToUInt32(o[2]);
 
-                sp_NavigationPanel.AddModuleToNode(br_Name, BusType.MID_BUS, i32_Node, (short)SupportedModuleType.RF1_UnknownModuleType, i32_idnr, (short)SupportedModuleType.RF1_Gateway);
+                sp_NavigationPanel.AddModuleToNode(br_Name, BusType.RF1, i32_Node, (short)SupportedModuleType.RF1_UnknownModuleType, i32_idnr, (short)SupportedModuleType.RF1_Gateway);
 
                 System.Windows.Forms.Application.DoEvents();
                 System.Threading.Thread.Sleep(0);
@@ -623,6 +679,26 @@ namespace ProgrammGerüst
                                             " failed...\n", Assembly.GetExecutingAssembly(), exc, EventLogEntryType.Error);
             }
         }
+        private void HM_AufzeichnungStarten_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void HM_AufzeichnungStoppen_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void tbb_NeueAufzeichnungStarten_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void tbb_AktuelleAufzeichnungStoppen_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void NeueAufzeichnungStarten(bool param_b_Neu)
+        {
+        }
+
         #endregion
         #region --- File (MainMenu) ---
         /// <summary>
@@ -633,7 +709,7 @@ namespace ProgrammGerüst
         {
             if (RecordIsRunning == true)
             {
-                ErrorReport.ShowMessageBox(ErrorReport.ProgramMessages.AnwendungkannNichtBeendetwerden, new string[] { Text });
+                ErrorReport.ShowMessageBox(ErrorReport.ProgramMessages.AufzeichnungLäuftProgrammWirdNichtGeschlossen, new string[] { Text });
             }
             else
             {
@@ -703,20 +779,20 @@ namespace ProgrammGerüst
         }
 
         /// <summary>
-        /// Same steps as the English handler, storing Sprache.Deutsch and checking only the German
+        /// Same steps as the English handler, storing Sprache.German and checking only the German
         /// item.
         /// </summary>
         private void HM_SpracheDeutsch_Click(object sender, EventArgs e)
         {
-            if (Settings.GeneralSettings.SystemLanguage != Sprache.Deutsch)
+            if (Settings.GeneralSettings.SystemLanguage != Sprache.German)
             {
                 EnableLanguageClickEvents(false);
 
-                Settings.GeneralSettings.SystemLanguage = Sprache.Deutsch;
+                Settings.GeneralSettings.SystemLanguage = Sprache.German;
                 Settings.StoreDataInXMLFile();
 
                 string priv_str_ErrorMessage;
-                XML_Helper_Functions.GetLabelFromXMLFile(XMLPathAndFileName, "SpracheWirdErstNachNeustartGewechselt", EASYBUSCommands.Sprache.Deutsch.ToString(), out priv_str_ErrorMessage);
+                XML_Helper_Functions.GetLabelFromXMLFile(XMLPathAndFileName, "SpracheWirdErstNachNeustartGewechselt", EASYBUSCommands.Sprache.German.ToString(), out priv_str_ErrorMessage);
                 MessageBox.Show(priv_str_ErrorMessage);
                 
                 HM_SpracheDeutsch.Checked = true;
@@ -728,20 +804,20 @@ namespace ProgrammGerüst
         }
 
         /// <summary>
-        /// Same steps as the English handler, storing Sprache.Cestina and checking only the Czech
+        /// Same steps as the English handler, storing Sprache.Czech and checking only the Czech
         /// item.
         /// </summary>
         private void HM_SpracheTschechisch_Click(object sender, EventArgs e)
         {
-            if (Settings.GeneralSettings.SystemLanguage != Sprache.Cestina)
+            if (Settings.GeneralSettings.SystemLanguage != Sprache.Czech)
             {
                 EnableLanguageClickEvents(false);
 
-                Settings.GeneralSettings.SystemLanguage = Sprache.Cestina;
+                Settings.GeneralSettings.SystemLanguage = Sprache.Czech;
                 Settings.StoreDataInXMLFile();
 
                 string priv_str_ErrorMessage;
-                XML_Helper_Functions.GetLabelFromXMLFile(XMLPathAndFileName, "SpracheWirdErstNachNeustartGewechselt", EASYBUSCommands.Sprache.Deutsch.ToString(), out priv_str_ErrorMessage);
+                XML_Helper_Functions.GetLabelFromXMLFile(XMLPathAndFileName, "SpracheWirdErstNachNeustartGewechselt", EASYBUSCommands.Sprache.German.ToString(), out priv_str_ErrorMessage);
                 MessageBox.Show(priv_str_ErrorMessage);
 
                 HM_SpracheTschechisch.Checked = true;

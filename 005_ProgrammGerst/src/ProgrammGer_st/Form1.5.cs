@@ -8,6 +8,7 @@ using System.IO;
 using System.Xml.Serialization;
 using RF1Kommunikation;
 using NeedfulThings;
+using Functions = NeedfulThings.Functions;
 using System.Threading;
 using System.Data.SQLite;
 using UniversalDataBaseConnection;

@@ -705,7 +705,7 @@ namespace ProgrammGerüst
             this.sp_NavigationPanel.MaximumModuleCount = ((short)(20));
             this.sp_NavigationPanel.Name = "sp_NavigationPanel";
             this.sp_NavigationPanel.Size = new System.Drawing.Size(311, 566);
-            this.sp_NavigationPanel.SystemLanguage = EASYBUSCommands.Sprache.Deutsch;
+            this.sp_NavigationPanel.SystemLanguage = EASYBUSCommands.Sprache.German;
             this.sp_NavigationPanel.TabIndex = 8;
             this.sp_NavigationPanel.XMLPathAndFileName = null;
             this.sp_NavigationPanel.evh_ModuleDoubleClicked += new System.EventHandler(this.sp_NavigationPanel_evh_ModuleDoubleClicked);

@@ -28,6 +28,8 @@ using DataCollector;
 using MIDModulChild;
 using UniversalDataBaseConnection;
 using NeedfulThings;
+using Functions = NeedfulThings.Functions;
+using Conversions = NeedfulThings.Conversions;
 
 namespace ProgrammGerüst
 {
