@@ -1,8 +1,13 @@
+using System;
 using System.Data.SQLite;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using ProgrammGerüst;
+using EASYBUSCommands;
+using EBS20MGlobals;
 
 /// <summary>The program as it starts (issue: splash, main window, evaluation check) and the main window's file jobs.</summary>
 public class ProgramTests
@@ -27,5 +32,91 @@ public class ProgramTests
             cmd.CommandText = "SELECT count(*) FROM sqlite_master WHERE type='table'";
             Assert.True((long)cmd.ExecuteScalar() >= 3);
         }
+    }
+
+    static string Db(Form1 f) => (string)ProgramHarness.Feld(f, "DataBaseName");
+
+    [Fact]
+    public void DateiNeuUndAuswählen_WechselnDieDatenbank()
+    {
+        ProgramHarness.Aufräumen();
+        var h = new ProgramHarness();
+        string neu = Path.Combine(ProgramHarness.Home, "Neu.db3"), alt = null, nachNeu = null, nachAuswahl = null;
+        h.Run(f =>
+        {
+            alt = Db(f);
+            h.Dateien.Enqueue(neu);
+            ProgramHarness.Klick(f, "HM_DateiNeu_Click");
+            nachNeu = Db(f);
+            h.Dateien.Enqueue(alt);
+            ProgramHarness.Klick(f, "HM_DateiLaden_Click");
+            nachAuswahl = Db(f);
+        });
+        Assert.Equal(neu, nachNeu);
+        Assert.True(File.Exists(neu));
+        Assert.Equal(alt, nachAuswahl);
+    }
+
+    [Fact]
+    public void DateiInformationen_ZeigtDieDatenbankImDatabaseManager()
+    {
+        ProgramHarness.Aufräumen();
+        var h = new ProgramHarness();
+        string gezeigt = null, db = null;
+        h.Dialog = d => { gezeigt = (d as DatabaseManager)?.DataBasePathAndFileName; d.Close(); };
+        h.Run(f => { db = Db(f); ProgramHarness.Klick(f, "HM_DateiInformationen_Click"); });
+        Assert.NotNull(db);
+        Assert.Equal(db, gezeigt);
+    }
+
+    [Fact]
+    public void DataViewer_ArbeitetAufKopie_DieNachDemSchließenGelöschtWird()
+    {
+        ProgramHarness.Aufräumen();
+        var h = new ProgramHarness();
+        string kopie = null; bool nachSchließen = true;
+        h.Run(f =>
+        {
+            ProgramHarness.Klick(f, "HM_ToolsDataViewer_Click");
+            var viewer = Application.OpenForms.OfType<DataViewer>().Single();
+            kopie = Directory.GetFiles(Path.Combine(ProgramHarness.Home, "db3_Temp")).Single();
+            viewer.Close();
+            var uhr = Stopwatch.StartNew();
+            while (File.Exists(kopie) && uhr.ElapsedMilliseconds < 8000) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+            nachSchließen = File.Exists(kopie);
+        });
+        Assert.NotNull(kopie);
+        Assert.False(nachSchließen);
+    }
+
+    [Fact]
+    public void EinstellungenProgramm_UndSprache_WerdenGespeichertUndBeimNächstenStartGelesen()
+    {
+        ProgramHarness.Aufräumen();
+        var h = new ProgramHarness();
+        bool vorher = false;
+        h.Dialog = d =>
+        {
+            var cb = (CheckBox)ProgramHarness.Feld(d, "cb_UseAlarmHorn");
+            cb.Checked = !cb.Checked;
+            ((Button)ProgramHarness.Feld(d, "b_OK")).PerformClick();
+        };
+        h.Run(f =>
+        {
+            vorher = ((cl_EBS20MSettings)ProgramHarness.Feld(f, "Settings")).GeneralSettings.UseAlarmHorn;
+            ProgramHarness.Klick(f, "HM_EinstellungenProgramm_Click");
+            ProgramHarness.Klick(f, "HM_SpracheEnglisch_Click");
+        });
+        Assert.Single(h.Meldungen, "The language changes after a restart.");
+        bool nachher = vorher; Sprache sprache = Sprache.German; string menü = null;
+        new ProgramHarness().Run(f =>
+        {
+            nachher = ((cl_EBS20MSettings)ProgramHarness.Feld(f, "Settings")).GeneralSettings.UseAlarmHorn;
+            sprache = f.SystemLanguage;
+            menü = ((MenuStrip)ProgramHarness.Feld(f, "ms_MainMenu")).Items[0].Text;
+        });
+        Assert.NotEqual(vorher, nachher);
+        Assert.Equal(Sprache.English, sprache);
+        Assert.Equal("File", menü);
     }
 }
