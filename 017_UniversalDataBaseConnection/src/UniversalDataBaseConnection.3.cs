@@ -97,7 +97,7 @@ namespace UniversalDataBaseConnection
                                                 this.SQLiteUpdateCommand.Parameters.AddWithValue("@StoppZeit", param_DataTime.ToUniversalTime().ToString(@"yyyy-MM-ddTHH:mm:ss.ffff"));
                                                 this.SQLiteUpdateCommand.Parameters.AddWithValue("@ModulIndex", param_i64_ModulIndexInDatabase);
                                                 this.SQLiteUpdateCommand.Parameters.AddWithValue("@Aufzeichnung", param_i64_RecordIndexInDatabase);
-                                                SQLiteUpdateCommand.ExecuteNonQuery();
+                                                i64_ReturnValue = SQLiteUpdateCommand.ExecuteNonQuery();
                                             }
                                         }
 

@@ -365,6 +365,10 @@ namespace ProgrammGerüst
 																Anzeige.UpdateValues(v);
 															}
 														}
+														else if (F is ModulÜbersicht2)
+														{
+															(F as ModulÜbersicht2).UpdateValues(v);
+														}
 													}
 	                                                catch (Exception Ex)
 	                                                {
@@ -566,6 +570,10 @@ namespace ProgrammGerüst
 					RecordWasStoppedGetLastValues = false;
 					_MeasuringTimer.Tick -= _MeasuringTimer_Tick;
 					wh_WaitUntilValuesAreUpdated.WaitOne(25);
+					if (!GetLastMeasuringValueBackgroundWorker.IsBusy)
+					{
+						GetLastMeasuringValueBackgroundWorker.StartProcessInBackground(sp_NavigationPanel.GetUsedModuleTags(), MesswertenTabellenIndex, DataBaseName, RowLimit);
+					}
 				}
 				catch (Exception Ex)
 				{

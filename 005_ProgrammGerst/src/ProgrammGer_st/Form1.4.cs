@@ -681,22 +681,150 @@ namespace ProgrammGerüst
         }
         private void HM_AufzeichnungStarten_Click(object sender, EventArgs e)
         {
+            NeueAufzeichnungStarten(true);
         }
 
+        /// <summary>
+        /// Ends the services, stores each record's stop time and clears the Broken flag.
+        /// </summary>
         private void HM_AufzeichnungStoppen_Click(object sender, EventArgs e)
         {
+            try
+            {
+                if (RecordIsRunning == true)
+                {
+                    foreach (Service lclDienst in DatenDammlerDienst)
+                    {
+                        lclDienst.StopBackgroundProcess();
+                    }
+                    foreach (EASYBUSNavigationPanel.cl_Tag lclTag in sp_NavigationPanel.GetUsedModuleTags())
+                    {
+                        while (DatenSammler.StoreValuesAsBackgroundTask.IsBusy)
+                        {
+                            Application.DoEvents();
+                        }
+                        DatenSammler.StopMeasuringInDataBase(lclTag.ModuleProperties.ModuleIndexInDatabase, lclTag.ModuleProperties.AufzeichnungsIndexInDatabase, DateTime.UtcNow);
+                    }
+                    DatenDammlerDienst = new Service[0];
+                    RecordIsRunning = false;
+                    RecordWasStoppedGetLastValues = true;
+                    SetBrokenFlagInXMLFile(false);
+                }
+            }
+            catch (Exception exc)
+            {
+                // call stack of method
+                StackTrace SaveStackTrace = new StackTrace(true);
+                EventLogging.WriteEventLog("Function: " +
+                                           SaveStackTrace.GetFrame(0).GetMethod().ToString() +
+                                           " in Line: " + SaveStackTrace.GetFrame(0).GetFileLineNumber().ToString() +
+                                            " failed...\n", Assembly.GetExecutingAssembly(), exc, EventLogEntryType.Error);
+            }
         }
 
         private void tbb_NeueAufzeichnungStarten_Click(object sender, EventArgs e)
         {
+            HM_AufzeichnungStarten_Click(sender, e);
         }
 
         private void tbb_AktuelleAufzeichnungStoppen_Click(object sender, EventArgs e)
         {
+            HM_AufzeichnungStoppen_Click(sender, e);
         }
 
+        /// <summary>
+        /// Registers the modules chosen for the recording in the database, starts a record for each (a new one, or with
+        /// param_b_Neu false the one the module tag names, after a broken recording), sets the Broken flag and starts one
+        /// service per COM port in use.
+        /// </summary>
         private void NeueAufzeichnungStarten(bool param_b_Neu)
         {
+            try
+            {
+                if (RecordIsRunning == false)
+                {
+                    foreach (short li16_ComPort in sp_NavigationPanel.GetUsedComPorts())
+                    {
+                        ComPorts.AddComPort(li16_ComPort);
+                    }
+                    AddActualModulesToDatabase();
+                    DateTime ldt_StartZeit = DateTime.UtcNow;
+                    foreach (EASYBUSNavigationPanel.cl_Tag lclTag in sp_NavigationPanel.GetUsedModuleTags())
+                    {
+                        if (param_b_Neu == true)
+                        {
+                            while (DatenSammler.StoreValuesAsBackgroundTask.IsBusy)
+                            {
+                                Application.DoEvents();
+                            }
+                            lclTag.ModuleProperties.AufzeichnungsIndexInDatabase = DatenSammler.GetActualRecordIndexFromDatabase(lclTag.ModuleProperties.ModuleIndexInDatabase);
+                            DatenSammler.StartNewRecordSet(lclTag.ModuleProperties.ModuleIndexInDatabase, lclTag.ModuleProperties.AufzeichnungsIndexInDatabase, ldt_StartZeit,
+                                lclTag.ModuleProperties.ModuleName, lclTag.ModuleProperties.AnzeigeDecimalPointPosition, lclTag.ModuleProperties.MaxAlarm,
+                                lclTag.ModuleProperties.MinAlarm, lclTag.ModuleProperties.AlarmDelay, lclTag.ModuleProperties.CycleTime);
+                        }
+                    }
+                    SetBrokenFlagInXMLFile(true);
+                    sp_NavigationPanel.SaveModuleTags();
+
+                    DatenDammlerDienst = new Service[0];
+                    foreach (cl_ComPortSettings.cl_ComPort lclComPort in ComPorts)
+                    {
+                        EASYBUSNavigationPanel.cl_Tag[] lclTags = Array.FindAll(sp_NavigationPanel.GetUsedModuleTags(), t => t.ModuleProperties.PortNumber == lclComPort.ComPortNumber);
+                        if (lclTags.Length > 0)
+                        {
+                            EASYBUSNavigationPanel.ComPortContextMenuSettings lclSettings = sp_NavigationPanel.GetUsedComPortSettings(lclComPort.ComPortNumber);
+                            Service lclDienst = new Service();
+                            lclDienst.evh_ReceivedMeasuringValue += new EventHandler(DatenDammlerDienst_evh_ReceivedMeasuringValue);
+                            lclDienst.evh_ErrorOccured += new EventHandler(DatenDammlerDienst_evh_ErrorOccured);
+                            lclDienst.PortSettings(lclSettings.BaudRate, (short)lclSettings.ConverterType, lclSettings.AdditionalDelay);
+                            lclDienst.StartProcessInBackground(lclTags);
+                            Array.Resize(ref DatenDammlerDienst, DatenDammlerDienst.Length + 1);
+                            DatenDammlerDienst[DatenDammlerDienst.Length - 1] = lclDienst;
+                        }
+                    }
+                    RecordIsRunning = true;
+                }
+            }
+            catch (Exception exc)
+            {
+                // call stack of method
+                StackTrace SaveStackTrace = new StackTrace(true);
+                EventLogging.WriteEventLog("Function: " +
+                                           SaveStackTrace.GetFrame(0).GetMethod().ToString() +
+                                           " in Line: " + SaveStackTrace.GetFrame(0).GetFileLineNumber().ToString() +
+                                            " failed...\n", Assembly.GetExecutingAssembly(), exc, EventLogEntryType.Error);
+            }
+        }
+
+        /// <summary>
+        /// A value of a service: stored in the database and kept in the module tag, whose views show it.
+        /// </summary>
+        void DatenDammlerDienst_evh_ReceivedMeasuringValue(object sender, EventArgs e)
+        {
+            try
+            {
+                cl_Measurment lclMessung = (cl_Measurment)((object[])sender)[0];
+                EASYBUSNavigationPanel.cl_Tag lclTag = (EASYBUSNavigationPanel.cl_Tag)((object[])sender)[1];
+                DatenSammler.StoreValuesOfArrayInDataBase(lclMessung, lclTag.ModuleProperties.ModuleIndexInDatabase, lclTag.ModuleProperties.AufzeichnungsIndexInDatabase);
+                lclTag.ModuleProperties.Last_dbl_MeasuringValue = lclMessung.FloatValue;
+                lclTag.ModuleProperties.Last_i32_ErrorCode = lclMessung.ErrorCode;
+                lclTag.ModuleProperties.Last_i32_SystemStatus = lclMessung.StatusCode;
+                lclTag.ModuleProperties.Last_dt_TimeOfValue = lclMessung.QueryTime;
+            }
+            catch (Exception exc)
+            {
+                // call stack of method
+                StackTrace SaveStackTrace = new StackTrace(true);
+                EventLogging.WriteEventLog("Function: " +
+                                           SaveStackTrace.GetFrame(0).GetMethod().ToString() +
+                                           " in Line: " + SaveStackTrace.GetFrame(0).GetFileLineNumber().ToString() +
+                                            " failed...\n", Assembly.GetExecutingAssembly(), exc, EventLogEntryType.Error);
+            }
+        }
+
+        void DatenDammlerDienst_evh_ErrorOccured(object sender, EventArgs e)
+        {
+            AddErrorOrStatusMessage(Convert.ToString(sender).Replace("\n", "\t") + "\n", true);
         }
 
         #endregion

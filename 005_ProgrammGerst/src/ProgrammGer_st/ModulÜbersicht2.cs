@@ -1,6 +1,6 @@
 /*
  * Overview of the modules in the running recording (Ansicht → TabellenAnsicht): an MDI child with
- * one row per module (name, last value, unit, time). MyTag sets the rows; UpdateValues writes a
+ * one row per module (name, last value, unit, time). MyTag sets the rows with the modules' last values; UpdateValues writes a
  * received value into the row of its module.
  */
 using System;
@@ -47,8 +47,8 @@ namespace ProgrammGerüst
                 lv_Module.Items.Clear();
                 foreach (EASYBUSNavigationPanel.cl_Tag lclTag in priv_MyTag)
                 {
-                    lv_Module.Items.Add(new ListViewItem(new string[] { lclTag.ModuleProperties.ModuleName, "",
-                        EASYBUSFunctions.Functions.GetUnitString(lclTag.ModuleProperties.AnzeigeMessEinheit, SystemLanguage), "" }));
+                    lv_Module.Items.Add(new ListViewItem(new string[] { lclTag.ModuleProperties.ModuleName, lclTag.ModuleProperties.Last_dbl_MeasuringValue.ToString(),
+                        EASYBUSFunctions.Functions.GetUnitString(lclTag.ModuleProperties.AnzeigeMessEinheit, SystemLanguage), lclTag.ModuleProperties.Last_dt_TimeOfValue.ToLocalTime().ToString() }));
                 }
             }
         }

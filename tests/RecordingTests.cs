@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using EASYBUSCommands;
+using ProgrammGerüst;
+using Tag = EBS20MGlobals.EASYBUSNavigationPanel.cl_Tag;
+
+/// <summary>Recording through Form1 (Aufzeichnung → Starten / Stoppen) on the bus stand-in, behind the evaluation check.</summary>
+public class RecordingTests
+{
+    static string Datenbank => Path.Combine(ProgramHarness.Home, System.Reflection.Assembly.GetEntryAssembly().GetName().Name + ".db3");
+
+    /// <summary>The stand-in's modules in the tree, ticked for the recording with a 500 ms cycle, on a converter the driver takes.</summary>
+    static void ModuleInDenBaum(Form1 f, params (short port, short adresse, long id)[] module)
+    {
+        var sp = (SideNavigationPanel.SidePanel)ProgramHarness.Feld(f, "sp_NavigationPanel");
+        foreach (var m in module)
+        {
+            sp.AddModule("COM" + m.port, BusType.EASYBus, m.id, m.adresse, 10, -1, false, 1, 1);
+            ((EBS20MGlobals.EASYBUSNavigationPanel)sp.Controls[0]).SaveCOMPortContextMenuSettings(true, false, false, false, 0, (short)Pegelwandler.BUS_DAG20B0, "COM" + m.port, 4800);
+            sp.ChangeRecordSettingsInDataBase(EBS20MGlobals.EASYBUSNavigationPanel.BuildUniqueNodeName("COM" + m.port, BusType.EASYBus, m.id, m.adresse), true, 500, 0);
+        }
+    }
+
+    /// <summary>The message loop for a while, as the program's window thread runs it.</summary>
+    static void Warten(int ms)
+    {
+        for (var uhr = Stopwatch.StartNew(); uhr.ElapsedMilliseconds < ms; Thread.Sleep(10))
+            Application.DoEvents();
+    }
+
+    static List<object[]> Abfrage(string sql)
+    {
+        var zeilen = new List<object[]>();
+        using (var c = new SQLiteConnection("Data Source=" + Datenbank))
+        {
+            c.Open();
+            using (var r = new SQLiteCommand(sql, c).ExecuteReader())
+                while (r.Read())
+                {
+                    var z = new object[r.FieldCount];
+                    r.GetValues(z);
+                    zeilen.Add(z);
+                }
+        }
+        return zeilen;
+    }
+
+    [Fact]
+    public void Aufzeichnung_SpeichertDieWerteJeModul_ZeigtSieInDerÜbersicht_UndStopptMitStoppzeit()
+    {
+        ProgramHarness.Aufräumen();
+        var h = new ProgramHarness();
+        string[] übersicht = null, status = null;
+        bool läuft = false;
+        using (new BusTests.BusStandIn("1:T,E", "2:T"))
+            h.Run(f =>
+            {
+                ModuleInDenBaum(f, (1, 1, 0x01001), (1, 2, 0x02501002), (2, 1, 0x02001));
+                ProgramHarness.Klick(f, "HM_AufzeichnungStarten_Click");
+                läuft = (bool)ProgramHarness.Feld(f, "RecordIsRunning");
+                Warten(4000);
+                ProgramHarness.Klick(f, "HM_DateiNeu_Click");
+                ProgramHarness.Klick(f, "HM_AnsichtTabellenAnsicht_Click");
+                var liste = (ListView)((Form)ProgramHarness.Feld(f, "ModulÜbersicht")).Controls[0];
+                übersicht = liste.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
+                status = new[] { ((ToolStripStatusLabel)ProgramHarness.Feld(f, "tssl_DataBaseValues")).Text };
+                ProgramHarness.Klick(f, "tbb_AktuelleAufzeichnungStoppen_Click");
+                Warten(500);
+            });
+        Assert.True(läuft);
+        Assert.Equal(new[] { "Während einer Aufzeichnung kann die Datenbank nicht gewechselt werden." }, h.Meldungen);
+
+        // values per module with their times; the error module's value is stored as the code stores errors
+        var werte = Abfrage("SELECT s.COMPort, s.Adresse, m.FehlerCode, m.FloatValue, m.Zeit FROM Messwerten m JOIN SensorListe s ON s.\"Index\" = m.ModulIndex");
+        foreach (var modul in new[] { (1L, 1L), (2L, 1L) })
+        {
+            var gute = werte.Where(w => Convert.ToInt64(w[0]) == modul.Item1 && Convert.ToInt64(w[1]) == modul.Item2 && Convert.ToInt64(w[2]) == 0).ToList();
+            Assert.True(gute.Count >= 3, $"COM{modul.Item1} module {modul.Item2}: {gute.Count} values");
+            Assert.All(gute, w => Assert.InRange(Convert.ToDouble(w[3]), 19.5, 23.5));
+            Assert.Equal(gute.Count, gute.Select(w => w[4]).Distinct().Count());
+        }
+        var fehler = werte.Where(w => Convert.ToInt64(w[0]) == 1 && Convert.ToInt64(w[1]) == 2).ToList();
+        Assert.True(fehler.Count >= 3);
+        Assert.All(fehler, w => Assert.Equal(new object[] { -36L, -999999.999999 }, new[] { Convert.ToInt64(w[2]), (object)Convert.ToDouble(w[3]) }));
+
+        // one record per module with start and stop time
+        var aufzeichnungen = Abfrage("SELECT ModulIndex, Aufzeichnung, StartZeit, StoppZeit FROM Aufzeichnungen");
+        Assert.Equal(3, aufzeichnungen.Count);
+        Assert.All(aufzeichnungen, a => Assert.False(a[3] is DBNull));
+
+        Assert.Equal(3, übersicht.Length);
+        Assert.All(übersicht, w => Assert.NotEqual("0", w));
+        Assert.StartsWith("Received", status[0]);
+    }
+}
