@@ -1,7 +1,7 @@
 /*
  * Overview of the modules in the running recording (Ansicht → TabellenAnsicht): an MDI child with
- * one row per module (name, last value, unit, time). MyTag sets the rows with the modules' last values; UpdateValues writes a
- * received value into the row of its module.
+ * one row per module (name, last value, unit, time). MyTag sets the rows with the modules' last
+ * values; UpdateValues writes a received value into the row of its module.
  */
 using System;
 using System.Windows.Forms;
