@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using EASYBUSCommands;
+using ProgrammGerüst;
+using Tag = EBS20MGlobals.EASYBUSNavigationPanel.cl_Tag;
+
+/// <summary>Recording through Form1 (Aufzeichnung → Starten / Stoppen) on the bus stand-in, behind the evaluation check.</summary>
+public class RecordingTests
+{
+    static string Datenbank => Path.Combine(ProgramHarness.Home, System.Reflection.Assembly.GetEntryAssembly().GetName().Name + ".db3");
+
+    /// <summary>The stand-in's modules in the tree, ticked for the recording with a 500 ms cycle, on a converter the driver takes.</summary>
+    static void ModuleInDenBaum(Form1 f, params (short port, short adresse, long id)[] module)
+    {
+        var sp = (SideNavigationPanel.SidePanel)ProgramHarness.Feld(f, "sp_NavigationPanel");
+        foreach (var m in module)
+        {
+            sp.AddModule("COM" + m.port, BusType.EASYBus, m.id, m.adresse, 10, -1, false, 1, 1);
+            ((EBS20MGlobals.EASYBUSNavigationPanel)sp.Controls[0]).SaveCOMPortContextMenuSettings(true, false, false, false, 0, (short)Pegelwandler.BUS_DAG20B0, "COM" + m.port, 4800);
+            sp.ChangeRecordSettingsInDataBase(EBS20MGlobals.EASYBUSNavigationPanel.BuildUniqueNodeName("COM" + m.port, BusType.EASYBus, m.id, m.adresse), true, 500, 0);
+        }
+    }
+
+    /// <summary>Under Mono only the process's first UI thread gets posted completions of background workers (the database's
+    /// store worker among them): here they run on the pool.</summary>
+    static void Klick(Form1 f, string handler)
+    {
+        SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+        ProgramHarness.Klick(f, handler);
+    }
+
+    /// <summary>The message loop for a while, as the program's window thread runs it.</summary>
+    static void Warten(int ms)
+    {
+        for (var uhr = Stopwatch.StartNew(); uhr.ElapsedMilliseconds < ms; Thread.Sleep(10))
+        {
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            Application.DoEvents();
+        }
+    }
+
+    static List<object[]> Abfrage(string sql)
+    {
+        var zeilen = new List<object[]>();
+        using (var c = new SQLiteConnection("Data Source=" + Datenbank))
+        {
+            c.Open();
+            using (var r = new SQLiteCommand(sql, c).ExecuteReader())
+                while (r.Read())
+                {
+                    var z = new object[r.FieldCount];
+                    r.GetValues(z);
+                    zeilen.Add(z);
+                }
+        }
+        return zeilen;
+    }
+
+    [Fact]
+    public void Aufzeichnung_SpeichertDieWerteJeModul_ZeigtSieInDerÜbersicht_UndStopptMitStoppzeit()
+    {
+        ProgramHarness.Aufräumen();
+        var h = new ProgramHarness();
+        string[] übersicht = null;
+        string status = null;
+        bool läuft = false;
+        using (new BusTests.BusStandIn("1:T,E", "2:T"))
+            h.Run(f =>
+            {
+                ModuleInDenBaum(f, (1, 1, 0x01001), (1, 2, 0x02501002), (2, 1, 0x02001));
+                Klick(f, "HM_AufzeichnungStarten_Click");
+                läuft = (bool)ProgramHarness.Feld(f, "RecordIsRunning");
+                Warten(5000);
+                Klick(f, "HM_DateiNeu_Click");
+                Klick(f, "HM_AnsichtTabellenAnsicht_Click");
+                var liste = (ListView)((Form)ProgramHarness.Feld(f, "ModulÜbersicht")).Controls[0];
+                übersicht = liste.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
+                status = ((ToolStripStatusLabel)ProgramHarness.Feld(f, "tssl_DataBaseValues")).Text;
+                Klick(f, "tbb_AktuelleAufzeichnungStoppen_Click");
+                Warten(500);
+            });
+        Assert.True(läuft);
+        Assert.Equal(new[] { "Während einer Aufzeichnung kann die Datenbank nicht gewechselt werden." }, h.Meldungen);
+
+        // values per module with their times; the error module's value is stored as the code stores errors
+        var werte = Abfrage("SELECT s.COMPort, s.Adresse, m.FehlerCode, m.FloatValue, m.Zeit FROM Messwerten m JOIN SensorListe s ON s.\"Index\" = m.ModulIndex");
+        foreach (var modul in new[] { (1L, 1L), (2L, 1L) })
+        {
+            var gute = werte.Where(w => Convert.ToInt64(w[0]) == modul.Item1 && Convert.ToInt64(w[1]) == modul.Item2 && Convert.ToInt64(w[2]) == 0).ToList();
+            Assert.True(gute.Count >= 2, $"COM{modul.Item1} module {modul.Item2}: {gute.Count} values");
+            Assert.All(gute, w => Assert.InRange(Convert.ToDouble(w[3]), 19.5, 23.5));
+            Assert.Equal(gute.Count, gute.Select(w => w[4]).Distinct().Count());
+        }
+        var fehler = werte.Where(w => Convert.ToInt64(w[0]) == 1 && Convert.ToInt64(w[1]) == 2).ToList();
+        Assert.True(fehler.Count >= 2);
+        Assert.All(fehler, w => Assert.Equal(new object[] { -36L, -999999.999999 }, new[] { Convert.ToInt64(w[2]), (object)Convert.ToDouble(w[3]) }));
+
+        // one record per module with start and stop time
+        var aufzeichnungen = Abfrage("SELECT ModulIndex, Aufzeichnung, StartZeit, StoppZeit FROM Aufzeichnungen");
+        Assert.Equal(3, aufzeichnungen.Count);
+        Assert.All(aufzeichnungen, a => Assert.False(a[3] is DBNull));
+
+        Assert.Equal(3, übersicht.Length);
+        Assert.All(übersicht, w => Assert.NotEqual("0", w));
+        Assert.StartsWith("Received", status);
+    }
+
+    [Fact(Skip = "the module tree must come back from Modules.lst at the start (issue 12): the handler of the panel's evh_FoundModule")]
+    public void Start_NachAbgebrochenerAufzeichnung_MarkiertDieLücke_UndZeichnetWeiterAuf()
+    {
+        ProgramHarness.Aufräumen();
+        bool läuft = false;
+        using (new BusTests.BusStandIn("1:T"))
+        {
+            new ProgramHarness().Run(f =>
+            {
+                ModuleInDenBaum(f, (1, 1, 0x01001));
+                Klick(f, "HM_AufzeichnungStarten_Click");
+                Warten(2500);
+                Klick(f, "HM_AufzeichnungStoppen_Click");
+            });
+            // the program ended while recording: the Broken flag stayed set
+            string einstellungen = ProgramHarness.AppPath + "ProgramSettings.XML";
+            File.WriteAllText(einstellungen, File.ReadAllText(einstellungen).Replace(">False</Broken>", ">True</Broken>"));
+            new ProgramHarness().Run(f =>
+            {
+                läuft = (bool)ProgramHarness.Feld(f, "RecordIsRunning");
+                Warten(2500);
+                Klick(f, "HM_AufzeichnungStoppen_Click");
+            });
+            Assert.Contains(">False</Broken>", File.ReadAllText(einstellungen));
+        }
+        Assert.True(läuft);
+        // the gap: "system restart" after the last value, "recording started" at the new start, then the values go on in the record
+        var werte = Abfrage("SELECT Aufzeichnung, FehlerCode, FloatValue FROM Messwerten ORDER BY \"Index\"");
+        int lücke = werte.FindIndex(w => Convert.ToInt64(w[1]) == -36 && Convert.ToDouble(w[2]) == 100000016);
+        Assert.True(lücke > 0);
+        Assert.NotEqual(0L, Convert.ToInt64(werte[lücke + 1][1]));
+        Assert.Contains(werte.Skip(lücke + 2), w => Convert.ToInt64(w[1]) == 0);
+        Assert.All(werte, w => Assert.Equal(1L, Convert.ToInt64(w[0])));
+        Assert.Single(Abfrage("SELECT StoppZeit FROM Aufzeichnungen"));
+    }
+}
