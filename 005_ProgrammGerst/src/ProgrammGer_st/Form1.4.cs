@@ -751,7 +751,8 @@ namespace ProgrammGerüst
                     DateTime ldt_StartZeit = DateTime.UtcNow;
                     foreach (EASYBUSNavigationPanel.cl_Tag lclTag in sp_NavigationPanel.GetUsedModuleTags())
                     {
-                        if (param_b_Neu == true)
+                        // after a broken recording the record goes on unless the settings ask for a new one
+                        if (param_b_Neu == true || !Settings.Security.UseSameTableNumberAfterRestart)
                         {
                             while (DatenSammler.StoreValuesAsBackgroundTask.IsBusy)
                             {
