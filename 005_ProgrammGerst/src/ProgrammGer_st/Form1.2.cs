@@ -156,7 +156,7 @@ namespace ProgrammGerüst
 						EventLogging.WriteEventLog("Function: " + st.GetFrame(0).GetMethod().ToString() + "in File: " + st.GetFrame(0).GetFileName() + " in Line: " + st.GetFrame(0).GetFileLineNumber().ToString() + " Time was:" + ts.TotalMilliseconds.ToString() + " mSec\n", Assembly.GetExecutingAssembly(), EventLogEntryType.SuccessAudit);
 
 						InitializeComponents();
-						HM_AnsichtNavigationsPanelAnzeigen.Checked = Settings.GeneralSettings.ModulAnsichtAktiv;
+						HM_AnsichtNavigationsPanelAnzeigen.Checked = panel1.Visible = Settings.GeneralSettings.ModulAnsichtAktiv;
 						panel1.Width = Settings.GeneralSettings.ModulAnsichtBreite;
 
 						FileVersionInfo FileVersion = SystemInfo.GetFileInfoFromMainProgramm();
@@ -203,6 +203,8 @@ namespace ProgrammGerüst
 
 						sp_NavigationPanel.evh_ComputerDoubleClicked += sp_NavigationPanel_evh_ComputerDoubleClicked;
 						sp_NavigationPanel.evh_ComPortDoubleClicked += sp_NavigationPanel_evh_ComPortDoubleClicked;
+						sp_NavigationPanel.evh_SearchModulesOnComPort += sp_NavigationPanel_evh_SearchModulesOnComPort;
+						sp_NavigationPanel.evh_IncludeModuleInActualRecord += sp_NavigationPanel_evh_IncludeModuleInActualRecord;
 						Application.DoEvents();
 						if(!IsBrokenFlagSetInXMLFile)
 						{

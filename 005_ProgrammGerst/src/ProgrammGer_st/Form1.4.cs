@@ -304,42 +304,174 @@ namespace ProgrammGerüst
         }
         private void hMAnsichtNavigationsPanelAnzeigenToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            panel1.Visible = HM_AnsichtNavigationsPanelAnzeigen.Checked;
+            Settings.GeneralSettings.ModulAnsichtAktiv = HM_AnsichtNavigationsPanelAnzeigen.Checked;
+            Settings.StoreDataInXMLFile();
         }
 
         private void untereinanderToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            foreach (Form F in MdiChildren)
+            {
+                F.Visible = true;
+            }
+            LayoutMdi(MdiLayout.TileHorizontal);
         }
 
         private void unsichtbarToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            foreach (Form F in MdiChildren)
+            {
+                F.Visible = false;
+            }
         }
 
         private void splitter1_DoubleClick(object sender, EventArgs e)
         {
+            HM_AnsichtNavigationsPanelAnzeigen.PerformClick();
         }
 
+        /// <summary>
+        /// Opens the module window of the double-clicked module (sender { ID, node }) as an MDI child, one per
+        /// module, placed where the module's window stood before (ModuleWindows.lst); an open one is shown again.
+        /// </summary>
         private void sp_NavigationPanel_evh_ModuleDoubleClicked(object sender, EventArgs e)
         {
+            try
+            {
+                EASYBUSNavigationPanel.cl_Tag Tag = (EASYBUSNavigationPanel.cl_Tag)((sender as object[])[1] as TreeNode).Tag;
+                foreach (Form F in MdiChildren)
+                {
+                    if (F is MDIModulAnischt && ((MDIModulAnischt)F).ModuleTag.ModuleProperties.GetFullIdentification() == Tag.ModuleProperties.GetFullIdentification())
+                    {
+                        F.Visible = true;
+                        F.Activate();
+                        return;
+                    }
+                }
+                MDIModulAnischt Anzeige = new MDIModulAnischt(Tag, DataBaseName);
+                Anzeige.MdiParent = this;
+                Anzeige.XMLPathAndFileName = XMLPathAndFileName;
+                Anzeige.SystemLanguage = SystemLanguage;
+                Anzeige.Settings = Settings;
+                Int32 i32_Index;
+                GetMDIModulAnsichtIndex(Tag.ModuleProperties.ModuleIndexInDatabase, out i32_Index);
+                if (File.Exists(Globals.ApplicationPath + "ModuleWindows.lst"))
+                {
+                    System.Xml.XmlDocument Fenster = new System.Xml.XmlDocument();
+                    Fenster.Load(Globals.ApplicationPath + "ModuleWindows.lst");
+                    foreach (System.Xml.XmlNode N in Fenster.SelectNodes("ModuleWindows/Module[@ModuleIndexInDataBase='" + Tag.ModuleProperties.ModuleIndexInDatabase + "' and @ModuleIndexInMDIChildForms='" + i32_Index + "']"))
+                    {
+                        Anzeige.StartPosition = FormStartPosition.Manual;
+                        Anzeige.Location = new System.Drawing.Point(Convert.ToInt32(N.ChildNodes[0].InnerText), Convert.ToInt32(N.ChildNodes[1].InnerText));
+                        Anzeige.Size = new System.Drawing.Size(Convert.ToInt32(N.ChildNodes[2].InnerText), Convert.ToInt32(N.ChildNodes[3].InnerText));
+                        Anzeige.WindowState = (FormWindowState)Convert.ToInt32(N.ChildNodes[4].InnerText);
+                        Anzeige.ActiveTabPage = (Globals.Pages)Convert.ToInt32(N.ChildNodes[5].InnerText);
+                    }
+                }
+                Anzeige.Show();
+            }
+            catch (Exception exc)
+            {
+                // call stack of method
+                StackTrace SaveStackTrace = new StackTrace(true);
+                EventLogging.WriteEventLog("Function: " +
+                                           SaveStackTrace.GetFrame(0).GetMethod().ToString() +
+                                           " in Line: " + SaveStackTrace.GetFrame(0).GetFileLineNumber().ToString() +
+                                            " failed...\n", Assembly.GetExecutingAssembly(), exc, EventLogEntryType.Error);
+            }
         }
 
         private void sp_NavigationPanel_evh_CollapseModuleSelection(object sender, EventArgs e)
         {
+            HM_AnsichtNavigationsPanelAnzeigen.PerformClick();
         }
 
         private void sp_NavigationPanel_Scroll(object sender, ScrollEventArgs e)
         {
+            sp_NavigationPanel.Refresh();
         }
 
         private void splitter1_SplitterMoved(object sender, SplitterEventArgs e)
         {
+            Settings.GeneralSettings.ModulAnsichtBreite = panel1.Width;
+            Settings.StoreDataInXMLFile();
         }
 
+        /// <summary>
+        /// The panel itself searches the computer's ports and adds them (SidePanel); the user is told meanwhile.
+        /// </summary>
         private void sp_NavigationPanel_evh_ComputerDoubleClicked(object sender, EventArgs e)
         {
+            AddErrorOrStatusMessage(HM_EinstellungenCOMPort.Text + ": " + Convert.ToString((sender as object[])[1]) + "\n");
         }
 
         private void sp_NavigationPanel_evh_ComPortDoubleClicked(object sender, EventArgs e)
         {
+            SearchModulesOnComPort(Convert.ToString((sender as object[])[0]));
+        }
+
+        private void sp_NavigationPanel_evh_SearchModulesOnComPort(object sender, EventArgs e)
+        {
+            SearchModulesOnComPort((sender as TreeNode).Name);
+        }
+
+        /// <summary>
+        /// Searches the modules of a port ("COM1") with the port's settings in the panel; each module found is put under
+        /// the port (SearchModules_evh_FoundModule). Returns the running search, null when it could not start.
+        /// </summary>
+        private EBSearchModulesInBackground SearchModulesOnComPort(string param_str_ComPort)
+        {
+            try
+            {
+                Int16 i16_Port = Convert.ToInt16(param_str_ComPort.Remove(0, 3));
+                EASYBUSNavigationPanel.ComPortContextMenuSettings PortSettings = sp_NavigationPanel.GetUsedComPortSettings(i16_Port);
+                EBSearchModulesInBackground Suche = new EBSearchModulesInBackground();
+                Suche.PortSettings(i16_Port, PortSettings.BaudRate, (Int16)PortSettings.ConverterType, PortSettings.AdditionalDelay);
+                Suche.evh_FoundModule += new EventHandler(SearchModules_evh_FoundModule);
+                Suche.StartProcessInBackground();
+                return Suche;
+            }
+            catch (Exception exc)
+            {
+                // call stack of method
+                StackTrace SaveStackTrace = new StackTrace(true);
+                EventLogging.WriteEventLog("Function: " +
+                                           SaveStackTrace.GetFrame(0).GetMethod().ToString() +
+                                           " in Line: " + SaveStackTrace.GetFrame(0).GetFileLineNumber().ToString() +
+                                            " failed...\n", Assembly.GetExecutingAssembly(), exc, EventLogEntryType.Error);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// A module reported by the module search (or read back from Modules.lst): { port, address, ID, name, channels,
+        /// rising IDs, unit, measuring type, ... } (EBSearchModulesInBackground, SidePanel.ProcessNode).
+        /// </summary>
+        private void SearchModules_evh_FoundModule(object sender, EventArgs e)
+        {
+            object[] o = sender as object[];
+            if (o.Length == 14)
+            {
+                sp_NavigationPanel.AddModule("COM" + o[0], sp_NavigationPanel.GetBusType("COM" + o[0]), Convert.ToInt64(o[2]), Convert.ToInt16(o[1]), Convert.ToInt16(o[11]),
+                                             Convert.ToInt16(o[4]), (bool)o[5], Convert.ToInt16(o[7]), Convert.ToInt16(o[6]));
+            }
+        }
+
+        /// <summary>
+        /// A module ticked for the recording ({ node, tag }) joins the modules the next recording uses, with its port;
+        /// unticked it leaves them. The panel refuses ticks past Globals.ModuleCount.
+        /// </summary>
+        private void sp_NavigationPanel_evh_IncludeModuleInActualRecord(object sender, EventArgs e)
+        {
+            EASYBUSNavigationPanel.cl_Tag Tag = (sender as object[])[1] as EASYBUSNavigationPanel.cl_Tag;
+            ModuleTags = Array.FindAll(ModuleTags, t => t.ModuleProperties.GetFullIdentification() != Tag.ModuleProperties.GetFullIdentification());
+            if (Tag.ModuleProperties.UseModuleInRecording)
+            {
+                Array.Resize(ref ModuleTags, ModuleTags.Length + 1);
+                ModuleTags[ModuleTags.Length - 1] = Tag;
+                ComPorts.AddComPort(Tag.ModuleProperties.PortNumber);
+            }
         }
 
         #endregion
@@ -366,16 +498,41 @@ namespace ProgrammGerüst
                 Settings.StoreDataInXMLFile();
             }
         }
+        /// <summary>
+        /// Searches the computer's COM ports and adds each one found to the navigation panel.
+        /// </summary>
         private void HM_EinstellungenCOMPort_Click(object sender, EventArgs e)
         {
+            SearchComPortsInBackground Suche = new SearchComPortsInBackground();
+            Suche.evh_ProcessFinished += delegate(object o, EventArgs a)
+            {
+                foreach (Int16 i16 in (Int16[])o)
+                {
+                    sp_NavigationPanel.AddComPort("COM" + i16.ToString());
+                }
+            };
+            Suche.StartProcessInBackground();
         }
 
+        /// <summary>
+        /// Searches the modules of every port in the navigation panel, one port after the other.
+        /// </summary>
         private void HM_EinstellungenModuleAuswaehlen_Click(object sender, EventArgs e)
         {
+            foreach (Int16 i16_Port in sp_NavigationPanel.GetUsedComPorts())
+            {
+                EBSearchModulesInBackground Suche = SearchModulesOnComPort("COM" + i16_Port.ToString());
+                while (Suche != null && Suche.ProcessRunning)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+            }
         }
 
         private void HM_EinstellungenDatenbankVerbindungTesten_Click(object sender, EventArgs e)
         {
+            MessageBox.Show(DataBaseName + "\n" + DatenSammler.EstablishAllNeededTables().ToString(), HM_EinstellungenDatenbankVerbindungTesten.Text);
         }
 
         #endregion
@@ -412,6 +569,8 @@ namespace ProgrammGerüst
         }
         private void HM_HelpQuestionMark_Click(object sender, EventArgs e)
         {
+            FileVersionInfo Info = SystemInfo.GetFileInfoFromMainProgramm();
+            MessageBox.Show(Info.ProductName + " " + Info.ProductVersion + "\n" + Info.CompanyName + "\n" + Info.LegalCopyright, Text);
         }
 
         #endregion
@@ -444,7 +603,7 @@ namespace ProgrammGerüst
             _i32_ModuleIDNumber = new int[0];
             // This writer stays open in the StreamWriter field for the whole scan and is closed in
             // SysInit_evh_SysInitFinished.
-            StreamWriter = new StreamWriter(@"C:\Dokumente und Einstellungen\All Users\Desktop" + @"\" + "SysInitNeu.TXT", false, Encoding.UTF8);
+            StreamWriter = new StreamWriter(Environment.GetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory) + @"\" + "SysInitNeu.TXT", false, Encoding.UTF8);
 
             // A new CompleteSysInit is made for each scan, so the handlers attached here belong
             // only to this scan's object.
@@ -478,7 +637,7 @@ namespace ProgrammGerüst
             try
             {
                 this.StreamWriter.Close();
-                StreamWriter StreamW1 = new StreamWriter(@"C:\Dokumente und Einstellungen\All Users\Desktop" + @"\" + "SortedSysInitNeu.TXT", false, Encoding.UTF8);
+                StreamWriter StreamW1 = new StreamWriter(Environment.GetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory) + @"\" + "SortedSysInitNeu.TXT", false, Encoding.UTF8);
 
                 // Convert.ToInt16 throws OverflowException above 32767 modules, which the catch
                 // logs; with 12 modules found the line reads "Modulanzahl: 12".
