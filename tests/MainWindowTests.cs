@@ -1,0 +1,212 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using ProgrammGerüst;
+using EBS20MGlobals;
+using MIDModulChild;
+using Tag = EBS20MGlobals.EASYBUSNavigationPanel.cl_Tag;
+
+/// <summary>The main window's navigation, module windows and menus (issue 12), through Form1 on the bus stand-in, behind the check.</summary>
+public class MainWindowTests
+{
+    static SideNavigationPanel.SidePanel Panel(Form1 f) => (SideNavigationPanel.SidePanel)ProgramHarness.Feld(f, "sp_NavigationPanel");
+    static EASYBUSNavigationPanel Baum(Form1 f) => (EASYBUSNavigationPanel)Panel(f).Controls[0];
+    static TreeNode Port(Form1 f, string name) => Baum(f).Nodes.Find(name, true).Single();
+    static string[] Namen(TreeNode n) => n.Nodes.Cast<TreeNode>().Select(x => x.Name).ToArray();
+
+    /// <summary>The message loop (Idle left out: it would show the check again) until the condition holds or 20 s pass.</summary>
+    static void Warten(Func<bool> bis, int ms = 20000)
+    {
+        var uhr = Stopwatch.StartNew();
+        while (!bis() && uhr.ElapsedMilliseconds < ms)
+        {
+            Application.DoEvents();
+            Thread.Sleep(20);
+        }
+    }
+
+    /// <summary>A double-click on a node of the tree, as the panel handles it.</summary>
+    static void Doppelklick(Form1 f, TreeNode n)
+    {
+        Baum(f).SelectedNode = n;
+        ProgramHarness.Aufruf(Panel(f), "easybusNavigationPanel1_NodeMouseDoubleClick", null, null);
+    }
+
+    /// <summary>A port of EASYBus devices on an EB3000, as the user sets it in the port's menu.</summary>
+    static void EASYBusPort(Form1 f, string port)
+    {
+        Panel(f).AddComPort(port);
+        Baum(f).SaveCOMPortContextMenuSettings(true, false, false, false, 0, (short)EASYBUSCommands.Pegelwandler.EB3000, port, 4800);
+    }
+
+    /// <summary>The port's modules as the port's double-click finds them.</summary>
+    static TreeNode[] Module(Form1 f, string port, int anzahl)
+    {
+        EASYBusPort(f, port);
+        Doppelklick(f, Port(f, port));
+        Warten(() => Port(f, port).Nodes.Count >= anzahl);
+        Warten(() => false, 500);
+        return Port(f, port).Nodes.Cast<TreeNode>().ToArray();
+    }
+
+    static cl_EBS20MSettings Gespeichert()
+    {
+        var s = new cl_EBS20MSettings();
+        s.LoadDataFromXMLFile();
+        return s;
+    }
+
+    static ProgramHarness Starte(Action<Form1> job, params string[] bus)
+    {
+        ProgramHarness.Aufräumen();
+        var h = new ProgramHarness();
+        // under Mono only the process's first UI thread gets posted completions: here they run on the pool
+        Action<Form1> imPool = f => { SynchronizationContext.SetSynchronizationContext(new SynchronizationContext()); job(f); };
+        if (bus.Length == 0) h.Run(imPool);
+        else using (new BusTests.BusStandIn(bus)) h.Run(imPool);
+        Assert.True(h.CheckGezeigt);
+        return h;
+    }
+
+    [Fact]
+    public void DoppelklickAufDenComputer_FuegtDieGefundenenPortsHinzu()
+    {
+        Starte(f =>
+        {
+            Doppelklick(f, Baum(f).Nodes[0]);
+            Warten(() => Baum(f).Nodes[0].Nodes.Count == 2);
+            Assert.Equal(new[] { "COM1", "COM2" }, Namen(Baum(f).Nodes[0]));
+        }, "1:T", "2:");
+    }
+
+    [Fact]
+    public void DoppelklickAufDenPort_SetztDieGefundenenModuleMitTypUndEinheitDarunter()
+    {
+        Starte(f =>
+        {
+            TreeNode[] m = Module(f, "COM1", 3);
+            Assert.Equal(3, m.Length);
+            string typ;
+            EASYBUSFunctions.Functions.GetType(0x00001001, out typ);
+            Assert.StartsWith(typ, m[0].Text);
+            Assert.Contains(EASYBUSFunctions.Functions.GetUnitString(1, EASYBUSCommands.Sprache.German), m[0].ToolTipText);
+            Assert.Equal(new short[] { 1, 10, 1 }, m.Select(x => ((Tag)x.Tag).ModuleProperties.AnzeigeMessEinheit));
+        }, "1:T,H,E");
+    }
+
+    [Fact]
+    public void ModuleSuchenAufEinemPortOhneModule_LaesstIhnLeer()
+    {
+        Starte(f =>
+        {
+            EASYBusPort(f, "COM2");
+            ContextMenuStrip menü = Port(f, "COM2").ContextMenuStrip;
+            Baum(f).SelectedNode = Port(f, "COM2");
+            menü.Show(Baum(f), System.Drawing.Point.Empty);
+            menü.Items["cms_ModuleSuchen"].PerformClick();
+            Warten(() => false, 3000);
+            Assert.Empty(Port(f, "COM2").Nodes);
+            // the same search on a port with a module finds it
+            EASYBusPort(f, "COM1");
+            Baum(f).SelectedNode = Port(f, "COM1");
+            menü.Show(Baum(f), System.Drawing.Point.Empty);
+            menü.Items["cms_ModuleSuchen"].PerformClick();
+            Warten(() => Port(f, "COM1").Nodes.Count == 1);
+            Assert.Single(Port(f, "COM1").Nodes);
+        }, "2:", "1:T");
+    }
+
+    [Fact]
+    public void AngehakteModule_GehenInDieNaechsteAufzeichnung_BisZurModulzahl()
+    {
+        var h = Starte(f =>
+        {
+            foreach (TreeNode m in Module(f, "COM1", 6))
+            {
+                Baum(f).SelectedNode = m;
+                m.ContextMenuStrip.Show(Baum(f), System.Drawing.Point.Empty);
+                m.ContextMenuStrip.Items["cms_UseInRecording"].PerformClick();
+                m.ContextMenuStrip.Close();
+            }
+            Tag[] tags = (Tag[])ProgramHarness.Feld(f, "ModuleTags");
+            Assert.Equal(Globals.ModuleCount, tags.Length);
+            Assert.Equal(new short[] { 1 }, ((cl_ComPortSettings)ProgramHarness.Feld(f, "ComPorts")).Cast<cl_ComPortSettings.cl_ComPort>().Select(p => p.ComPortNumber));
+        }, "1:T,T,T,H,T,T");
+        Assert.NotEmpty(h.Meldungen);
+    }
+
+    [Fact]
+    public void DoppelklickAufEinModul_OeffnetSeinFensterEinmal_MitDenWertenDesModuls()
+    {
+        Starte(f =>
+        {
+            TreeNode m = Module(f, "COM1", 1)[0];
+            Doppelklick(f, m);
+            Doppelklick(f, m);
+            var fenster = f.MdiChildren.OfType<MDIModulAnischt>().Single();
+            Assert.Equal(((Tag)m.Tag).ModuleProperties.IDNumber, fenster.ModuleTag.ModuleProperties.IDNumber);
+            Assert.True(fenster.Visible);
+        }, "1:T");
+    }
+
+    [Fact]
+    public void Pausieren_DurchsuchtCOM1UndFuelltDenBaum()
+    {
+        // Mono names no common desktop (""): the logs go to the root folder
+        string log = Environment.GetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory) + @"\SortedSysInitNeu.TXT";
+        var h = Starte(f =>
+        {
+            ProgramHarness.Klick(f, "HM_AufzeichnungPausieren_Click");
+            Warten(() => File.Exists(log));
+            Assert.Equal(3, Port(f, "COM1").Nodes.Count);
+        }, "1:T,H,E");
+        Assert.Contains("Modulanzahl: 3", File.ReadAllText(log));
+        Assert.Contains(h.Meldungen, x => x.Contains("Modulanzahl: 3"));
+        File.Delete(log);
+        File.Delete(log.Replace("Sorted", ""));
+    }
+
+    [Fact]
+    public void AnsichtUndFenster_ZeigenUndVerbergen_UndBehaltenDieWahl()
+    {
+        Starte(f =>
+        {
+            Panel panel = (Panel)ProgramHarness.Feld(f, "panel1");
+            var menü = (ToolStripMenuItem)ProgramHarness.Feld(f, "HM_AnsichtNavigationsPanelAnzeigen");
+            menü.PerformClick();
+            Assert.False(panel.Visible);
+            Assert.False(Gespeichert().GeneralSettings.ModulAnsichtAktiv);
+            ProgramHarness.Klick(f, "splitter1_DoubleClick");
+            Assert.True(panel.Visible && menü.Checked);
+            panel.Width = 250;
+            ProgramHarness.Aufruf(f, "splitter1_SplitterMoved", null, new SplitterEventArgs(0, 0, 250, 0));
+            Assert.Equal(250, Gespeichert().GeneralSettings.ModulAnsichtBreite);
+
+            Doppelklick(f, Module(f, "COM1", 2)[0]);
+            Doppelklick(f, Port(f, "COM1").Nodes[1]);
+            ProgramHarness.Klick(f, "unsichtbarToolStripMenuItem_Click");
+            Assert.All(f.MdiChildren, x => Assert.False(x.Visible));
+            ProgramHarness.Klick(f, "untereinanderToolStripMenuItem_Click");
+            Form[] fenster = f.MdiChildren.OrderBy(x => x.Top).ToArray();
+            Assert.Equal(2, fenster.Length);
+            Assert.True(fenster.All(x => x.Visible) && fenster[0].Bottom <= fenster[1].Top && fenster[0].Width == fenster[1].Width);
+        }, "1:T,H");
+    }
+
+    [Fact]
+    public void VerbindungTestenUndHilfe_MeldenIhreAuskunft()
+    {
+        var h = Starte(f =>
+        {
+            ProgramHarness.Klick(f, "HM_EinstellungenDatenbankVerbindungTesten_Click");
+            ProgramHarness.Klick(f, "HM_HelpQuestionMark_Click");
+        });
+        Assert.Equal(2, h.Meldungen.Count);
+        Assert.EndsWith(".db3\ne_NoError", h.Meldungen[0]);
+        Assert.StartsWith(FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetEntryAssembly().Location).ProductName + " ", h.Meldungen[1]);
+    }
+}
