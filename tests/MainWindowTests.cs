@@ -60,10 +60,12 @@ public class MainWindowTests
         return s;
     }
 
+    static ProgramHarness H;
+
     static ProgramHarness Starte(Action<Form1> job, params string[] bus)
     {
         ProgramHarness.Aufräumen();
-        var h = new ProgramHarness();
+        var h = H = new ProgramHarness();
         // under Mono only the process's first UI thread gets posted completions: here they run on the pool
         Action<Form1> imPool = f => { SynchronizationContext.SetSynchronizationContext(new SynchronizationContext()); job(f); };
         if (bus.Length == 0) h.Run(imPool);
@@ -99,6 +101,15 @@ public class MainWindowTests
     }
 
     [Fact]
+    public void DerBaum_KommtBeimNaechstenStartAusModulesLstWieder()
+    {
+        Starte(f => Module(f, "COM1", 2), "1:T,H");
+        string[] namen = null;
+        new ProgramHarness().Run(f => namen = Namen(Port(f, "COM1")));
+        Assert.Equal(2, namen.Length);
+    }
+
+    [Fact]
     public void ModuleSuchenAufEinemPortOhneModule_LaesstIhnLeer()
     {
         Starte(f =>
@@ -127,7 +138,9 @@ public class MainWindowTests
         {
             foreach (TreeNode m in Module(f, "COM1", 6))
             {
-                Baum(f).SelectedNode = m;
+                // a right click on the module, then its menu entry
+                typeof(TreeView).GetMethod("OnNodeMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(Baum(f), new object[] { new TreeNodeMouseClickEventArgs(m, MouseButtons.Right, 1, m.Bounds.X + 2, m.Bounds.Y + 2) });
                 m.ContextMenuStrip.Show(Baum(f), System.Drawing.Point.Empty);
                 m.ContextMenuStrip.Items["cms_UseInRecording"].PerformClick();
                 m.ContextMenuStrip.Close();
@@ -140,7 +153,7 @@ public class MainWindowTests
     }
 
     [Fact]
-    public void DoppelklickAufEinModul_OeffnetSeinFensterEinmal_MitDenWertenDesModuls()
+    public void DoppelklickAufEinModul_OeffnetSeinFensterEinmal_DortWoEsStand()
     {
         Starte(f =>
         {
@@ -150,6 +163,12 @@ public class MainWindowTests
             var fenster = f.MdiChildren.OfType<MDIModulAnischt>().Single();
             Assert.Equal(((Tag)m.Tag).ModuleProperties.IDNumber, fenster.ModuleTag.ModuleProperties.IDNumber);
             Assert.True(fenster.Visible);
+            // where the window stood when the program closed (Form1_FormClosing writes ModuleWindows.lst)
+            ProgramHarness.Aufruf(f, "SetMDIModulAnischtWindowPreferences", new System.Drawing.Point(30, 40), new System.Drawing.Size(420, 300), FormWindowState.Normal,
+                fenster.ModuleTag.ModuleProperties.ModuleIndexInDatabase, fenster.ActiveTabPage, 0.0, 1.0);
+            fenster.Dispose();
+            Doppelklick(f, m);
+            Assert.Equal(new System.Drawing.Rectangle(30, 40, 420, 300), f.MdiChildren.Single().Bounds);
         }, "1:T");
     }
 
@@ -161,7 +180,7 @@ public class MainWindowTests
         var h = Starte(f =>
         {
             ProgramHarness.Klick(f, "HM_AufzeichnungPausieren_Click");
-            Warten(() => File.Exists(log));
+            Warten(() => H.Meldungen.Any(x => x.Contains("Modulanzahl")));
             Assert.Equal(3, Port(f, "COM1").Nodes.Count);
         }, "1:T,H,E");
         Assert.Contains("Modulanzahl: 3", File.ReadAllText(log));

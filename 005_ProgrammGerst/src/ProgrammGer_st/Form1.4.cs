@@ -445,15 +445,16 @@ namespace ProgrammGerüst
         }
 
         /// <summary>
-        /// A module reported by the EASYBus module search: { port, address, ID, name, channels, rising IDs, unit,
-        /// measuring type, ... } (EBSearchModulesInBackground); its other reports (address tried, end) are shorter.
+        /// A module reported by the module search or read back from Modules.lst: { port, address, ID, name, channels,
+        /// rising IDs, unit, measuring type, ... } (EBSearchModulesInBackground, SidePanel.ProcessNode); the search's
+        /// other reports (address tried, end) are shorter.
         /// </summary>
         private void SearchModules_evh_FoundModule(object sender, EventArgs e)
         {
             object[] o = sender as object[];
             if (o.Length == 14)
             {
-                sp_NavigationPanel.AddModule("COM" + o[0], BusType.EASYBus, Convert.ToInt64(o[2]), Convert.ToInt16(o[1]), Convert.ToInt16(o[11]),
+                sp_NavigationPanel.AddModule("COM" + o[0], sp_NavigationPanel.GetBusType("COM" + o[0]), Convert.ToInt64(o[2]), Convert.ToInt16(o[1]), Convert.ToInt16(o[11]),
                                              Convert.ToInt16(o[4]), (bool)o[5], Convert.ToInt16(o[7]), Convert.ToInt16(o[6]));
             }
         }
