@@ -86,6 +86,21 @@ public class MainWindowTests
     }
 
     [Fact]
+    public void EinstellungenCOMPortUndModuleAuswaehlen_SuchenPortsUndDerenModule()
+    {
+        Starte(f =>
+        {
+            ProgramHarness.Klick(f, "HM_EinstellungenCOMPort_Click");
+            Warten(() => Baum(f).Nodes[0].Nodes.Count == 2);
+            EASYBusPort(f, "COM1");
+            EASYBusPort(f, "COM2");
+            ProgramHarness.Klick(f, "HM_EinstellungenModuleAuswaehlen_Click");
+            Warten(() => Port(f, "COM2").Nodes.Count == 1);
+            Assert.Equal(new[] { 1, 1 }, Baum(f).Nodes[0].Nodes.Cast<TreeNode>().Select(p => p.Nodes.Count));
+        }, "1:T", "2:H");
+    }
+
+    [Fact]
     public void DoppelklickAufDenPort_SetztDieGefundenenModuleMitTypUndEinheitDarunter()
     {
         Starte(f =>
