@@ -112,7 +112,7 @@ public class RecordingTests
         Assert.StartsWith("Received", status);
     }
 
-    [Fact(Skip = "the module tree must come back from Modules.lst at the start (issue 12): the handler of the panel's evh_FoundModule")]
+    [Fact]
     public void Start_NachAbgebrochenerAufzeichnung_MarkiertDieLücke_UndZeichnetWeiterAuf()
     {
         ProgramHarness.Aufräumen();
