@@ -79,6 +79,7 @@ public class RecordingTests
                 läuft = (bool)ProgramHarness.Feld(f, "RecordIsRunning");
                 Warten(5000);
                 Klick(f, "HM_DateiNeu_Click");
+                Klick(f, "HM_DateiBeenden_Click");
                 Klick(f, "HM_AnsichtTabellenAnsicht_Click");
                 var liste = (ListView)((Form)ProgramHarness.Feld(f, "ModulÜbersicht")).Controls[0];
                 übersicht = liste.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
@@ -87,7 +88,8 @@ public class RecordingTests
                 Warten(500);
             });
         Assert.True(läuft);
-        Assert.Equal(new[] { "Während einer Aufzeichnung kann die Datenbank nicht gewechselt werden." }, h.Meldungen);
+        Assert.Equal(new[] { "Während einer Aufzeichnung kann die Datenbank nicht gewechselt werden.",
+            "Eine Aufzeichnung läuft! Das Programm wird erst beendet, wenn die Aufzeichnung gestoppt ist." }, h.Meldungen);
 
         // values per module with their times; the error module's value is stored as the code stores errors
         var werte = Abfrage("SELECT s.COMPort, s.Adresse, m.FehlerCode, m.FloatValue, m.Zeit FROM Messwerten m JOIN SensorListe s ON s.\"Index\" = m.ModulIndex");
