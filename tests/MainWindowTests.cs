@@ -160,7 +160,7 @@ public class MainWindowTests
                 m.ContextMenuStrip.Items["cms_UseInRecording"].PerformClick();
                 m.ContextMenuStrip.Close();
             }
-            Tag[] tags = (Tag[])ProgramHarness.Feld(f, "ModuleTags");
+            Tag[] tags = ((SideNavigationPanel.SidePanel)ProgramHarness.Feld(f, "sp_NavigationPanel")).GetUsedModuleTags();
             Assert.Equal(Globals.ModuleCount, tags.Length);
             Assert.Equal(new short[] { 1 }, ((cl_ComPortSettings)ProgramHarness.Feld(f, "ComPorts")).Cast<cl_ComPortSettings.cl_ComPort>().Select(p => p.ComPortNumber));
         }, "1:T,T,T,H,T,T");

@@ -460,17 +460,14 @@ namespace ProgrammGerüst
         }
 
         /// <summary>
-        /// A module ticked for the recording ({ node, tag }) joins the modules the next recording uses, with its port;
-        /// unticked it leaves them. The panel refuses ticks past Globals.ModuleCount.
+        /// A module ticked for the recording ({ node, tag }) is among the panel's used modules, which the next recording
+        /// takes; its port joins the ports in use. The panel refuses ticks past Globals.ModuleCount.
         /// </summary>
         private void sp_NavigationPanel_evh_IncludeModuleInActualRecord(object sender, EventArgs e)
         {
             EASYBUSNavigationPanel.cl_Tag Tag = (sender as object[])[1] as EASYBUSNavigationPanel.cl_Tag;
-            ModuleTags = Array.FindAll(ModuleTags, t => t.ModuleProperties.GetFullIdentification() != Tag.ModuleProperties.GetFullIdentification());
             if (Tag.ModuleProperties.UseModuleInRecording)
             {
-                Array.Resize(ref ModuleTags, ModuleTags.Length + 1);
-                ModuleTags[ModuleTags.Length - 1] = Tag;
                 ComPorts.AddComPort(Tag.ModuleProperties.PortNumber);
             }
         }
@@ -893,9 +890,9 @@ namespace ProgrammGerüst
         }
 
         /// <summary>
-        /// Registers the modules chosen for the recording in the database, starts a record for each (a new one, or with
-        /// param_b_Neu false the one the module tag names, after a broken recording), sets the Broken flag and starts one
-        /// service per COM port in use.
+        /// Registers the modules chosen for the recording in the database, starts a record for each (a new one; with
+        /// param_b_Neu false, after a broken recording, the one the module tag names unless the settings ask for a new
+        /// one), sets the Broken flag and starts one service per COM port in use.
         /// </summary>
         private void NeueAufzeichnungStarten(bool param_b_Neu)
         {
