@@ -66,10 +66,8 @@ public class MainWindowTests
     {
         ProgramHarness.Aufräumen();
         var h = H = new ProgramHarness();
-        // under Mono only the process's first UI thread gets posted completions: here they run on the pool
-        Action<Form1> imPool = f => { SynchronizationContext.SetSynchronizationContext(new SynchronizationContext()); job(f); };
-        if (bus.Length == 0) h.Run(imPool);
-        else using (new BusTests.BusStandIn(bus)) h.Run(imPool);
+        if (bus.Length == 0) h.Run(job);
+        else using (new BusTests.BusStandIn(bus)) h.Run(job);
         Assert.True(h.CheckGezeigt);
         return h;
     }

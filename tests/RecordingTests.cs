@@ -28,20 +28,13 @@ public class RecordingTests
         }
     }
 
-    /// <summary>Under Mono only the process's first UI thread gets posted completions of background workers (the database's
-    /// store worker among them): here they run on the pool.</summary>
-    static void Klick(Form1 f, string handler)
-    {
-        SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
-        ProgramHarness.Klick(f, handler);
-    }
+    static void Klick(Form1 f, string handler) => ProgramHarness.Klick(f, handler);
 
     /// <summary>The message loop for a while, as the program's window thread runs it.</summary>
     static void Warten(int ms)
     {
         for (var uhr = Stopwatch.StartNew(); uhr.ElapsedMilliseconds < ms; Thread.Sleep(10))
         {
-            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
             Application.DoEvents();
         }
     }
