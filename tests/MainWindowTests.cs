@@ -110,6 +110,9 @@ public class MainWindowTests
             Assert.StartsWith(typ, m[0].Text);
             Assert.Contains(EASYBUSFunctions.Functions.GetUnitString(1, EASYBUSCommands.Sprache.German), m[0].ToolTipText);
             Assert.Equal(new short[] { 1, 10, 1 }, m.Select(x => ((Tag)x.Tag).ModuleProperties.AnzeigeMessEinheit));
+            // the decimals and alarm limits the search read (the humidity module: one decimal, 20 to 40)
+            var feuchte = ((Tag)m[1].Tag).ModuleProperties;
+            Assert.Equal((1, 40.0, 20.0), (feuchte.AnzeigeDecimalPointPosition, feuchte.MaxAlarm, feuchte.MinAlarm));
         }, "1:T,H,E");
     }
 
@@ -131,6 +134,7 @@ public class MainWindowTests
             ContextMenuStrip menü = Port(f, "COM2").ContextMenuStrip;
             Baum(f).SelectedNode = Port(f, "COM2");
             menü.Show(Baum(f), System.Drawing.Point.Empty);
+            Assert.Equal("Module suchen", menü.Items["cms_ModuleSuchen"].Text);
             menü.Items["cms_ModuleSuchen"].PerformClick();
             Warten(() => false, 3000);
             Assert.Empty(Port(f, "COM2").Nodes);

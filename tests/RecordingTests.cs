@@ -64,13 +64,20 @@ public class RecordingTests
         string[] übersicht = null;
         string status = null;
         bool läuft = false;
+        double[] fenster = null;
         using (new BusTests.BusStandIn("1:T,E", "2:T"))
             h.Run(f =>
             {
                 ModuleInDenBaum(f, (1, 1, 0x01001), (1, 2, 0x02501002), (2, 1, 0x02001));
+                // COM2's module window, opened from the tree by a double-click
+                var sp = (SideNavigationPanel.SidePanel)ProgramHarness.Feld(f, "sp_NavigationPanel");
+                ((TreeView)sp.Controls[0]).SelectedNode = ((TreeView)sp.Controls[0]).Nodes.Find("COM2", true).Single().Nodes[0];
+                ProgramHarness.Aufruf(sp, "easybusNavigationPanel1_NodeMouseDoubleClick", null, null);
                 Klick(f, "HM_AufzeichnungStarten_Click");
                 läuft = (bool)ProgramHarness.Feld(f, "RecordIsRunning");
                 Warten(5000);
+                fenster = ((DataGridView)f.MdiChildren.Single().Controls.Find("dgv_Tabelle", true).Single()).Rows.Cast<DataGridViewRow>()
+                    .Select(r => Convert.ToDouble(r.Cells[1].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
                 Klick(f, "HM_DateiNeu_Click");
                 Klick(f, "HM_DateiBeenden_Click");
                 Klick(f, "HM_AnsichtTabellenAnsicht_Click");
@@ -102,6 +109,9 @@ public class RecordingTests
         Assert.Equal(3, aufzeichnungen.Count);
         Assert.All(aufzeichnungen, a => Assert.False(a[3] is DBNull));
 
+        // the module window follows its module (no decimals given: whole numbers)
+        Assert.True(fenster.Length >= 2, fenster.Length + " values in the window");
+        Assert.All(fenster, w => Assert.InRange(w, 19, 24));
         Assert.Equal(3, übersicht.Length);
         Assert.All(übersicht, w => Assert.NotEqual("0", w));
         Assert.StartsWith("Received", status);

@@ -170,6 +170,7 @@ namespace ProgrammGerüst
         /// </summary>
         private void InitializeComponents()
         {
+            sp_NavigationPanel.XMLPathAndFileName = XMLPathAndFileName;
             sp_NavigationPanel.evh_FoundModule += SearchModules_evh_FoundModule;
             sp_NavigationPanel.LoadModuleTags();
             sp_NavigationPanel.AddComputer(priv_str_MACAddress, Networking.GetMachineName(), Networking.GetIPAddress(),

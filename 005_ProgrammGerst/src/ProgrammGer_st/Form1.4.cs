@@ -446,7 +446,7 @@ namespace ProgrammGerüst
 
         /// <summary>
         /// A module reported by the module search or read back from Modules.lst: { port, address, ID, name, channels,
-        /// rising IDs, unit, measuring type, ... } (EBSearchModulesInBackground, SidePanel.ProcessNode); the search's
+        /// rising IDs, unit, measuring type, decimals, alarm high, alarm low, ... } (EBSearchModulesInBackground, SidePanel.ProcessNode); the search's
         /// other reports (address tried, end) are shorter.
         /// </summary>
         private void SearchModules_evh_FoundModule(object sender, EventArgs e)
@@ -456,6 +456,8 @@ namespace ProgrammGerüst
             {
                 sp_NavigationPanel.AddModule("COM" + o[0], sp_NavigationPanel.GetBusType("COM" + o[0]), Convert.ToInt64(o[2]), Convert.ToInt16(o[1]), Convert.ToInt16(o[11]),
                                              Convert.ToInt16(o[4]), (bool)o[5], Convert.ToInt16(o[7]), Convert.ToInt16(o[6]));
+                sp_NavigationPanel.ChangeProperties(EASYBUSNavigationPanel.BuildUniqueNodeName("COM" + o[0], sp_NavigationPanel.GetBusType("COM" + o[0]), Convert.ToInt64(o[2]), Convert.ToInt16(o[1])),
+                                                    Convert.ToInt16(o[6]), Convert.ToInt16(o[7]), Convert.ToInt16(o[8]), Convert.ToDouble(o[9]), Convert.ToDouble(o[10]));
             }
         }
 
