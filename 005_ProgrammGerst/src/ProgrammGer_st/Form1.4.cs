@@ -454,9 +454,11 @@ namespace ProgrammGerüst
             object[] o = sender as object[];
             if (o.Length == 14)
             {
-                sp_NavigationPanel.AddModule("COM" + o[0], sp_NavigationPanel.GetBusType("COM" + o[0]), Convert.ToInt64(o[2]), Convert.ToInt16(o[1]), Convert.ToInt16(o[11]),
+                string lstr_ComPort = "COM" + o[0];
+                BusType luBusType = sp_NavigationPanel.GetBusType(lstr_ComPort);
+                sp_NavigationPanel.AddModule(lstr_ComPort, luBusType, Convert.ToInt64(o[2]), Convert.ToInt16(o[1]), Convert.ToInt16(o[11]),
                                              Convert.ToInt16(o[4]), (bool)o[5], Convert.ToInt16(o[7]), Convert.ToInt16(o[6]));
-                sp_NavigationPanel.ChangeProperties(EASYBUSNavigationPanel.BuildUniqueNodeName("COM" + o[0], sp_NavigationPanel.GetBusType("COM" + o[0]), Convert.ToInt64(o[2]), Convert.ToInt16(o[1])),
+                sp_NavigationPanel.ChangeProperties(EASYBUSNavigationPanel.BuildUniqueNodeName(lstr_ComPort, luBusType, Convert.ToInt64(o[2]), Convert.ToInt16(o[1])),
                                                     Convert.ToInt16(o[6]), Convert.ToInt16(o[7]), Convert.ToInt16(o[8]), Convert.ToDouble(o[9]), Convert.ToDouble(o[10]));
             }
         }
@@ -907,8 +909,9 @@ namespace ProgrammGerüst
                         ComPorts.AddComPort(li16_ComPort);
                     }
                     AddActualModulesToDatabase();
+                    EASYBUSNavigationPanel.cl_Tag[] lclUsedTags = sp_NavigationPanel.GetUsedModuleTags();
                     DateTime ldt_StartZeit = DateTime.UtcNow;
-                    foreach (EASYBUSNavigationPanel.cl_Tag lclTag in sp_NavigationPanel.GetUsedModuleTags())
+                    foreach (EASYBUSNavigationPanel.cl_Tag lclTag in lclUsedTags)
                     {
                         // after a broken recording the record goes on unless the settings ask for a new one
                         if (param_b_Neu == true || !Settings.Security.UseSameTableNumberAfterRestart)
@@ -929,7 +932,7 @@ namespace ProgrammGerüst
                     DatenDammlerDienst = new Service[0];
                     foreach (cl_ComPortSettings.cl_ComPort lclComPort in ComPorts)
                     {
-                        EASYBUSNavigationPanel.cl_Tag[] lclTags = Array.FindAll(sp_NavigationPanel.GetUsedModuleTags(), t => t.ModuleProperties.PortNumber == lclComPort.ComPortNumber);
+                        EASYBUSNavigationPanel.cl_Tag[] lclTags = Array.FindAll(lclUsedTags, t => t.ModuleProperties.PortNumber == lclComPort.ComPortNumber);
                         if (lclTags.Length > 0)
                         {
                             EASYBUSNavigationPanel.ComPortContextMenuSettings lclSettings = sp_NavigationPanel.GetUsedComPortSettings(lclComPort.ComPortNumber);
