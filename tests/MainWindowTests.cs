@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using ProgrammGerüst;
@@ -17,17 +16,6 @@ public class MainWindowTests
     static EASYBUSNavigationPanel Baum(Form1 f) => (EASYBUSNavigationPanel)Panel(f).Controls[0];
     static TreeNode Port(Form1 f, string name) => Baum(f).Nodes.Find(name, true).Single();
     static string[] Namen(TreeNode n) => n.Nodes.Cast<TreeNode>().Select(x => x.Name).ToArray();
-
-    /// <summary>The message loop (Idle left out: it would show the check again) until the condition holds or 20 s pass.</summary>
-    static void Warten(Func<bool> bis, int ms = 20000)
-    {
-        var uhr = Stopwatch.StartNew();
-        while (!bis() && uhr.ElapsedMilliseconds < ms)
-        {
-            Application.DoEvents();
-            Thread.Sleep(20);
-        }
-    }
 
     /// <summary>A double-click on a node of the tree, as the panel handles it.</summary>
     static void Doppelklick(Form1 f, TreeNode n)
@@ -48,8 +36,8 @@ public class MainWindowTests
     {
         EASYBusPort(f, port);
         Doppelklick(f, Port(f, port));
-        Warten(() => Port(f, port).Nodes.Count >= anzahl);
-        Warten(() => false, 500);
+        ProgramHarness.Warten(() => Port(f, port).Nodes.Count >= anzahl);
+        ProgramHarness.Warten(() => false, 500);
         return Port(f, port).Nodes.Cast<TreeNode>().ToArray();
     }
 
@@ -78,7 +66,7 @@ public class MainWindowTests
         Starte(f =>
         {
             Doppelklick(f, Baum(f).Nodes[0]);
-            Warten(() => Baum(f).Nodes[0].Nodes.Count == 2);
+            ProgramHarness.Warten(() => Baum(f).Nodes[0].Nodes.Count == 2);
             Assert.Equal(new[] { "COM1", "COM2" }, Namen(Baum(f).Nodes[0]));
         }, "1:T", "2:");
     }
@@ -89,11 +77,11 @@ public class MainWindowTests
         Starte(f =>
         {
             ProgramHarness.Klick(f, "HM_EinstellungenCOMPort_Click");
-            Warten(() => Baum(f).Nodes[0].Nodes.Count == 2);
+            ProgramHarness.Warten(() => Baum(f).Nodes[0].Nodes.Count == 2);
             EASYBusPort(f, "COM1");
             EASYBusPort(f, "COM2");
             ProgramHarness.Klick(f, "HM_EinstellungenModuleAuswaehlen_Click");
-            Warten(() => Port(f, "COM2").Nodes.Count == 1);
+            ProgramHarness.Warten(() => Port(f, "COM2").Nodes.Count == 1);
             Assert.Equal(new[] { 1, 1 }, Baum(f).Nodes[0].Nodes.Cast<TreeNode>().Select(p => p.Nodes.Count));
         }, "1:T", "2:H");
     }
@@ -136,14 +124,14 @@ public class MainWindowTests
             menü.Show(Baum(f), System.Drawing.Point.Empty);
             Assert.Equal("Module suchen", menü.Items["cms_ModuleSuchen"].Text);
             menü.Items["cms_ModuleSuchen"].PerformClick();
-            Warten(() => false, 3000);
+            ProgramHarness.Warten(() => false, 3000);
             Assert.Empty(Port(f, "COM2").Nodes);
             // the same search on a port with a module finds it
             EASYBusPort(f, "COM1");
             Baum(f).SelectedNode = Port(f, "COM1");
             menü.Show(Baum(f), System.Drawing.Point.Empty);
             menü.Items["cms_ModuleSuchen"].PerformClick();
-            Warten(() => Port(f, "COM1").Nodes.Count == 1);
+            ProgramHarness.Warten(() => Port(f, "COM1").Nodes.Count == 1);
             Assert.Single(Port(f, "COM1").Nodes);
         }, "2:", "1:T");
     }
@@ -197,7 +185,7 @@ public class MainWindowTests
         var h = Starte(f =>
         {
             ProgramHarness.Klick(f, "HM_AufzeichnungPausieren_Click");
-            Warten(() => H.Meldungen.Any(x => x.Contains("Modulanzahl")));
+            ProgramHarness.Warten(() => H.Meldungen.Any(x => x.Contains("Modulanzahl")));
             Assert.Equal(3, Port(f, "COM1").Nodes.Count);
         }, "1:T,H,E");
         Assert.Contains("Modulanzahl: 3", File.ReadAllText(log));

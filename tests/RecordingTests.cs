@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using EASYBUSCommands;
@@ -29,15 +27,6 @@ public class RecordingTests
     }
 
     static void Klick(Form1 f, string handler) => ProgramHarness.Klick(f, handler);
-
-    /// <summary>The message loop for a while, as the program's window thread runs it.</summary>
-    static void Warten(int ms)
-    {
-        for (var uhr = Stopwatch.StartNew(); uhr.ElapsedMilliseconds < ms; Thread.Sleep(10))
-        {
-            Application.DoEvents();
-        }
-    }
 
     static List<object[]> Abfrage(string sql)
     {
@@ -75,7 +64,7 @@ public class RecordingTests
                 ProgramHarness.Aufruf(sp, "easybusNavigationPanel1_NodeMouseDoubleClick", null, null);
                 Klick(f, "HM_AufzeichnungStarten_Click");
                 läuft = (bool)ProgramHarness.Feld(f, "RecordIsRunning");
-                Warten(5000);
+                ProgramHarness.Warten(() => false, 5000);
                 fenster = ((DataGridView)f.MdiChildren.Single().Controls.Find("dgv_Tabelle", true).Single()).Rows.Cast<DataGridViewRow>()
                     .Select(r => Convert.ToDouble(r.Cells[1].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
                 Klick(f, "HM_DateiNeu_Click");
@@ -85,7 +74,7 @@ public class RecordingTests
                 übersicht = liste.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
                 status = ((ToolStripStatusLabel)ProgramHarness.Feld(f, "tssl_DataBaseValues")).Text;
                 Klick(f, "tbb_AktuelleAufzeichnungStoppen_Click");
-                Warten(500);
+                ProgramHarness.Warten(() => false, 500);
             });
         Assert.True(läuft);
         Assert.Equal(new[] { "Während einer Aufzeichnung kann die Datenbank nicht gewechselt werden.",
@@ -128,7 +117,7 @@ public class RecordingTests
             {
                 ModuleInDenBaum(f, (1, 1, 0x01001));
                 Klick(f, "HM_AufzeichnungStarten_Click");
-                Warten(2500);
+                ProgramHarness.Warten(() => false, 2500);
                 Klick(f, "HM_AufzeichnungStoppen_Click");
             });
             // the program ended while recording: the Broken flag stayed set
@@ -137,7 +126,7 @@ public class RecordingTests
             new ProgramHarness().Run(f =>
             {
                 läuft = (bool)ProgramHarness.Feld(f, "RecordIsRunning");
-                Warten(2500);
+                ProgramHarness.Warten(() => false, 2500);
                 Klick(f, "HM_AufzeichnungStoppen_Click");
             });
             Assert.Contains(">False</Broken>", File.ReadAllText(einstellungen));
