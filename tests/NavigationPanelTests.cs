@@ -113,6 +113,58 @@ public class NavigationPanelTests
     }
 
     [Fact]
+    public void PortMenu_OfANewPort_ShowsItsOwnSettings_AfterAnotherPortsConverterWasChosen()
+    {
+        WithPanel((sp, panel) =>
+        {
+            sp.AddComPort("COM1");
+            sp.AddComPort("COM2");
+            TreeNode com1 = panel.Nodes.Find("COM1", true)[0], com2 = panel.Nodes.Find("COM2", true)[0];
+            ContextMenuStrip menu = com1.ContextMenuStrip;
+            var converter = (ToolStripComboBox)((ToolStripMenuItem)menu.Items["cms_BusUndSchnittstellenEinstellungen"]).DropDownItems["cms_cb_BusUndSchnittstellenEinstellungen_Pegelwandler"];
+            panel.SelectedNode = com1;
+            menu.Show(panel, System.Drawing.Point.Empty);
+            menu.Items["cms_chb_EASYBusGeräte"].PerformClick();
+            converter.SelectedIndex = 3;
+            menu.Close();
+
+            panel.SelectedNode = com2;
+            menu.Show(panel, System.Drawing.Point.Empty);
+            Assert.False(((ToolStripMenuItem)menu.Items["cms_chb_EASYBusGeräte"]).Checked);
+            Assert.Equal(0, converter.SelectedIndex);
+            menu.Close();
+
+            Assert.Equal(Pegelwandler.EB3000, SettingsOf(com1).ConverterType);
+            object searched = null;
+            sp.evh_SearchModulesOnComPort += (s, e) => searched = s;
+            panel.SelectedNode = com1;
+            menu.Show(panel, System.Drawing.Point.Empty);
+            Assert.Equal(3, converter.SelectedIndex);
+            menu.Items["cms_ModuleSuchen"].PerformClick();
+            Assert.NotNull(searched);
+        });
+    }
+
+    [Fact]
+    public void PortMenu_SchnittstelleNichtVerwenden_TakesThePortOutOfTheTree()
+    {
+        WithPanel((sp, panel) =>
+        {
+            sp.AddComPort("COM1");
+            sp.AddComPort("COM2");
+            object[] removed = null;
+            sp.evh_ComPortRemoved += (s, e) => removed = (object[])s;
+            TreeNode com2 = panel.Nodes.Find("COM2", true)[0];
+            panel.SelectedNode = com2;
+            com2.ContextMenuStrip.Show(panel, System.Drawing.Point.Empty);
+            com2.ContextMenuStrip.Items["cms_SchnittstelleNichtVerwenden"].PerformClick();
+
+            Assert.Equal(new[] { "COM1" }, panel.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Name));
+            Assert.Same(com2, removed[0]);
+        });
+    }
+
+    [Fact]
     public void ModulesAddedToAPort_ShowTheirTypeAndUnit()
     {
         WithPanel((sp, panel) =>

@@ -901,7 +901,7 @@ namespace EBS20MGlobals
         private void cms_SchnittstelleNichtVerwenden_Click(object sender, EventArgs e)
         {
             TreeNode param_TreeNode = (TreeNode)cms_COMEinstellungen.Tag;
-            this.Nodes.Remove(param_TreeNode);
+            param_TreeNode.Remove();
             NeedfulThings.Functions.RaiseEvent(evh_ComPortRemoved, (new object[] { param_TreeNode }));
         }
         #endregion cms_SchnittstelleNichtVerwenden
@@ -1211,7 +1211,9 @@ namespace EBS20MGlobals
                 cms_chb_GALRERIOHandmessgeräte.Checked = false;
                 cms_chb_TLogg.Checked = false;
                 cms_chb_WelvetorRF1.Checked = false;
+                cms_cb_BusUndSchnittstellenEinstellungen_Pegelwandler.SelectedIndexChanged -= new System.EventHandler(this.cms_cb_BusUndSchnittstellenEinstellungen_Pegelwandler_SelectedIndexChanged);
                 cms_cb_BusUndSchnittstellenEinstellungen_Pegelwandler.SelectedIndex = 0;
+                cms_cb_BusUndSchnittstellenEinstellungen_Pegelwandler.SelectedIndexChanged += new System.EventHandler(this.cms_cb_BusUndSchnittstellenEinstellungen_Pegelwandler_SelectedIndexChanged);
                 etstb_BusUndSchnittstellenEinstellungen_AdditionalDelay.Text = "0";
             }
 
