@@ -78,8 +78,15 @@ public class DatabaseTreeViewerTests
                 // the process's first UI thread gets posted completions: here they run on the pool)
                 SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
                 tree.SelectedNode = sensoren[0].Nodes[0];
-                for (int i = 0; i < 500 && !text.Text.Contains("Anzahl der Messwerte"); i++) { Application.DoEvents(); Thread.Sleep(10); }
-                Assert.Contains("Anzahl vorhandener Aufzeichnungen: 1\nAnzahl der Messwerte: 3\n", text.Text);
+                // (the pool writes the box while it is read: a read that meets a write is taken again)
+                string info = "";
+                for (int i = 0; i < 500 && !info.Contains("Anzahl der Messwerte: 3"); i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                    try { info = text.Text; } catch (NullReferenceException) { }
+                }
+                Assert.Contains("Anzahl vorhandener Aufzeichnungen: 1\nAnzahl der Messwerte: 3\n", info);
 
                 // the file node takes no tick; a ticked record and a ticked sensor (with all its records) are returned
                 tree.Nodes[0].Checked = true;
