@@ -178,6 +178,40 @@ public class MainWindowTests
     }
 
     [Fact]
+    public void Modulfenster_ReichtSeineWerkzeugleistenUnterDasHauptmenue()
+    {
+        Starte(f =>
+        {
+            var leisten = (ToolStripPanel)ProgramHarness.Feld(f, "toolStripPanel2");
+            TreeNode[] m = Module(f, "COM1", 2);
+            Doppelklick(f, m[0]);
+            var erstes = f.MdiChildren.OfType<MDIModulAnischt>().Single();
+            var ansicht = (ToolStrip)ProgramHarness.Feld(erstes, "ts_MDIModulAnsichtToolBar");
+            var graph = (ToolStrip)ProgramHarness.Feld(erstes, "ts_GraphEdit");
+            Assert.True(leisten.Controls.Contains(ansicht) && ansicht.Visible);
+            Assert.NotNull(ansicht.Items["tbb_DiagrammView"].Image);
+            foreach (var seite in new[] { ("tbb_DiagrammView", Globals.Pages.GraphAnzeige), ("tbb_TableView", Globals.Pages.TabellenAnzeige),
+                ("tbb_TachoView", Globals.Pages.TachometerAnzeige), ("tbb_DisplayView", Globals.Pages.GrossAnzeige) })
+            {
+                ansicht.Items[seite.Item1].PerformClick();
+                Assert.Equal(seite.Item2, erstes.ActiveTabPage);
+            }
+            Assert.False(leisten.Controls.Contains(graph));
+            ansicht.Items["tbb_DiagrammView"].PerformClick();
+            Assert.True(leisten.Controls.Contains(graph) && graph.Visible);
+
+            Doppelklick(f, m[1]);
+            ProgramHarness.Warten(() => !leisten.Controls.Contains(ansicht));
+            var zweites = f.MdiChildren.OfType<MDIModulAnischt>().Single(x => x != erstes);
+            Assert.False(leisten.Controls.Contains(ansicht) || leisten.Controls.Contains(graph));
+            Assert.True(leisten.Controls.Contains((ToolStrip)ProgramHarness.Feld(zweites, "ts_MDIModulAnsichtToolBar")));
+            // the window's close (behind the check's message box Mono's Close leaves the window open)
+            ProgramHarness.Aufruf(zweites, "MDIModulAnischt_FormClosing", null, new FormClosingEventArgs(CloseReason.UserClosing, false));
+            Assert.False(leisten.Controls.Contains((ToolStrip)ProgramHarness.Feld(zweites, "ts_MDIModulAnsichtToolBar")));
+        }, "1:T,T");
+    }
+
+    [Fact]
     public void Pausieren_DurchsuchtCOM1UndFuelltDenBaum()
     {
         // Mono names no common desktop (""): the logs go to the root folder

@@ -758,7 +758,7 @@ namespace EASYBUSFunctions
                             if (strResult_MenuBilddatei != "")
                             {
                                 //hier muss der volle Pfad übergeben weden
-                                ref_ToolStrip.Items[i].Image = System.Drawing.Image.FromFile(param_str_AbsoluteImagePath + "\\" + strResult_MenuBilddatei);
+                                ref_ToolStrip.Items[i].Image = System.Drawing.Image.FromFile((param_str_AbsoluteImagePath + "\\" + strResult_MenuBilddatei).Replace('\\', System.IO.Path.DirectorySeparatorChar));
                             }
                         }
                         else

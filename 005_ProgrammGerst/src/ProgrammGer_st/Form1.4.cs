@@ -352,7 +352,12 @@ namespace ProgrammGerüst
                 MDIModulAnischt Anzeige = new MDIModulAnischt(Tag, DataBaseName);
                 Anzeige.MdiParent = this;
                 Anzeige.XMLPathAndFileName = XMLPathAndFileName;
+                Anzeige.IconPathAndFileName = IconPath;
                 Anzeige.SystemLanguage = SystemLanguage;
+                Anzeige.evh_FormActivated += new EventHandler(Anzeige_evh_ToolStripAnzeigen);
+                Anzeige.evh_ShowDiagramMenu += new EventHandler(Anzeige_evh_ToolStripAnzeigen);
+                Anzeige.evh_FormDeactivated += new EventHandler(Anzeige_evh_ToolStripEntfernen);
+                Anzeige.evh_HideDiagramMenu += new EventHandler(Anzeige_evh_ToolStripEntfernen);
                 Anzeige.Settings = Settings;
                 Int32 i32_Index;
                 GetMDIModulAnsichtIndex(Tag.ModuleProperties.ModuleIndexInDatabase, out i32_Index);
@@ -380,6 +385,21 @@ namespace ProgrammGerüst
                                            " in Line: " + SaveStackTrace.GetFrame(0).GetFileLineNumber().ToString() +
                                             " failed...\n", Assembly.GetExecutingAssembly(), exc, EventLogEntryType.Error);
             }
+        }
+
+        /// <summary>
+        /// Ein Modulfenster reicht seine Werkzeugleiste (erstes Element des Arrays) beim Aktivieren an das Hauptfenster
+        /// </summary>
+        private void Anzeige_evh_ToolStripAnzeigen(object sender, EventArgs e)
+        {
+            ToolStrip Leiste = (ToolStrip)((object[])sender)[0];
+            toolStripPanel2.Controls.Add(Leiste);
+            Leiste.Visible = true;
+        }
+
+        private void Anzeige_evh_ToolStripEntfernen(object sender, EventArgs e)
+        {
+            toolStripPanel2.Controls.Remove((ToolStrip)((object[])sender)[0]);
         }
 
         private void sp_NavigationPanel_evh_CollapseModuleSelection(object sender, EventArgs e)
