@@ -19,10 +19,17 @@ public class LokalisierungTests
             Assert.Equal(16, L.Einheiten.Icon(L.Einheiten._enum.Kelvin).Width);
             Assert.Equal("Übertragungsfehler: Sensormodul antwortet nicht", L.FehlerMeldungen.GetText(23L));
             Assert.Equal("Port nicht bereit", L.FehlerMeldungen.GetText(L.FehlerMeldungen._enum.PortNichtBereit));
+            Assert.Equal("%rF", L.Einheiten.GetString((long?)10));
+            Assert.Equal("Sensorfehler", L.SystemStatus.GetText(0x400L));
 
             L.Sprache = CultureInfo.GetCultureInfo("en-GB");
             Assert.Equal("Port not ready", L.FehlerMeldungen.GetText(L.FehlerMeldungen._enum.PortNichtBereit));
             Assert.Equal("Unknown EASYBus error", L.FehlerMeldungen.GetText((L.FehlerMeldungen._enum)9));
+            // the typed Properties.Resources texts read the thread's UI culture too (en-GB satellite)
+            Assert.Equal("Temperature", L.Messarten.GetString((long?)1));
+            Assert.Equal("%RH", L.Einheiten.GetString((long?)10));
+            Assert.Equal("Transmission error: sensor module does not respond", L.FehlerMeldungen.GetText(23L));
+            Assert.Equal("Sensor error", L.SystemStatus.GetText(0x400L));
         }
         finally { L.Sprache = ui; Thread.CurrentThread.CurrentCulture = fmt; }
     }
