@@ -180,18 +180,19 @@ public class MainWindowTests
     [Fact]
     public void Pausieren_DurchsuchtCOM1UndFuelltDenBaum()
     {
-        // Mono names no common desktop (""): the logs go to the root folder
-        string log = Environment.GetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory) + @"\SortedSysInitNeu.TXT";
+        string log = null;
         var h = Starte(f =>
         {
             ProgramHarness.Klick(f, "HM_AufzeichnungPausieren_Click");
             ProgramHarness.Warten(() => H.Meldungen.Any(x => x.Contains("Modulanzahl")));
             Assert.Equal(3, Port(f, "COM1").Nodes.Count);
+            // Mono names no common desktop (""): the logs go to the working folder (written when closed)
+            string datei = Path.Combine(Environment.CurrentDirectory, "SortedSysInitNeu.TXT");
+            ProgramHarness.Warten(() => File.Exists(datei) && new FileInfo(datei).Length > 0, 3000);
+            log = File.ReadAllText(datei);
         }, "1:T,H,E");
-        Assert.Contains("Modulanzahl: 3", File.ReadAllText(log));
+        Assert.Contains("Modulanzahl: 3", log);
         Assert.Contains(h.Meldungen, x => x.Contains("Modulanzahl: 3"));
-        File.Delete(log);
-        File.Delete(log.Replace("Sorted", ""));
     }
 
     [Fact]

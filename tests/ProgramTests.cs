@@ -89,14 +89,22 @@ public class ProgramTests
         Assert.False(nachSchließen);
     }
 
+    /// <summary>The dialog's title, its tabs' captions and the labels of its boxes and fields.</summary>
+    static string[] Beschriftungen(Form d) =>
+        Alle(d).Where(x => x is TabPage || x is CheckBox || x.Name.StartsWith("ls_")).Select(x => x.Text).Prepend(d.Text).ToArray();
+
+    static System.Collections.Generic.IEnumerable<Control> Alle(Control c) => c.Controls.Cast<Control>().SelectMany(x => Alle(x).Prepend(x));
+
     [Fact]
-    public void EinstellungenProgramm_UndSprache_WerdenGespeichertUndBeimNächstenStartGelesen()
+    public void EinstellungenProgramm_ZeigtSeineTexte_UndSprache_WerdenGespeichertUndBeimNächstenStartGelesen()
     {
         ProgramHarness.Aufräumen();
         var h = new ProgramHarness();
         bool vorher = false;
+        string[] deutsch = null, englisch = null;
         h.Dialog = d =>
         {
+            deutsch = Beschriftungen(d);
             var cb = (CheckBox)ProgramHarness.Feld(d, "cb_UseAlarmHorn");
             cb.Checked = !cb.Checked;
             ((Button)ProgramHarness.Feld(d, "b_OK")).PerformClick();
@@ -109,14 +117,19 @@ public class ProgramTests
         });
         Assert.Single(h.Meldungen, "The language changes after a restart.");
         bool nachher = vorher; Sprache sprache = Sprache.German; string menü = null;
-        new ProgramHarness().Run(f =>
+        new ProgramHarness { Dialog = d => { englisch = Beschriftungen(d); d.Close(); } }.Run(f =>
         {
             nachher = ((cl_EBS20MSettings)ProgramHarness.Feld(f, "Settings")).GeneralSettings.UseAlarmHorn;
             sprache = f.SystemLanguage;
             menü = ((MenuStrip)ProgramHarness.Feld(f, "ms_MainMenu")).Items[0].Text;
+            ProgramHarness.Klick(f, "HM_EinstellungenProgramm_Click");
         });
         Assert.NotEqual(vorher, nachher);
         Assert.Equal(Sprache.English, sprache);
         Assert.Equal("File", menü);
+        // the dialog's words: title, two tabs, eight boxes, two field labels; in English after the new start
+        Assert.Equal(13, deutsch.Length);
+        Assert.Equal(("Programmeinstellungen", "Program settings"), (deutsch[0], englisch[0]));
+        Assert.All(deutsch.Zip(englisch, (de, en) => (de, en)), t => Assert.True(t.de != "" && t.en != "" && t.de != t.en, t.ToString()));
     }
 }

@@ -50,7 +50,8 @@ public class RecordingTests
     {
         ProgramHarness.Aufräumen();
         var h = new ProgramHarness();
-        string[] übersicht = null;
+        string[][] übersicht = null;
+        string titel = null, fensterTitel = null;
         string status = null;
         bool läuft = false;
         double[] fenster = null;
@@ -71,7 +72,9 @@ public class RecordingTests
                 Klick(f, "HM_DateiBeenden_Click");
                 Klick(f, "HM_AnsichtTabellenAnsicht_Click");
                 var liste = (ListView)((Form)ProgramHarness.Feld(f, "ModulÜbersicht")).Controls[0];
-                übersicht = liste.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
+                übersicht = liste.Items.Cast<ListViewItem>().Select(i => new[] { i.SubItems[0].Text, i.SubItems[1].Text }).ToArray();
+                titel = ((Form)ProgramHarness.Feld(f, "ModulÜbersicht")).Text;
+                fensterTitel = f.MdiChildren.OfType<MIDModulChild.MDIModulAnischt>().Single().Text;
                 status = ((ToolStripStatusLabel)ProgramHarness.Feld(f, "tssl_DataBaseValues")).Text;
                 Klick(f, "tbb_AktuelleAufzeichnungStoppen_Click");
                 ProgramHarness.Warten(() => false, 500);
@@ -79,6 +82,7 @@ public class RecordingTests
         Assert.True(läuft);
         Assert.Equal(new[] { "Während einer Aufzeichnung kann die Datenbank nicht gewechselt werden.",
             "Eine Aufzeichnung läuft! Das Programm wird erst beendet, wenn die Aufzeichnung gestoppt ist." }, h.Meldungen);
+        Assert.Equal(new[] { "Aufzeichnung läuft", "Aufzeichnung läuft" }, h.Titel);
 
         // values per module with their times; the error module's value is stored as the code stores errors
         var werte = Abfrage("SELECT s.COMPort, s.Adresse, m.FehlerCode, m.FloatValue, m.Zeit FROM Messwerten m JOIN SensorListe s ON s.\"Index\" = m.ModulIndex");
@@ -101,8 +105,11 @@ public class RecordingTests
         // the module window follows its module (no decimals given: whole numbers)
         Assert.True(fenster.Length >= 2, fenster.Length + " values in the window");
         Assert.All(fenster, w => Assert.InRange(w, 19, 24));
-        Assert.Equal(3, übersicht.Length);
-        Assert.All(übersicht, w => Assert.NotEqual("0", w));
+        // the overview: titled, each module named as its window names it (the found modules have no designator), with its last value
+        Assert.Equal("Tabellenansicht", titel);
+        Assert.Equal(3, übersicht.Select(z => z[0]).Distinct().Count());
+        Assert.Contains(fensterTitel, übersicht.Select(z => z[0]));
+        Assert.All(übersicht, z => Assert.NotEqual("0", z[1]));
         Assert.StartsWith("Received", status);
     }
 

@@ -605,7 +605,7 @@ namespace ProgrammGerüst
             _i32_ModuleIDNumber = new int[0];
             // This writer stays open in the StreamWriter field for the whole scan and is closed in
             // SysInit_evh_SysInitFinished.
-            StreamWriter = new StreamWriter(Environment.GetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory) + @"\" + "SysInitNeu.TXT", false, Encoding.UTF8);
+            StreamWriter = new StreamWriter(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory), "SysInitNeu.TXT"), false, Encoding.UTF8);
 
             // A new CompleteSysInit is made for each scan, so the handlers attached here belong
             // only to this scan's object.
@@ -639,7 +639,7 @@ namespace ProgrammGerüst
             try
             {
                 this.StreamWriter.Close();
-                StreamWriter StreamW1 = new StreamWriter(Environment.GetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory) + @"\" + "SortedSysInitNeu.TXT", false, Encoding.UTF8);
+                StreamWriter StreamW1 = new StreamWriter(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory), "SortedSysInitNeu.TXT"), false, Encoding.UTF8);
 
                 // Convert.ToInt16 throws OverflowException above 32767 modules, which the catch
                 // logs; with 12 modules found the line reads "Modulanzahl: 12".

@@ -1,7 +1,8 @@
 /*
- * Overview of the modules in the running recording (Ansicht → TabellenAnsicht): an MDI child with
- * one row per module (name, last value, unit, time). MyTag sets the rows with the modules' last
- * values; UpdateValues writes a received value into the row of its module.
+ * Overview of the modules in the running recording (Ansicht → TabellenAnsicht): an MDI child titled
+ * as its menu entry, with one row per module (named as its module window names it, last value, unit,
+ * time). MyTag sets the rows with the modules' last values; UpdateValues writes a received value into
+ * the row of its module.
  */
 using System;
 using System.Windows.Forms;
@@ -37,6 +38,9 @@ namespace ProgrammGerüst
             set
             {
                 priv_MyTag = value;
+                string lstr_Titel;
+                XML_Helper_Functions.GetLabelFromXMLFile(XMLPathAndFileName, "HM_AnsichtTabellenAnsicht", SystemLanguage.ToString(), out lstr_Titel);
+                Text = lstr_Titel;
                 lv_Module.Columns.Clear();
                 foreach (string lstr_Label in new string[] { "Modul", "Messwert", "AnzeigeEinheit", "Zeit" })
                 {
@@ -47,7 +51,13 @@ namespace ProgrammGerüst
                 lv_Module.Items.Clear();
                 foreach (EASYBUSNavigationPanel.cl_Tag lclTag in priv_MyTag)
                 {
-                    lv_Module.Items.Add(new ListViewItem(new string[] { lclTag.ModuleProperties.ModuleName, lclTag.ModuleProperties.Last_dbl_MeasuringValue.ToString(),
+                    // named as its module window names it: identification, then the module name if it has one
+                    string lstr_Modul = lclTag.ModuleProperties.GetFullIdentification();
+                    if (lclTag.ModuleProperties.ModuleName != "")
+                    {
+                        lstr_Modul = lstr_Modul + " - " + lclTag.ModuleProperties.ModuleName;
+                    }
+                    lv_Module.Items.Add(new ListViewItem(new string[] { lstr_Modul, lclTag.ModuleProperties.Last_dbl_MeasuringValue.ToString(),
                         EASYBUSFunctions.Functions.GetUnitString(lclTag.ModuleProperties.AnzeigeMessEinheit, SystemLanguage), lclTag.ModuleProperties.Last_dt_TimeOfValue.ToLocalTime().ToString() }));
                 }
             }
