@@ -11,9 +11,9 @@ modules per port. Python 3, standard library only.
     python3 stubs/busstandin.py /tmp/bus 1:T,H,E 2:
 
 MODULES is a comma-separated list, empty for a port without modules:
-  T  temperature module, degrees Celsius, one decimal, value moves with time
-  H  humidity module, % r.h., one decimal, value above its high alarm limit (status MaxAlarm)
-  E  temperature module that reports the device error code 16365 (sensor error)
+  T  temperature module, degrees Celsius, one decimal, value moves with time, display range -25 to 100
+  H  humidity module, % r.h., one decimal, value above its high alarm limit (status MaxAlarm), display range 0 to 100
+  E  temperature module that reports the device error code 16365 (sensor error), display range -25 to 100
 Modules get the bus addresses 1, 2, ... on each port. The line "ready COM1 ..." on stdout
 tells that the links exist. SIGTERM or SIGINT stops it and removes the links.
 """
@@ -26,11 +26,11 @@ import time
 import tty
 
 # kind: (device type in the serial number, measurement type, unit, decimals, base value,
-#        swing, alarm low, alarm high, program id, name)
+#        swing, alarm low, alarm high, program id, name, display range low, display range high)
 ARTEN = {
-    "T": (0x000, 0x01, 0x01, 1, 21.5, 2.0, 5.0, 35.0, 0x01, "Temperatur"),
-    "H": (0x020, 0x0A, 0x0A, 1, 50.0, 5.0, 20.0, 40.0, 0x01, "Feuchte"),
-    "E": (0x025, 0x01, 0x01, 1, 0.0, 0.0, 0.0, 50.0, 0x53, "Fehlermodul"),
+    "T": (0x000, 0x01, 0x01, 1, 21.5, 2.0, 5.0, 35.0, 0x01, "Temperatur", -25.0, 100.0),
+    "H": (0x020, 0x0A, 0x0A, 1, 50.0, 5.0, 20.0, 40.0, 0x01, "Feuchte", 0.0, 100.0),
+    "E": (0x025, 0x01, 0x01, 1, 0.0, 0.0, 0.0, 50.0, 0x53, "Fehlermodul", -25.0, 100.0),
 }
 FEHLER_SENSOR = 16365      # device error code "sensor error" (003 EasyBusKonstanten.Fehler9)
 STATUS_MAX, STATUS_MIN, STATUS_SENSOR = 0x0001, 0x0002, 0x0400   # 010 eStatusFlags
@@ -63,7 +63,7 @@ def wert_wort(wert, dp):
 class Modul:
     def __init__(self, art, port, nummer):
         (self.typ, self.messart, self.einheit, self.dp, self.basis, self.schwung,
-         self.alarm_min, self.alarm_max, self.programm, self.name) = ARTEN[art]
+         self.alarm_min, self.alarm_max, self.programm, self.name, self.anzeige_min, self.anzeige_max) = ARTEN[art]
         self.art = art
         # serial number: device type in the top 12 bits, then port and module number as
         # decimal digits (the search tries the digits 0-9 per nibble)
@@ -112,6 +112,10 @@ class Modul:
             w = wert_wort(self.alarm_min, self.dp)
         elif fcode == 0x03:
             w = wert_wort(self.alarm_max, self.dp)
+        elif fcode == 0xC8:
+            w = wert_wort(self.anzeige_min, self.dp)
+        elif fcode == 0xC9:
+            w = wert_wort(self.anzeige_max, self.dp)
         elif fcode in (0xC7, 0xB4):
             w = self.messart
         elif fcode in (0xCA, 0xB2):

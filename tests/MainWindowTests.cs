@@ -178,6 +178,27 @@ public class MainWindowTests
     }
 
     [Fact]
+    public void EinGefundenesModul_ZeigtGraphUndTachoAufSeinemAnzeigebereich()
+    {
+        Starte(f =>
+        {
+            TreeNode m = Module(f, "COM1", 1)[0];
+            Doppelklick(f, m);
+            var fenster = f.MdiChildren.OfType<MDIModulAnischt>().Single();
+            ((ToolStrip)fenster.Controls.Find("ts_MDIModulAnsichtToolBar", true).Single()).Items["tbb_DiagrammView"].PerformClick();
+            var graph = (C1.Win.C1Chart.C1Chart)fenster.Controls.Find("c1c_Graph", true).Single();
+            // the graph sets its axis at its first Idle, which the harness leaves out
+            ProgramHarness.Aufruf(graph.Parent, "Application_Idle", null, EventArgs.Empty);
+            fenster.ActiveTabPage = Globals.Pages.TachometerAnzeige;
+            var tacho = (AquaControls.AquaGauge)fenster.Controls.Find("aquaGauge1", true).Single();
+            // the temperature module's display range, -25 to 100, as the search read it into the tag
+            var p = ((Tag)m.Tag).ModuleProperties;
+            Assert.Equal(new[] { -25.0, 100, -25, 100, -25, 100 }, new[] { p.MinDisplayRange, p.MaxDisplayRange,
+                graph.ChartArea.AxisY.Min, graph.ChartArea.AxisY.Max, tacho.MinValue, tacho.MaxValue });
+        }, "1:T");
+    }
+
+    [Fact]
     public void Pausieren_DurchsuchtCOM1UndFuelltDenBaum()
     {
         // Mono names no common desktop (""): the logs go to the root folder

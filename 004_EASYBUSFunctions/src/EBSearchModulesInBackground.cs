@@ -200,6 +200,11 @@ namespace EASYBUSFunctions {
         short _i16_AlarmDelay = 0;
 
         /// <summary>
+        /// Display range (-999999.999999 = unknown, as in the module tag)
+        /// </summary>
+        double _dbl_MinAnzeigeBereich, _dbl_MaxAnzeigeBereich;
+
+        /// <summary>
         /// Module has settings ascending id numbers
         /// </summary>
         bool _b_SteigendeIDNummern = false;
@@ -624,6 +629,7 @@ namespace EASYBUSFunctions {
                             this.ErrorCode = Functions.Transmit((Int16)this.ModuleCounter, (EASYBUSCommands.EBTransmitFunktion)EBTransmitFunktion.EBReadLogCount, ref this._i16_Priority, ref this._dbl_FloatValue, ref this._i32_IntegerValue);
                             this._i16_Kanalzahl = (short)this._i32_IntegerValue;
                             this._b_SteigendeIDNummern = true;
+                            this._dbl_MinAnzeigeBereich = this._dbl_MaxAnzeigeBereich = -999999.999999;
 
                             // Command not supported (-38) or module with consecutive channel addresses
                             if (this.ErrorCode == -38 || (this._dbl_FloatValue == 1.0 && this.ErrorCode >= 0)) {
@@ -670,6 +676,15 @@ namespace EASYBUSFunctions {
                                 if (this.ErrorCode >= 0) {
                                     this._dbl_MinAlarm = this._dbl_FloatValue;
                                 }
+                                // Read display appearance information - display range low and high
+                                this.ErrorCode = Functions.Transmit((Int16)this.ModuleCounter, (EASYBUSCommands.EBTransmitFunktion)EBTransmitFunktion.transmitKommandaMinAnzgrenze, ref this._i16_Priority, ref this._dbl_FloatValue, ref this._i32_IntegerValue);
+                                if (this.ErrorCode >= 0) {
+                                    this._dbl_MinAnzeigeBereich = this._dbl_FloatValue;
+                                }
+                                this.ErrorCode = Functions.Transmit((Int16)this.ModuleCounter, (EASYBUSCommands.EBTransmitFunktion)EBTransmitFunktion.transmitKommandaMaxAnzgrenze, ref this._i16_Priority, ref this._dbl_FloatValue, ref this._i32_IntegerValue);
+                                if (this.ErrorCode >= 0) {
+                                    this._dbl_MaxAnzeigeBereich = this._dbl_FloatValue;
+                                }
                                 // Read the softwareversion number
                                 this.ErrorCode = Functions.Transmit((Int16)this.ModuleCounter, (EASYBUSCommands.EBTransmitFunktion)EBTransmitFunktion.EBGetSoftwareNumber, ref this._i16_Priority, ref this._dbl_FloatValue, ref this._i32_IntegerValue);
                                 if (this.ErrorCode >= 0) {
@@ -711,7 +726,9 @@ namespace EASYBUSFunctions {
                                         this._dbl_MinAlarm,                             //10 alarm low value
                                         this._i16_VersionNumber,                        //11 version number
                                         this._dbl_Offset,                               //12 offset
-                                        this._dbl_Scale                                 //13 gain
+                                        this._dbl_Scale,                                //13 gain
+                                        this._dbl_MinAnzeigeBereich,                    //14 display range low
+                                        this._dbl_MaxAnzeigeBereich                     //15 display range high
                                 });
                                 b_ResetErrorCode = true;
                                 break;
@@ -764,7 +781,9 @@ namespace EASYBUSFunctions {
                                                 this._dbl_MinAlarm,
                                                 this._i16_VersionNumber,
                                                 this._dbl_Offset,
-                                                this._dbl_Scale
+                                                this._dbl_Scale,
+                                                this._dbl_MinAnzeigeBereich,
+                                                this._dbl_MaxAnzeigeBereich
                                         });
                                     }
                                 }

@@ -3473,7 +3473,7 @@ namespace EBS20MGlobals
         }
 	    #endregion ChangeDisplayUnit
 
-        public bool ChangeProperties(string param_str_UniqueNodeName, short param_i16_MeasuringUnitCode, short param_i16_MeasuringCode, short param_i16_DecimalPointPosition, double param_dbl_MaxAlarm, double param_dbl_MinAlarm)
+        public bool ChangeProperties(string param_str_UniqueNodeName, short param_i16_MeasuringUnitCode, short param_i16_MeasuringCode, short param_i16_DecimalPointPosition, double param_dbl_MaxAlarm, double param_dbl_MinAlarm, double param_dbl_MinDisplayRange, double param_dbl_MaxDisplayRange)
         {
             System.Windows.Forms.TreeNode[] tns = this.Nodes.Find(param_str_UniqueNodeName, true);
             if ((tns.Length == 1) && (tns[0].Tag != null))
@@ -3486,6 +3486,8 @@ namespace EBS20MGlobals
                     tag.ModuleProperties.AnzeigeDecimalPointPosition = param_i16_DecimalPointPosition;
                     tag.ModuleProperties.MaxAlarm = param_dbl_MaxAlarm;
                     tag.ModuleProperties.MinAlarm = param_dbl_MinAlarm;
+                    tag.ModuleProperties.MinDisplayRange = param_dbl_MinDisplayRange;
+                    tag.ModuleProperties.MaxDisplayRange = param_dbl_MaxDisplayRange;
                     return true;
                 }
                 catch

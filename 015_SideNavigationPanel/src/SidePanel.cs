@@ -984,22 +984,28 @@ namespace SideNavigationPanel
         /// <param name="param_i16_DecimalPointPosition">position of decimal point</param>
         /// <param name="param_dbl_MaxAlarm">not used yet, reserved for future use</param>
         /// <param name="param_dbl_MinAlarm">not used yet, reserved for future use</param>
+        /// <param name="param_dbl_MinDisplayRange">display range low</param>
+        /// <param name="param_dbl_MaxDisplayRange">display range high</param>
         /// <returns>true if message sucessfull changed</returns>
         public bool ChangeProperties(string param_str_UniqueNodeName,
                                      Int16  param_i16_MeasuringUnitCode,
                                        Int16 param_i16_MeasuringCode,
                                        Int16 param_i16_DecimalPointPosition,
                                        double param_dbl_MaxAlarm,
-                                      double param_dbl_MinAlarm)
+                                      double param_dbl_MinAlarm,
+                                      double param_dbl_MinDisplayRange,
+                                      double param_dbl_MaxDisplayRange)
         {
-            // All six values go to the inner panel unchanged; the caller's documented 0 means not
+            // All eight values go to the inner panel unchanged; the caller's documented 0 means not
             // used is handled there, not here.
             return easybusNavigationPanel1.ChangeProperties(param_str_UniqueNodeName,
                                                                  param_i16_MeasuringUnitCode,
                                                                 param_i16_MeasuringCode,
                                                                 param_i16_DecimalPointPosition,
                                                                 param_dbl_MaxAlarm,
-                                                                param_dbl_MinAlarm);
+                                                                param_dbl_MinAlarm,
+                                                                param_dbl_MinDisplayRange,
+                                                                param_dbl_MaxDisplayRange);
         }
 
         /// <summary>
@@ -1267,7 +1273,7 @@ namespace SideNavigationPanel
         }
 
         /// <summary>
-        /// Raised by ProcessNode for each MODUL_ element with a fourteen-element object[] of module
+        /// Raised by ProcessNode for each MODUL_ element with a sixteen-element object[] of module
         /// properties in a fixed order.
         /// </summary>
         public event EventHandler evh_FoundModule;
@@ -1384,7 +1390,7 @@ namespace SideNavigationPanel
                         // here also ends the loop at this level.
                         EBS20MGlobals.EASYBUSNavigationPanel.cl_Tag ImportTag = EBS20MGlobals.EASYBUSNavigationPanel.cl_Tag.FromXMLText(nod);
 
-                        // The order of these fourteen values is the contract with evh_FoundModule
+                        // The order of these sixteen values is the contract with evh_FoundModule
                         // subscribers, who read them by index.
                         object[] parameter = 
                         { 
@@ -1401,7 +1407,9 @@ namespace SideNavigationPanel
                             ImportTag.ModuleProperties.MinAlarm,
                             ImportTag.ModuleProperties.VersionNumber,
                             ImportTag.ModuleProperties._Offset,
-                            ImportTag.ModuleProperties._Scale 
+                            ImportTag.ModuleProperties._Scale,
+                            ImportTag.ModuleProperties.MinDisplayRange,
+                            ImportTag.ModuleProperties.MaxDisplayRange
                         };
 
                         // Subscribers are told about the module before ChangeModuleTag replaces

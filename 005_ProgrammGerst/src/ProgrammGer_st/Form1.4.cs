@@ -446,20 +446,21 @@ namespace ProgrammGerüst
 
         /// <summary>
         /// A module reported by the module search or read back from Modules.lst: { port, address, ID, name, channels,
-        /// rising IDs, unit, measuring type, decimals, alarm high, alarm low, ... } (EBSearchModulesInBackground, SidePanel.ProcessNode); the search's
+        /// rising IDs, unit, measuring type, decimals, alarm high, alarm low, ..., display range low, high } (EBSearchModulesInBackground, SidePanel.ProcessNode); the search's
         /// other reports (address tried, end) are shorter.
         /// </summary>
         private void SearchModules_evh_FoundModule(object sender, EventArgs e)
         {
             object[] o = sender as object[];
-            if (o.Length == 14)
+            if (o.Length == 16)
             {
                 string lstr_ComPort = "COM" + o[0];
                 BusType luBusType = sp_NavigationPanel.GetBusType(lstr_ComPort);
                 sp_NavigationPanel.AddModule(lstr_ComPort, luBusType, Convert.ToInt64(o[2]), Convert.ToInt16(o[1]), Convert.ToInt16(o[11]),
                                              Convert.ToInt16(o[4]), (bool)o[5], Convert.ToInt16(o[7]), Convert.ToInt16(o[6]));
                 sp_NavigationPanel.ChangeProperties(EASYBUSNavigationPanel.BuildUniqueNodeName(lstr_ComPort, luBusType, Convert.ToInt64(o[2]), Convert.ToInt16(o[1])),
-                                                    Convert.ToInt16(o[6]), Convert.ToInt16(o[7]), Convert.ToInt16(o[8]), Convert.ToDouble(o[9]), Convert.ToDouble(o[10]));
+                                                    Convert.ToInt16(o[6]), Convert.ToInt16(o[7]), Convert.ToInt16(o[8]), Convert.ToDouble(o[9]), Convert.ToDouble(o[10]),
+                                                    Convert.ToDouble(o[14]), Convert.ToDouble(o[15]));
             }
         }
 
