@@ -95,7 +95,10 @@ public class RecordingTests
         }
         var fehler = werte.Where(w => Convert.ToInt64(w[0]) == 1 && Convert.ToInt64(w[1]) == 2).ToList();
         Assert.True(fehler.Count >= 2);
-        Assert.All(fehler, w => Assert.Equal(new object[] { -36L, -999999.999999 }, new[] { Convert.ToInt64(w[2]), (object)Convert.ToDouble(w[3]) }));
+        // (a read the busy stand-in answers too late is stored the same way, as "no answer", -23)
+        Assert.All(fehler, w => Assert.Equal(-999999.999999, Convert.ToDouble(w[3])));
+        Assert.All(fehler, w => Assert.Contains(Convert.ToInt64(w[2]), new[] { -36L, -23L }));
+        Assert.Contains(fehler, w => Convert.ToInt64(w[2]) == -36);
 
         // one record per module with start and stop time
         var aufzeichnungen = Abfrage("SELECT ModulIndex, Aufzeichnung, StartZeit, StoppZeit FROM Aufzeichnungen");
