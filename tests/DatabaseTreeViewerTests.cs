@@ -41,6 +41,13 @@ public class DatabaseTreeViewerTests
         }
     }
 
+    /// <summary>Takes the completions posted to it; the test's thread runs them.</summary>
+    class Posts : SynchronizationContext
+    {
+        public readonly System.Collections.Concurrent.ConcurrentQueue<Tuple<SendOrPostCallback, object>> Queue = new System.Collections.Concurrent.ConcurrentQueue<Tuple<SendOrPostCallback, object>>();
+        public override void Post(SendOrPostCallback d, object state) => Queue.Enqueue(Tuple.Create(d, state));
+    }
+
     [Fact]
     public void Baum_ZeigtSensorenAufzeichnungenUndAnzahlen_UndGibtDieAngehaktenModuleZurueck()
     {
@@ -75,17 +82,17 @@ public class DatabaseTreeViewerTests
                 Assert.StartsWith("Modul ID: 000 01002", text.Text);
 
                 // a record shows its counts and times once the background queries come in (under Mono only
-                // the process's first UI thread gets posted completions: here they run on the pool)
-                SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+                // the process's first UI thread gets posted completions: here a queue takes them, and this
+                // thread runs them after the selection, as the program's window thread does)
+                var posts = new Posts();
+                SynchronizationContext.SetSynchronizationContext(posts);
                 tree.SelectedNode = sensoren[0].Nodes[0];
-                // (the pool writes the box while it is read: a read that meets a write is taken again)
-                string info = "";
-                for (int i = 0; i < 500 && !info.Contains("Anzahl der Messwerte: 3"); i++)
+                for (int i = 0; i < 500 && !text.Text.Contains("Anzahl der Messwerte: 3"); i++)
                 {
-                    Application.DoEvents();
                     Thread.Sleep(10);
-                    try { info = text.Text; } catch (NullReferenceException) { }
+                    while (posts.Queue.TryDequeue(out var post)) post.Item1(post.Item2);
                 }
+                string info = text.Text;
                 Assert.Contains("Anzahl vorhandener Aufzeichnungen: 1\nAnzahl der Messwerte: 3\n", info);
 
                 // the file node takes no tick; a ticked record and a ticked sensor (with all its records) are returned
