@@ -41,13 +41,6 @@ public class DatabaseTreeViewerTests
         }
     }
 
-    /// <summary>Takes the completions posted to it; the test's thread runs them.</summary>
-    class Posts : SynchronizationContext
-    {
-        public readonly System.Collections.Concurrent.ConcurrentQueue<Tuple<SendOrPostCallback, object>> Queue = new System.Collections.Concurrent.ConcurrentQueue<Tuple<SendOrPostCallback, object>>();
-        public override void Post(SendOrPostCallback d, object state) => Queue.Enqueue(Tuple.Create(d, state));
-    }
-
     [Fact]
     public void Baum_ZeigtSensorenAufzeichnungenUndAnzahlen_UndGibtDieAngehaktenModuleZurueck()
     {
@@ -84,13 +77,13 @@ public class DatabaseTreeViewerTests
                 // a record shows its counts and times once the background queries come in (under Mono only
                 // the process's first UI thread gets posted completions: here a queue takes them, and this
                 // thread runs them after the selection, as the program's window thread does)
-                var posts = new Posts();
+                var posts = new ProgramHarness.Posts();
                 SynchronizationContext.SetSynchronizationContext(posts);
                 tree.SelectedNode = sensoren[0].Nodes[0];
                 for (int i = 0; i < 500 && !text.Text.Contains("Anzahl der Messwerte: 3"); i++)
                 {
                     Thread.Sleep(10);
-                    while (posts.Queue.TryDequeue(out var post)) post.Item1(post.Item2);
+                    posts.Ausführen();
                 }
                 string info = text.Text;
                 Assert.Contains("Anzahl vorhandener Aufzeichnungen: 1\nAnzahl der Messwerte: 3\n", info);
