@@ -80,11 +80,7 @@ public class DatabaseTreeViewerTests
                 var posts = new ProgramHarness.Posts();
                 SynchronizationContext.SetSynchronizationContext(posts);
                 tree.SelectedNode = sensoren[0].Nodes[0];
-                for (int i = 0; i < 500 && !text.Text.Contains("Anzahl der Messwerte: 3"); i++)
-                {
-                    Thread.Sleep(10);
-                    posts.Ausführen();
-                }
+                ProgramHarness.Warten(() => { posts.Ausführen(); return text.Text.Contains("Anzahl der Messwerte: 3"); }, 5000);
                 string info = text.Text;
                 Assert.Contains("Anzahl vorhandener Aufzeichnungen: 1\nAnzahl der Messwerte: 3\n", info);
 

@@ -97,9 +97,10 @@ public class MainWindowTests
             EASYBUSFunctions.Functions.GetType(0x00001001, out typ);
             // (a reply the busy stand-in gives too late is asked again later: the order of the modules may change)
             Assert.Contains(m, x => x.Text.StartsWith(typ) && x.ToolTipText.Contains(EASYBUSFunctions.Functions.GetUnitString(1, EASYBUSCommands.Sprache.German)));
-            Assert.Equal(new short[] { 1, 1, 10 }, m.Select(x => ((Tag)x.Tag).ModuleProperties.AnzeigeMessEinheit).OrderBy(x => x));
+            var eigenschaften = m.Select(x => ((Tag)x.Tag).ModuleProperties).ToArray();
+            Assert.Equal(new short[] { 1, 1, 10 }, eigenschaften.Select(x => x.AnzeigeMessEinheit).OrderBy(x => x));
             // the decimals and alarm limits the search read (the humidity module: one decimal, 20 to 40)
-            var feuchte = m.Select(x => ((Tag)x.Tag).ModuleProperties).Single(x => x.AnzeigeMessEinheit == 10);
+            var feuchte = eigenschaften.Single(x => x.AnzeigeMessEinheit == 10);
             Assert.Equal((1, 40.0, 20.0), (feuchte.AnzeigeDecimalPointPosition, feuchte.MaxAlarm, feuchte.MinAlarm));
         }, "1:T,H,E");
     }
