@@ -132,4 +132,39 @@ public class ProgramTests
         Assert.Equal(("Programmeinstellungen", "Program settings"), (deutsch[0], englisch[0]));
         Assert.All(deutsch.Zip(englisch, (de, en) => (de, en)), t => Assert.True(t.de != "" && t.en != "" && t.de != t.en, t.ToString()));
     }
+
+    /// <summary>The status bar's load fields once the watcher has read the program's load: (visible, text, bar).</summary>
+    static (bool, string, int) Prozesslast(Form1 f, bool warten)
+    {
+        var text = (ToolStripStatusLabel)ProgramHarness.Feld(f, "tssl_CPULastUndUpdateZyklus");
+        var balken = (ToolStripProgressBar)ProgramHarness.Feld(f, "tssp_CPULoad");
+        if (warten) ProgramHarness.Warten(() => text.Text.StartsWith("Prozesslast"), 5000);
+        Assert.Equal(text.Available, balken.Available);
+        return (text.Available, text.Text, balken.Value);
+    }
+
+    [Fact]
+    public void ProzesslastAnzeigen_ZeigtDieLastDesProgramms_GleichUndBeimNächstenStart()
+    {
+        ProgramHarness.Aufräumen();
+        var h = new ProgramHarness();
+        h.Dialog = d => { ((CheckBox)ProgramHarness.Feld(d, "cb_ShowProcessLoad")).Checked = true; ((Button)ProgramHarness.Feld(d, "b_OK")).PerformClick(); };
+        (bool, string, int) aus = default, an = default, neustart = default;
+        h.Run(f =>
+        {
+            aus = Prozesslast(f, false);
+            ProgramHarness.Klick(f, "HM_EinstellungenProgramm_Click");
+            an = Prozesslast(f, true);
+        });
+        new ProgramHarness().Run(f => neustart = Prozesslast(f, true));
+        Assert.False(aus.Item1);
+        Assert.Empty(h.Meldungen);
+        foreach (var (sichtbar, text, balken) in new[] { an, neustart })
+        {
+            Assert.True(sichtbar);
+            var m = System.Text.RegularExpressions.Regex.Match(text, @"^Prozesslast: (\d+) %, Anzeigezyklus: x\d+$");
+            Assert.True(m.Success, text);
+            Assert.Equal(int.Parse(m.Groups[1].Value), balken);
+        }
+    }
 }

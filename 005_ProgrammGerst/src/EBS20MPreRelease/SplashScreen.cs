@@ -709,6 +709,9 @@ namespace EBS20MPreRelease
       CPULastÜberwachung.evh_CPUBlockiert += CPULastÜberwachung_evh_CPUBlockiert;
       CPULastÜberwachung.evh_CPULastÜberschritten += CPULastÜberwachung_evh_CPULastÜberschritten;
       CPULastÜberwachung.CPULoadChanged += CPULastÜberwachung_CPULoadChanged;
+      // The program's own instance: Mono names it "pid/process", Windows after the process alone.
+      Process Programm = Process.GetCurrentProcess();
+      CPULastÜberwachung.AddWatcher(Array.Find(new PerformanceCounterCategory("Process").GetInstanceNames(), s => s.StartsWith(Programm.Id + "/")) ?? Programm.ProcessName, 1000);
 
       FileVersionInfo CL_FileVersionInfo = SystemInfo.GetFileInfoFromMainProgramm();
     }

@@ -158,6 +158,7 @@ namespace ProgrammGerüst
 						InitializeComponents();
 						HM_AnsichtNavigationsPanelAnzeigen.Checked = panel1.Visible = Settings.GeneralSettings.ModulAnsichtAktiv;
 						panel1.Width = Settings.GeneralSettings.ModulAnsichtBreite;
+						tssl_CPULastUndUpdateZyklus.Visible = tssp_CPULoad.Visible = Settings.GeneralSettings.ShowCPULoad;
 
 						FileVersionInfo FileVersion = SystemInfo.GetFileInfoFromMainProgramm();
 						if (FileVersion.FilePrivatePart > 0)
