@@ -167,4 +167,26 @@ public class ProgramTests
             Assert.Equal(int.Parse(m.Groups[1].Value), balken);
         }
     }
+
+    [Fact]
+    public void SpracheTschechisch_NachDemNeustartTschechisch_AuchDieAblaufmeldung()
+    {
+        ProgramHarness.Aufräumen();
+        new ProgramHarness().Run(f => ProgramHarness.Klick(f, "HM_SpracheTschechisch_Click"));
+        string ablauf = null, menü = null, panel = null, dialog = null;
+        var h = new ProgramHarness { Dialog = d => { dialog = d.Text; d.Close(); } };
+        h.Run(f =>
+        {
+            Form box = Application.OpenForms.Cast<Form>().First(x => x.GetType().Name == "MessageBoxForm");
+            ablauf = ProgramHarness.Feld(box, "msgbox_text") + " | " + box.Text;
+            menü = ((MenuStrip)ProgramHarness.Feld(f, "ms_MainMenu")).Items[0].Text;
+            var baum = ((SideNavigationPanel.SidePanel)ProgramHarness.Feld(f, "sp_NavigationPanel")).Controls[0];
+            panel = ((ContextMenuStrip)ProgramHarness.Feld(baum, "cms_Computer")).Items[0].Text;
+            ProgramHarness.Klick(f, "HM_EinstellungenProgramm_Click");
+            ProgramHarness.Klick(f, "HM_AnsichtTabellenAnsicht_Click");
+        });
+        Assert.Equal("Zkušební doba této verze vypršela. Program bude ukončen. | Zkušební doba vypršela", ablauf);
+        Assert.Equal(("Soubor", "Rozhraní COM", "Nastavení programu"), (menü, panel, dialog));
+        Assert.Equal(("Rozhraní není inicializováno: neprobíhá žádný záznam.", "Žádný záznam"), (h.Meldungen.Single(), h.Titel.Single()));
+    }
 }
