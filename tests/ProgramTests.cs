@@ -138,7 +138,7 @@ public class ProgramTests
     {
         var text = (ToolStripStatusLabel)ProgramHarness.Feld(f, "tssl_CPULastUndUpdateZyklus");
         var balken = (ToolStripProgressBar)ProgramHarness.Feld(f, "tssp_CPULoad");
-        if (warten) ProgramHarness.Warten(() => text.Text.StartsWith("Prozesslast"), 5000);
+        if (warten) ProgramHarness.Warten(() => text.Text.StartsWith("Prozesslast"));
         Assert.Equal(text.Available, balken.Available);
         return (text.Available, text.Text, balken.Value);
     }
