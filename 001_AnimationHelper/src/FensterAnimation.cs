@@ -83,7 +83,7 @@ namespace AnimationHelper
         /// <param name="dwFlags">Flags, welche festlegen, wie das Fenster animiert wird.</param>
         /// <returns>Wert != 0 = Erfolg
         /// Wert == 0 = Probleme (GetLastError())</returns>
-        [DllImport("user32.dll", CharSet = CharSet.Auto)]
+        [DllImport("user32.dll", CharSet = CharSet.Auto, SetLastError = true)]
         private static extern int AnimateWindow(
             System.IntPtr hwand,
             int dwTime,
@@ -177,7 +177,8 @@ namespace AnimationHelper
         /// <param name="param_AnimationsEffekt">Gibt den Animationseffekt (Dimmen, Schieben, ...) an.</param>
         /// <param name="param_AnimationsRichtung">Gibt an, wo die Animation stattfinden soll (Norden, links, rechts unten, ...).</param>
         /// <param name="param_i32_ZeitDauer">Gibt an, wie lange die Animation andauern soll (in ms).</param>
-        public static void Animiere(
+        /// <returns>false, wenn das Fenster nicht animiert wurde (Grund: Marshal.GetLastWin32Error())</returns>
+        public static bool Animiere(
             Control param_Control,
             FensterAnimationsArt param_AnimationsArt,
             FensterAnimatsionsEffekt param_AnimationsEffekt,
@@ -248,12 +249,12 @@ namespace AnimationHelper
             }
 
             // Animation starten
-            AnimateWindow(
+            int i32_Ergebnis = AnimateWindow(
                 param_Control.Handle,
                 param_i32_ZeitDauer,
                 i32_Animationseinstellungen);
 
-            Marshal.GetLastWin32Error();
+            return i32_Ergebnis != 0;
         }
     }
 }
