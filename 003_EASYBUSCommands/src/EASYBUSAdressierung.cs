@@ -135,37 +135,37 @@ namespace EASYBUSCommands
 	public enum BIT : int
 	{
 		/// <summary>BIT0</summary>
-		Bit0 = 0000,
+		Bit0 = 0001,
 		/// <summary>BIT1</summary>
-		Bit1 = 0001,
+		Bit1 = 0002,
 		/// <summary>BIT2</summary>
-		Bit2 = 0002,
+		Bit2 = 0004,
 		/// <summary>BIT3</summary>
-		Bit3 = 0004,
+		Bit3 = 0008,
 		/// <summary>BIT4</summary>
-		Bit4 = 0008,
+		Bit4 = 0016,
 		/// <summary>BIT5</summary>
-		Bit5 = 0016,
+		Bit5 = 0032,
 		/// <summary>BIT6</summary>
-		Bit6 = 0032,
+		Bit6 = 0064,
 		/// <summary>BIT7</summary>
-		Bit7 = 0064,
+		Bit7 = 0128,
 		/// <summary>BIT8</summary>
-		Bit8 = 0128,
+		Bit8 = 0256,
 		/// <summary>BIT9</summary>
-		Bit9 = 0256,
+		Bit9 = 0512,
 		/// <summary>BIT10</summary>
-		BitA = 0512,
+		BitA = 1024,
 		/// <summary>BIT11</summary>
-		BitB = 1024,
+		BitB = 2048,
 		/// <summary>BIT12</summary>
-		BitC = 2048,
+		BitC = 4096,
 		/// <summary>BIT13</summary>
-		BitD = 4096,
+		BitD = 8192,
 		/// <summary>BIT14</summary>
-		BitE = 8192,
+		BitE = 16384,
 		/// <summary>BIT15</summary>
-		BitF = 16384
+		BitF = 32768
 	}
 
 	/// <summary>
