@@ -263,6 +263,8 @@ namespace EASYBUSCommands
 				// XmlReader only reads forward, so the fallback opens the file again to search
 				// from the beginning.
 				XML_Reader = XmlReader.Create("FehlerMeldungen.XML", settings);
+				try
+				{
 				//wegen wie Java wechselndem Verhalten immer erst einmal Read() ausführen!
 				XML_Reader.Read();
 				// The fallback element name has no manufacturer part, such as "German12". If this
@@ -274,7 +276,11 @@ namespace EASYBUSCommands
 
 				Text = XML_Reader.ReadContentAsString();
 				XML_Reader.ReadEndElement();
-				XML_Reader.Close();
+				}
+				finally
+				{
+					XML_Reader.Close();
+				}
 				Text.Replace("\n", @"\n");
 			}
 
