@@ -254,6 +254,7 @@ namespace EASYBUSFunctions
             {
                 priv_b_ProcessRunning = true;
                 priv_b_ProcessFinished = false;
+                priv_i16_ErrorCode = 0;
                 priv_i16_ComPortNumber = param_i16_ComPortNumber;
                 privPegelwandler = inPegelwandler;
                 priv_i16_SearchAddress = param_i16_SearchAddress;
@@ -502,7 +503,7 @@ namespace EASYBUSFunctions
 
                                     DateTime t2 = System.DateTime.UtcNow;
                                     TimeSpan spanTime = new TimeSpan(t2.Ticks - t1.Ticks);
-                                    EventLogging.WriteEventLog("SysInit: " + spanTime.Seconds.ToString() + "," + spanTime.Milliseconds.ToString() + "[Sec]", System.Diagnostics.EventLogEntryType.SuccessAudit);
+                                    EventLogging.WriteEventLog("SysInit: " + ((Int32)spanTime.TotalSeconds).ToString() + "," + spanTime.Milliseconds.ToString("000") + "[Sec]", System.Diagnostics.EventLogEntryType.SuccessAudit);
 
                                     Functions.CloseCom(i16_ComPort);
 
@@ -580,6 +581,8 @@ namespace EASYBUSFunctions
 
                                                         }
 
+                                                        pr = new BackGroundProcesses.ProgressReport();
+                                                        pr.ComPortNumber = i16_ComPort;
                                                         pr.Progress = ProgressReportValues.FoundNewModule;
                                                         pr.ID = i32_ReadID;
                                                         pr.Address = i16_OldModuleAddress;
@@ -607,14 +610,14 @@ namespace EASYBUSFunctions
 
                                             t2 = System.DateTime.UtcNow;
                                             spanTime = new TimeSpan(t2.Ticks - t1.Ticks);
-                                            ErrorLogging.EventLogging.WriteEventLog("Assigning Addresses: " + spanTime.Seconds.ToString() + "," + spanTime.Milliseconds.ToString() + "[Sec]", System.Diagnostics.EventLogEntryType.SuccessAudit);
-                                            e.Result = i16_ModuleCount;
+                                            ErrorLogging.EventLogging.WriteEventLog("Assigning Addresses: " + ((Int32)spanTime.TotalSeconds).ToString() + "," + spanTime.Milliseconds.ToString("000") + "[Sec]", System.Diagnostics.EventLogEntryType.SuccessAudit);
+                                            if (e.Result == null) e.Result = i16_ModuleCount;
                                         }
                                     }
                                 }
                                 else // Anmeldung am EB2Funk
                                 {
-                                    if (EasyBusMas.SupportsRemoteInquiry && EasyBusMas.IsBusCapable)
+                                    if (EasyBusMas != null && EasyBusMas.SupportsRemoteInquiry && EasyBusMas.IsBusCapable)
                                     {
                                         DateTime t1 = System.DateTime.UtcNow;
                                         DateTime t2 = System.DateTime.UtcNow;
@@ -652,7 +655,7 @@ namespace EASYBUSFunctions
                                             {
                                                 e.Result = Error;
                                                 bgw.CancelAsync();
-
+                                                return;
                                             }
 
                                             Error = Functions.Transmit(254, EASYBUSCommands.EBTransmitFunktion.EB2FUNK_DEVICE_STATUS, ref i16_Priority, ref floatValue, ref longValue);
@@ -739,6 +742,9 @@ namespace EASYBUSFunctions
                 catch (Exception ex)
                 {
                     ErrorLogging.ErrorLogging.ExceptionRaised(ex);
+                    Error = (Int16)ProgressReportValues.ErrorOccured;
+                    e.Result = Error;
+                    Functions.CloseCom(Convert.ToInt16(e.Argument));
                 }
 
 
@@ -759,6 +765,7 @@ namespace EASYBUSFunctions
                 privPegelwandler = inPegelwandler;
                 _b_LoggingEnabled = param_b_LoggingEnabled;
                 _b_LoggingMode = param_b_LoggingMode;
+                ErrorCode = 0;
                 _b_ProcessRunning = true;
                 _b_ProcessFinished = false;
                 bgw.RunWorkerAsync(param_i16_ComPortNumber);
@@ -905,6 +912,7 @@ namespace EASYBUSFunctions
             {
                 _b_ProcessRunning = true;
 
+                _b_ProcessFinished = false;
                 Object[] o_parameter = new Object[4];
                 o_parameter[0] = param_i16_ComPortNumber;
                 o_parameter[1] = param_i16_Baudrate;
@@ -981,6 +989,8 @@ namespace EASYBUSFunctions
             public void StartProcessInBackground(Int16 param_i16_ComPortNumber, Int16 param_i16_Baudrate, Int16 param_i16_Pegelwandler, Int16 param_i16_Address)
             {
                 _b_ProcessRunning = true;
+
+                _b_ProcessFinished = false;
 
                 Object[] arguments = new Object[4];
                 arguments[0] = param_i16_ComPortNumber;
