@@ -153,16 +153,17 @@ namespace EASYBUSFunctions
                 this.ErrorCode = 0;
 
                 //BackgroundWorkerStarten
+                this.IsProcessStillRunning.Reset();
                 this.bgw.RunWorkerAsync();
                 return ProgrammErrors.OK;
             }
             else
             {
-                if (priv_i16_ComPort < 0)
+                if (priv_i16_ComPort < 1)
                     return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztComPort;
                 else if (priv_i16_PegelWandler < 0)
                     return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztPegelWandler;
-                else if (priv_i16_BaudRate < 0)
+                else if (priv_i16_BaudRate < 4800)
                     return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztBaudRate;
                 else
                 {
@@ -523,6 +524,7 @@ namespace EASYBUSFunctions
             catch
             {
                 FunctionChain_i16_ErrorCode = -47;
+                e.Result = FunctionChain_i16_ErrorCode;
                 this.priv_dt_Time = StartTime;
             }
             finally
