@@ -40,7 +40,7 @@ namespace EASYBUSFunctions
         #region GetSystemFileInformation
         public static String[] GetSystemFileInformation(String param_str_FileName)
         {
-            String str_Directory = Directory.GetCurrentDirectory().ToString() + "\\";
+            String str_Directory = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\') + "\\";
             String str_ProgramFileName = param_str_FileName + ".exe";
             String[] str_VersionInformation = new String[1];
 
@@ -72,6 +72,8 @@ namespace EASYBUSFunctions
 
             /*******************************************************/
             String str_Directory_EASYB32E = System.Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\";
+            if (System.IO.File.Exists(str_Directory_EASYB32E + "EASYB32E.dll"))
+            {
             pfvin_File = FileVersionInfo.GetVersionInfo(str_Directory_EASYB32E + "EASYB32E.dll");
             //Add one eleemnt for next file
             Array.Resize(ref str_VersionInformation, str_VersionInformation.Length + 1);
@@ -79,6 +81,8 @@ namespace EASYBUSFunctions
                                                                                            pfvin_File.ProductMinorPart.ToString() + "." +
                                                                                            pfvin_File.ProductBuildPart.ToString() + "." +
                                                                                            pfvin_File.ProductPrivatePart.ToString() + "\r\n";
+            }
+            else { }//Missing files are no reason for exceptions
 
             /*******************************************************/
 
@@ -95,6 +99,12 @@ namespace EASYBUSFunctions
             String str_Directory_EASYB32E = System.Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\";
             String[] strs_FilesThatAreOutdated=new String[0];
 
+            if (!System.IO.File.Exists(str_Directory_EASYB32E + "EASYB32E.dll"))
+            {
+                Array.Resize(ref strs_FilesThatAreOutdated, strs_FilesThatAreOutdated.Length + 1);
+                strs_FilesThatAreOutdated[strs_FilesThatAreOutdated.Length-1] = "EASYB32E.dll" + " missing !";
+                return (strs_FilesThatAreOutdated);
+            }
             System.Diagnostics.FileVersionInfo pfvin_EASY_B32E = FileVersionInfo.GetVersionInfo(str_Directory_EASYB32E + "EASYB32E.dll");
             if(pfvin_EASY_B32E.FileMajorPart>1
                 || (pfvin_EASY_B32E.FileMajorPart==1 && pfvin_EASY_B32E.FileMinorPart>6)
