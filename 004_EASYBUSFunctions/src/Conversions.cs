@@ -15,28 +15,25 @@ namespace EASYBUSFunctions
 
             if (in_dbl_FloatWert < 0)
             {
-                dbl_Nachkommastellen = in_dbl_FloatWert + i32_ganzeZahl;
+                dbl_Nachkommastellen = (double)((decimal)i32_ganzeZahl - (decimal)in_dbl_FloatWert);
             }
             else
             {
-                dbl_Nachkommastellen = in_dbl_FloatWert - i32_ganzeZahl;
+                dbl_Nachkommastellen = (double)((decimal)in_dbl_FloatWert - (decimal)i32_ganzeZahl);
             }
 
-            while ((dbl_Nachkommastellen % 1) != 0)
-            {
-                dbl_Nachkommastellen *= 10;
-            }
+            dbl_Nachkommastellen = (double)System.Math.Truncate((decimal)dbl_Nachkommastellen * (decimal)System.Math.Pow(10, in_i32_DezimalPunktPosition));
 
             int i32_GanzeZahl = (int)i32_ganzeZahl;
 
-            string str_Nachkommastellen = dbl_Nachkommastellen.ToString();
+            string str_Nachkommastellen = dbl_Nachkommastellen.ToString().PadLeft(in_i32_DezimalPunktPosition, '0');
 
             if (str_Nachkommastellen.Length > in_i32_DezimalPunktPosition)
             {
                 str_Nachkommastellen = str_Nachkommastellen.Substring(0, in_i32_DezimalPunktPosition);
             }
 
-            return i32_GanzeZahl.ToString() + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + str_Nachkommastellen;
+            return (in_dbl_FloatWert < 0 && i32_GanzeZahl == 0 ? "-" : "") + i32_GanzeZahl.ToString() + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + str_Nachkommastellen;
         }
 
         #region EASY-BUS-Integer <--> Double
@@ -115,8 +112,7 @@ namespace EASYBUSFunctions
         {
             if (param_dbl_FloatValue < 16352)
             {
-                UInt16 ui16_Dummy = System.Convert.ToUInt16(param_dbl_FloatValue * System.Math.Pow((double)10, System.Convert.ToDouble(param_ui16_DecimalPointPosition)));	// Diese Berechnung ist erforderlich, da das padding nur zu 14 Bit = um derer 2 ist!
-                ui16_Dummy += 2048;
+                UInt16 ui16_Dummy = System.Convert.ToUInt16(System.Convert.ToInt32(param_dbl_FloatValue * System.Math.Pow((double)10, System.Convert.ToDouble(param_ui16_DecimalPointPosition))) + 2048);	// Diese Berechnung ist erforderlich, da das padding nur zu 14 Bit = um derer 2 ist!
                 ui16_Dummy = System.Convert.ToUInt16(ui16_Dummy | (param_ui16_DecimalPointPosition << 14));
                 return ui16_Dummy;
             }
@@ -160,7 +156,7 @@ namespace EASYBUSFunctions
             {
                 SecondPart = System.Convert.ToInt16(cHexValue[1]);
             }
-            string HexPart = string.Format("{0:x}", SecondPart) + string.Format("{0:x}", FirstPart);
+            string HexPart = string.Format("{0:x2}", SecondPart) + string.Format("{0:x2}", FirstPart);
             Int16 Value = Int16.Parse(HexPart, System.Globalization.NumberStyles.HexNumber);
             return Value;
         }
@@ -169,7 +165,7 @@ namespace EASYBUSFunctions
             string HexValue = string.Format("{0:x}", DecNumber);
             while (HexValue.Length < 4)
             {
-                HexValue = "00" + HexValue;
+                HexValue = "0" + HexValue;
             }
             char[] FirstFour = new char[2];
             Int16 Number;
@@ -592,9 +588,13 @@ namespace EASYBUSFunctions
         }
         public static Int32 GetPreviousIDNumber(Int32 param_i32_IDNumber, Int16 ModuleOffset)
         {
+            Int32 i32_Return = -1;
             Int64 i64_IDNumber = System.Convert.ToInt64(param_i32_IDNumber.ToString("X"));		// '// In den dezimalen Bereich konvertieren, mit Hexwert
             i64_IDNumber -= ModuleOffset;									// '                    // 1 abrechen, um auf jeweils vorherige Adresse zu springen
-            Int32 i32_Return = System.Convert.ToInt32(i64_IDNumber.ToString(), 16);
+            if (i64_IDNumber >= 0)
+            {
+                i32_Return = System.Convert.ToInt32(i64_IDNumber.ToString(), 16);
+            }
             return i32_Return;
         }
         #endregion
