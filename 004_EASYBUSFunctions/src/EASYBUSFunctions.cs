@@ -158,7 +158,9 @@ namespace EASYBUSFunctions
                 e.Result = ErrorCode;
             }
 
-            ErrorCode = EBCloseCom();
+            short i16CloseRetVal = EBCloseCom();
+            if (ErrorCode >= 0)
+                ErrorCode = i16CloseRetVal;
 
             if (ErrorCode < 0)
                 e.Result = ErrorCode;
@@ -193,6 +195,7 @@ namespace EASYBUSFunctions
                 _b_ProcessRunning = true;
                 _b_ProcessFinished = false;
                 ErrorCode = 0;
+                IsProcessStillRunning.Reset();
                 bgw.RunWorkerAsync();
                 return ProgrammErrors.OK;
             }
@@ -496,7 +499,7 @@ namespace EASYBUSFunctions
                             {
                                 _dbl_FloatValue = 0.0;
                                 _i32_IntegerValue = 0;
-                                _i16_ErrorCode = Functions.Transmit(_i16_Adresse, EBTransmitFunktion.Statuswort, ref _i16_Priority, ref _dbl_FloatValue, ref _i32_StatusCode);
+                                i16RetVal = Functions.Transmit(_i16_Adresse, EBTransmitFunktion.Statuswort, ref _i16_Priority, ref _dbl_FloatValue, ref _i32_StatusCode);
                             }                            
                         }
                     }
@@ -691,8 +694,9 @@ namespace EASYBUSFunctions
                             {
                                 double ptr = 0.0;                                                                     // Statuscodeabfrage
                                 int ptr2 = 0;
-                                EBTransmit(_i16_Address, EBTransmitFunktion.Statuswort, ref Priority, ref ptr, ref ptr2);                       // Übertragung an FUnktionn
-                                _i16_StausCode = Convert.ToUInt16(ptr2);                                    // Mögliche Status-Codes siehe dokumentation Easybus protokoll
+                                ErrorCode = EBTransmit(_i16_Address, EBTransmitFunktion.Statuswort, ref Priority, ref ptr, ref ptr2);                       // Übertragung an FUnktionn
+                                if (ErrorCode >= 0)
+                                    _i16_StausCode = Convert.ToUInt16(ptr2);                                    // Mögliche Status-Codes siehe dokumentation Easybus protokoll
                             }
                             e.Result = EBCloseCom();
                         }
@@ -769,7 +773,7 @@ namespace EASYBUSFunctions
                     return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztPegelWandler;
                 if (_i16_BaudRate < 0)
                     return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztBaudRate;
-                if (_i16_Address < 0)
+                if (param_i16_Address < 0)
                     return ProgrammErrors.EinstellungenNichtGesetztGeräteAdresse;
             }
             else
@@ -782,6 +786,7 @@ namespace EASYBUSFunctions
                 FloatValue = 0.0;
                 IntegerValue = 0;
                 ErrorCode = 0;
+                IsProcessStillRunning.Reset();
                 bgw.RunWorkerAsync();
                 return ProgrammErrors.OK;
             }
