@@ -544,8 +544,25 @@ namespace EASYBUSFunctions
                             }
 
                         }
+                        //Funktionsname und Beschreibung unabhängig von den Parametern einlesen
+                        Sprache[] ecs_Languages = { Sprache.English, Sprache.German, Sprache.French, Sprache.Czech, Sprache.Spanish };
+                        foreach (Sprache ecs_Language in ecs_Languages)
+                        {
+                            string str_InfoFile = param_str_Filename.Replace(".csc", GetVirtualChannelFileExtensionFromLanguageInformation(ecs_Language));
+                            string str_Text;
+                            if (GetFunctionName(str_InfoFile, out str_Text) >= 0)
+                            {
+                                out_vch_Header.FunctionName.SetDescription(str_Text, ecs_Language);
+                            }
+                            if (GetFunctionDescription(str_InfoFile, out str_Text) >= 0)
+                            {
+                                out_vch_Header.SetChannelDescription(str_Text, ecs_Language);
+                            }
+                        }
+                        str_Reader.Close();
                         return true;
                     }
+                    str_Reader.Close();
                 }
             }
             return false;
@@ -819,6 +836,10 @@ namespace EASYBUSFunctions
                                 str_File = "";
                             }
                         } 
+                        out_str_ParameterDescription = new string[i16_CommaCount];
+                        Array.Copy(str_Parameter, out_str_ParameterDescription, i16_CommaCount);
+                        str_Reader.Close();
+                        return 0;
                     }
                     str_Reader.Close();
                     return -630;
@@ -854,7 +875,7 @@ namespace EASYBUSFunctions
                     {
                         //Nächste Zeile einlesen
                         str_Buffer = str_Reader.ReadLine();
-                        while (str_Buffer != "" && str_Buffer != "q")
+                        while (str_Buffer != null && str_Buffer != "" && str_Buffer != "q")
                         {
                             //Leerzeichen aus Buffer entfernen
                             str_Buffer = str_Buffer.Replace(" ", "");
@@ -1120,7 +1141,7 @@ namespace EASYBUSFunctions
                                     this.o_Value = 20;
                                     ui16_Channel = 20;
                                 }
-                                else if (ui16_Channel < 0)
+                                else if (ui16_Channel < 1)
                                 {
                                     this.o_Value = 1;
                                     ui16_Channel = 1;
