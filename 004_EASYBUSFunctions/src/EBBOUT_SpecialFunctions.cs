@@ -71,6 +71,8 @@ namespace EASYBUSFunctions
                             EASYBUSCommands.EBTransmitFunktion.LETZTEN_WERT_LESEN,
                             ref Priority, ref Float, ref Integer);
 
+            if (ErrorCode < 0)
+                return ErrorCode;
 
             return GetModuleSettings(out ref_i32_ModuleSettings, param_Address);
         }
