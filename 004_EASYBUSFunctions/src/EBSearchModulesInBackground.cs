@@ -311,13 +311,14 @@ namespace EASYBUSFunctions {
             else {
             }
             // Check for error code
-            if (e.Result != null && (short)e.Result < 0) {
+            object result = (e.Error == null && !e.Cancelled) ? e.Result : null;
+            if (result != null && (short)result < 0) {
             }
             // Reset flags
             this._b_ProcessRunning = false;
             this._b_ProcessFinished = true;
             // Raise event that process have had finished
-            this.RaiseEvent(evh_ProcessHadBeenFinished, e.Result);
+            this.RaiseEvent(evh_ProcessHadBeenFinished, result);
         }
 
         /// <summary>
@@ -498,6 +499,7 @@ namespace EASYBUSFunctions {
                         ReadString = ReadString.Replace("\0", "").Replace("\t", "");
                     }
 
+                    this._i16_Kanalzahl = 0;
                     for (short sensor_data_count = 0; sensor_data_count < 20; sensor_data_count++) {
                         i32_Range_Begin[sensor_data_count] = 0;
                         // Query for module
@@ -895,6 +897,9 @@ namespace EASYBUSFunctions {
         /// </summary>
         /// <returns>Enum ProgrammErrors</returns>
         public ProgrammErrors StartProcessInBackground() {
+            if (this.bgw.IsBusy) {
+                return ProgrammErrors.BackgroundTaskKonnteNichtGestartetWerden;
+            }
             // Check if port settings are setted
             if (this._i16_PegelWandler > -1 && this._i16_ComPort > 0 && this._i16_BaudRate >= 4800) {
                 // Set flags
@@ -903,6 +908,7 @@ namespace EASYBUSFunctions {
                 ErrorCode = 0;
 
                 // Start search for modules
+                this.IsProcessStillRunning.Reset();
                 this.bgw.RunWorkerAsync();
 
                 // Return no error
