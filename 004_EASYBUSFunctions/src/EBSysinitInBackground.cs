@@ -72,6 +72,7 @@ namespace EASYBUSFunctions
         {
             this._b_ReadStatusCodeImmediately = param_b_ReadStatusCodeImmedeately;
             this._b_ReadIDNumberBeforeStartingAction = param_b_ReadIDNumberBeforeStartingAction;
+            this._i16_Address = param_i16_Address;
 
             if (this._i16_PegelWandler > -1 && this._i16_ComPort > 0 && this._i16_BaudRate >= 4800 && param_i16_Address >= 0)
             {
@@ -80,6 +81,7 @@ namespace EASYBUSFunctions
                 this._b_ProcessRunning = true;
                 this._b_ProcessFinished = false;
                 this.ErrorCode = 0;
+                this.IsProcessStillRunning.Reset();
 
                 //BackgroundWorkerStarten
                 this.bgw.RunWorkerAsync();
@@ -260,8 +262,14 @@ namespace EASYBUSFunctions
                 if (this.ErrorCode >= 0)
                 {
                     Functions.evh_FoundModule += new EventHandler(Functions_evh_FoundModule);
-                    this.ErrorCode = Functions.Sysinit(255);
-                    Functions.evh_FoundModule -= new EventHandler(Functions_evh_FoundModule);
+                    try
+                    {
+                        this.ErrorCode = Functions.Sysinit(255);
+                    }
+                    finally
+                    {
+                        Functions.evh_FoundModule -= new EventHandler(Functions_evh_FoundModule);
+                    }
                     if (this.ErrorCode >= 0)
                     {
                         e.Result = this.ErrorCode;
