@@ -99,14 +99,15 @@ namespace EASYBUSFunctions
                 
             }
 
-            if (e.Result != null)
+            object result = (e.Error == null && !e.Cancelled) ? e.Result : null;
+            if (result != null)
             {
                 
             }
 
             this._b_ProcessRunning = false;
             this._b_ProcessFinished = true;
-            RaiseEvent(this.evh_ProcessFinished, e.Result);
+            RaiseEvent(this.evh_ProcessFinished, result);
         }
         #endregion
         //#####################################################################################################################
