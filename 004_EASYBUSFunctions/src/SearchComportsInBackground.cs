@@ -98,14 +98,15 @@ namespace EASYBUSFunctions
                 
             }
 
-            if (e.Result != null)
+            object result = (e.Error == null && !e.Cancelled) ? e.Result : null;
+            if (result != null)
             {
                 
             }
 
             this._b_ProcessRunning = false;
             this._b_ProcessFinished = true;
-            RaiseEvent(this.evh_ProcessFinished, e.Result);
+            RaiseEvent(this.evh_ProcessFinished, result);
 
             
         }
@@ -167,9 +168,11 @@ namespace EASYBUSFunctions
                 
                 fixed (short* _p_i16_ArrayScratch = &_temp_ComPortArray[0])
                 {
-                   SearchForComPorts(_p_i16_ArrayScratch, &ComPortArrayLength); 
+                   _i16_ErrorCode = SearchForComPorts(_p_i16_ArrayScratch, &ComPortArrayLength); 
                 }
 
+                if (ComPortArrayLength < 0)
+                    ComPortArrayLength = 0;
                 ComPortArray = new short[ComPortArrayLength];
                 Array.Copy(_temp_ComPortArray, 0, ComPortArray, 0, ComPortArrayLength);
                 

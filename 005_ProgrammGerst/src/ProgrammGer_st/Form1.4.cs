@@ -529,7 +529,7 @@ namespace ProgrammGerüst
             SearchComPortsInBackground Suche = new SearchComPortsInBackground();
             Suche.evh_ProcessFinished += delegate(object o, EventArgs a)
             {
-                foreach (Int16 i16 in (Int16[])o)
+                foreach (Int16 i16 in (Int16[])o ?? new Int16[0])
                 {
                     sp_NavigationPanel.AddComPort("COM" + i16.ToString());
                 }
