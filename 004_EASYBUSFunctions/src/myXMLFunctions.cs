@@ -96,8 +96,7 @@ namespace EASYBUSFunctions
                 {
                     if (XML_File.HasAttributes)
                     {
-                        if (XML_File.GetAttribute("Input") == "Static")
-                            blnIsDropdownItem = true;
+                        blnIsDropdownItem = XML_File.GetAttribute("Input") == "Static";
                         if (XML_File.GetAttribute("Name") == param_str_MenuItem)
                         {
                             XML_File.ReadToFollowing("Text");
@@ -216,6 +215,7 @@ namespace EASYBUSFunctions
                         }
                     }
                 }
+                XML_File.Close();
                 return ProgrammErrors.KonnteMenüEintragNichtFinden;
             }
             return ProgrammErrors.XMLFileNichtVorhanden;
@@ -327,6 +327,7 @@ namespace EASYBUSFunctions
                                                              if (param_str_TagContent == "GeänderterBusSystemAufbauErkannt" && DynamicStringValues[2] == "fff fffe9")
                                                              {
                                                                  param_str_TagContent = "GeänderterBusSystemAufbauErkanntModulAntwortetNichtMehr";
+                                                                 XML_File.Close();
                                                                  goto HappenedIn;
                                                              }
                                                              else
@@ -442,6 +443,7 @@ namespace EASYBUSFunctions
                                                              }
                                                          }
                                                      }
+                                                     XML_File.Close();
                                                  }
                                              if (err > -16535 && (out_str_MessageBoxErrorMessage == "" || out_str_MessageBoxErrorMessage == null))
                                              {
@@ -488,7 +490,7 @@ namespace EASYBUSFunctions
         public static ProgrammErrors CheckDLLVersions() 
         {
             // Read all current files in the application directory:
-            string CurrentDirectory = Directory.GetCurrentDirectory();
+            string CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             string[] filenames = Directory.GetFiles(CurrentDirectory);
             string[] DLLFiles = new string[] { };
 
@@ -517,7 +519,7 @@ namespace EASYBUSFunctions
                         }
             }
             // CheckeasyB32 seperatly due to the "System32" folder
-            DLLFiles[0] = Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\EASYB32E.dll";
+            DLLFiles = new string[] { Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\EASYB32E.dll" };
             string VersionIs2, VersionShould2;
             ProgrammErrors err2 = EASYBUSFunctions.myXMLFunctions.GetMinimumDLLVersion(EASYBUSCommands.SystemInformation.XML_Path, DLLFiles[0], out VersionIs2, out VersionShould2);
             if (err2 != ProgrammErrors.OK)
@@ -560,7 +562,7 @@ namespace EASYBUSFunctions
                                     if (XML_File.GetAttribute("FilePath") == "System32Path")
                                         selectedDLLPath = Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\";
                                     else if (XML_File.GetAttribute("FilePath") == "ApplicationPath")
-                                        selectedDLLPath = Directory.GetCurrentDirectory() + "\\";
+                                        selectedDLLPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\') + "\\";
                                     if (XML_File.GetAttribute("Name").ToUpper() == param_str_DLLName.Replace(selectedDLLPath , "").ToUpper())
                                     {
                                         string optionalVersion;
