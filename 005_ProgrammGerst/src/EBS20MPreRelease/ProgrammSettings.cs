@@ -173,6 +173,8 @@ namespace EBS20MPreRelease
         private CheckBox cb_ShowProcessLoad;
         private CheckBox cb_EBBOutSupport;
 
+        private ToolTip priv_SystemHinweis;
+
         private void InitializeComponents()
         {
 
@@ -222,6 +224,10 @@ namespace EBS20MPreRelease
                 // The tooltip appears after 1000 ms of hovering and stays for 5000 ms, with 500 ms
                 // between neighbouring controls. ShowAlways shows it even when the dialog is not
                 // the active window.
+                if (priv_SystemHinweis != null)
+                {
+                    priv_SystemHinweis.Dispose();
+                }
                 ToolTip SystemHinweis = new ToolTip()
                 {
                     AutoPopDelay = 5000,
@@ -229,6 +235,7 @@ namespace EBS20MPreRelease
                     ReshowDelay = 500,
                     ShowAlways = true
                 };
+                priv_SystemHinweis = SystemHinweis;
 
                 XML_Helper_Functions.GetLabelFromXMLFile(XMLPathAndFileName, "ToolTipUseSameTableAfterProgrammRestart", SystemLanguage.ToString(), out Label);
                 SystemHinweis.SetToolTip(cb_UseSameTableAfterRestart, Label);
@@ -336,6 +343,14 @@ namespace EBS20MPreRelease
             DialogResult = DialogResult.OK;
         }
 
+        private DialogResult ShowPasswordCheck()
+        {
+            using (PasswordCheck passwordCheck = new PasswordCheck(SystemLanguage, XMLPathAndFileName))
+            {
+                return passwordCheck.ShowDialog();
+            }
+        }
+
         /// <summary>
         /// Handlers are detached so that resetting Checked after a failed password check does not
         /// re-enter this method. A change in either direction needs PasswordCheck to return OK. For
@@ -351,7 +366,7 @@ namespace EBS20MPreRelease
             // Branch taken when the user tries to switch off protection that is currently enabled.
             if (Settings.Security.UseAuthentification && !cb_UseAuthentification.Checked)
             {
-                if (new PasswordCheck(SystemLanguage, XMLPathAndFileName).ShowDialog() != DialogResult.OK)
+                if (ShowPasswordCheck() != DialogResult.OK)
                 {
                     Authenticated = false;
 
@@ -362,7 +377,7 @@ namespace EBS20MPreRelease
             }
             else if (!Settings.Security.UseAuthentification && cb_UseAuthentification.Checked)
             {
-                if (new PasswordCheck(SystemLanguage, XMLPathAndFileName).ShowDialog() != DialogResult.OK)
+                if (ShowPasswordCheck() != DialogResult.OK)
                 {
                     Authenticated = false;
 
@@ -487,6 +502,10 @@ namespace EBS20MPreRelease
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && (priv_SystemHinweis != null))
+            {
+                priv_SystemHinweis.Dispose();
             }
             base.Dispose(disposing);
         }
