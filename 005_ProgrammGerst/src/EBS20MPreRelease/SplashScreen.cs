@@ -104,6 +104,7 @@ namespace EBS20MPreRelease
         private bool mAbort = false;
         private PerformanceCounter PerfCounter = null;
         private PerformanceCounter MemoryPerformanceCounter = null;
+        private Timer mTimer = null;
         private Double priv_dbl_MaximalZulässigeAuslastungsgrenze = 0;
         /// <summary>
         /// Accepts 0 to 100 inclusive and throws otherwise; the constructor writes the field
@@ -211,6 +212,7 @@ namespace EBS20MPreRelease
           // Available Bytes is machine-wide, not per process; the tick converts it to megabytes.
           MemoryPerformanceCounter = new PerformanceCounter("Memory", "Available Bytes");
           Timer t = new Timer();
+          mTimer = t;
 
           t.Interval = mInterval;
           t.Tick += _Timer_Tick;
@@ -219,8 +221,8 @@ namespace EBS20MPreRelease
 
         /// <summary>
         /// Detaches itself while it works, so a nested tick cannot run a second sample, and
-        /// reattaches at the end unless Abort was called. After Abort the timer keeps ticking with
-        /// no handler, which ends the sampling.
+        /// reattaches at the end unless Abort was called.
+        /// Abort stops and disposes the timer, which ends the sampling.
         /// </summary>
         private void _Timer_Tick(object sender, EventArgs e)
         {
@@ -274,11 +276,28 @@ namespace EBS20MPreRelease
         }
 
         /// <summary>
-        /// Only sets a flag; the next tick sees it and leaves its handler detached.
+        /// Sets the flag, stops and disposes the timer and releases both counters.
         /// </summary>
         public void Abort()
         {
           mAbort = true;
+          if (mTimer != null)
+          {
+            mTimer.Stop();
+            mTimer.Tick -= _Timer_Tick;
+            mTimer.Dispose();
+            mTimer = null;
+          }
+          if (PerfCounter != null)
+          {
+            PerfCounter.Dispose();
+            PerfCounter = null;
+          }
+          if (MemoryPerformanceCounter != null)
+          {
+            MemoryPerformanceCounter.Dispose();
+            MemoryPerformanceCounter = null;
+          }
         }
         void Watch()
         {
@@ -403,10 +422,10 @@ namespace EBS20MPreRelease
             foreach (string s in instances)
             {
               string strProcess = Assembly.GetExecutingAssembly().GetName().Name;
+              strInstances = strInstances + string.Format("Instance: {0} Process {1}\r\n", s, strProcess);
 
               if (s.Contains(strProcess))
               {
-                strInstances = strInstances + string.Format("Instance: {0} Process {1}\r\n", s, strProcess);
                 param_str_ProcessName = s;
                 blnProcessFound = true;
                 break;
@@ -667,6 +686,7 @@ namespace EBS20MPreRelease
       {
 
         Timer1.Tick -= Timer1_Tick;
+        Timer1.Stop();
 
         if (!priv_ShowedForm)
         {
