@@ -22,6 +22,8 @@ namespace ProgrammGerüst
 {
     public partial class Form1 : Form
 	{
+		private readonly object MeasuredValuesLock = new object();
+
 		void Application_Idle(object sender, EventArgs e)
 		{
 			System.Diagnostics.StackTrace st = null;
@@ -306,6 +308,7 @@ namespace ProgrammGerüst
 					}
 					catch(Exception Ex)
 					{
+						Initialized = true;
 						st = new Diagnostics.StackTrace(true);
 						EventLogging.WriteEventLog("Function: " + st.GetFrame(0).GetMethod().ToString() + "in File: " + st.GetFrame(0).GetFileName() + " in Line: " + st.GetFrame(0).GetFileLineNumber().ToString() + " failed...\n", Assembly.GetExecutingAssembly(), Ex, Diagnostics.EventLogEntryType.Error);
 					}
@@ -348,7 +351,7 @@ namespace ProgrammGerüst
 							if (MeasuredValues != null)
 							{
 
-                                lock (MeasuredValues)
+                                lock (MeasuredValuesLock)
                                 {
                                     try
                                     {
@@ -440,6 +443,7 @@ namespace ProgrammGerüst
 						}
 						finally
 						{
+							_MeasuringTimer.Tick -= _MeasuringTimer_Tick;
 							_MeasuringTimer.Tick += _MeasuringTimer_Tick;
 						}
 					}
@@ -543,8 +547,12 @@ namespace ProgrammGerüst
                                     MeasuredValues = new cl_MeasuredValues[0];
 	                                
                                 }
-	                            lock (MeasuredValues)
+	                            lock (MeasuredValuesLock)
 	                            {
+		                            if (MeasuredValues == null)
+		                            {
+			                            MeasuredValues = new cl_MeasuredValues[0];
+		                            }
 		                            ThreadSafeAccess.ThreadSafeAccess.ChangeChangeToolStripStatusLabelText(statusStrip1, tssl_DataBaseValues, String.Format("Received {0} values on {1}", lastValue.Length, DateTime.UtcNow.ToString(NeedfulThings.SystemInfo.GetTimeFormat)));
 		                            int i = MeasuredValues.Length;
 		                            Array.Resize(ref MeasuredValues, MeasuredValues.Length + lastValue.Length);
