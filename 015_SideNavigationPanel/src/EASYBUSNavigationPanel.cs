@@ -1515,6 +1515,8 @@ namespace EBS20MGlobals
             }
         }
 
+        private ToolTip priv_tt_CycleTimeToolTip = null;
+
         private void cmtb_ModuleCycleTime_LostFocus(object sender, EventArgs e)
         {
             ToolStripTextBox tsmi = (ToolStripTextBox)sender;
@@ -1766,7 +1768,11 @@ namespace EBS20MGlobals
             }
 
 
+            if (this.priv_tt_CycleTimeToolTip != null)
+                this.priv_tt_CycleTimeToolTip.Dispose();
+
             ToolTip myToolTipwithCursor = new ToolTip();
+            this.priv_tt_CycleTimeToolTip = myToolTipwithCursor;
             myToolTipwithCursor.IsBalloon = true;
             myToolTipwithCursor.UseAnimation = true;
             myToolTipwithCursor.UseFading = true;

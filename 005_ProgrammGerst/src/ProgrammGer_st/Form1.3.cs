@@ -208,9 +208,15 @@ namespace ProgrammGerüst
             ThreadSafeAccess.ThreadSafeAccess.AppendText(this.rtb_ErrorAndStatusMessages, param_str_Message);
         }
 
+        private ToolTip priv_tt_BalloonToolTip = null;
+
         public void ShowUserBalloonToolTips()
         {
+            if (this.priv_tt_BalloonToolTip != null)
+                this.priv_tt_BalloonToolTip.Dispose();
+
             ToolTip tt = new ToolTip();
+            this.priv_tt_BalloonToolTip = tt;
 
             tt.IsBalloon = true;
             tt.UseAnimation = true;
@@ -365,7 +371,7 @@ namespace ProgrammGerüst
 
             string lstr_Control = ((ToolStripComboBox)sender).SelectedItem.ToString();
 
-            if (this.DatenSammler == null || DatenSammler.DataBaseType.ToString() != lstr_Control)
+            if (this.DatenSammler == null || !string.Equals(DatenSammler.DataBaseType.ToString(), lstr_Control, StringComparison.OrdinalIgnoreCase))
             {
                 switch (lstr_Control)
                 {
