@@ -63,7 +63,7 @@ namespace ProgrammGerüst
                                                         ref_MeasuredValuesToFill[i32_ValueCounter].FloatValue = dbReader.GetDouble(1); 
                                                         ref_MeasuredValuesToFill[i32_ValueCounter].ErrorCode = dbReader.GetInt32(2); 
                                                         ref_MeasuredValuesToFill[i32_ValueCounter].SystemStatus = dbReader.GetInt32(3);
-                                                        ref_i64_LastIndex = dbReader.GetInt64(4);
+                                                        ref_i64_LastIndex = Math.Max(ref_i64_LastIndex, dbReader.GetInt64(4));
                                                         i32_ValueCounter += 1;
                                                     }
                                                     dbReader.Close();
@@ -73,6 +73,7 @@ namespace ProgrammGerüst
                                                     StackTrace myStackTrace = new StackTrace(true);
                                                     EventLogging.WriteEventLog("Function: " + myStackTrace.GetFrame(0).GetMethod().ToString() + "in File: " + myStackTrace.GetFrame(0).GetFileName() + " in Line: " + myStackTrace.GetFrame(0).GetFileLineNumber() + " failed...\n", System.Reflection.Assembly.GetExecutingAssembly(), ex, System.Diagnostics.EventLogEntryType.Error);
                                                     oSQLite_Conn.Close();
+                                                    return false;
                                                 }
                                             }
                                         }
@@ -189,7 +190,8 @@ namespace ProgrammGerüst
                                                     oSQLite_Cmd.Parameters[1].Value = oTag.ModuleProperties.AufzeichnungsIndexInDatabase;
                                                     try
                                                     {
-                                                        SQLiteDataReader dbReader = oSQLite_Cmd.ExecuteReader();
+                                                        using (SQLiteDataReader dbReader = oSQLite_Cmd.ExecuteReader())
+                                                        {
                                                         while (dbReader.Read())
                                                         {
                                                             Array.Resize(ref ref_MeasuredValuesToFill, i32_ValueCounter + 1);
@@ -198,10 +200,11 @@ namespace ProgrammGerüst
                                                             ref_MeasuredValuesToFill[i32_ValueCounter].FloatValue = dbReader.GetDouble(1);
                                                             ref_MeasuredValuesToFill[i32_ValueCounter].ErrorCode = dbReader.GetInt32(2);
                                                             ref_MeasuredValuesToFill[i32_ValueCounter].SystemStatus = dbReader.GetInt32(3);
-                                                            ref_i64_LastIndex = dbReader.GetInt64(4);
+                                                            ref_i64_LastIndex = Math.Max(ref_i64_LastIndex, dbReader.GetInt64(4));
                                                             i32_ValueCounter += 1;
                                                         }
                                                         dbReader.Close();
+                                                        }
                                                     }
                                                     catch (Exception ex)
                                                     {
@@ -268,6 +271,7 @@ namespace ProgrammGerüst
                     this._b_ProcessRunning = false;
                     this.param_ModuleTags = ModuleTags;
                     this.ref_i64_LastIndex = LastIndex;
+                    this.ref_MeasuredValuesToFill = null;
                     this.ref_i32_RowLimit = param_i32_RowLimit;
                     this.DataBaseName = param_str_DataBaseName;
                     
@@ -429,6 +433,10 @@ namespace ProgrammGerüst
             {
                 get
                 {
+                    if (Controls == null)
+                    {
+                        return null;
+                    }
                     int v_i32_Controls = 0;
                     foreach (cl_Controls control in Controls)
                     {
@@ -522,6 +530,7 @@ namespace ProgrammGerüst
                     TimeSpan buildTime = System.DateTime.UtcNow - this._dt_Started;
                     var myStackTrace = new StackTrace(true);
                     ErrorLogging.EventLogging.WriteEventLog(("Function: " + myStackTrace.GetFrame(0).GetMethod() + "in File: " + myStackTrace.GetFrame(0).GetFileName()) + " in Line: " + myStackTrace.GetFrame(0).GetFileLineNumber() + "\n Took " + buildTime.TotalSeconds.ToString() + " Seconds", System.Reflection.Assembly.GetExecutingAssembly(), EventLogEntryType.SuccessAudit);
+                    e.Result = (object)true;
                 }
                 catch (Exception ex)
                 {
