@@ -362,8 +362,8 @@ namespace ProgrammGerüst
                         Viewer.SystemLanguage = SystemLanguage;
                         Viewer.Settings = Settings;
                     }
-                    UniversalDataBaseConnection.UniversalDataBaseConnection.XMLPathAndFileName = XMLPathAndFileName;
                 }
+                UniversalDataBaseConnection.UniversalDataBaseConnection.XMLPathAndFileName = XMLPathAndFileName;
             }
             get { return str_XMLPath; }
         }
@@ -697,19 +697,19 @@ namespace ProgrammGerüst
                 }
                 else
                 {
-                    if ((this.privtsMinimalCycleTime.TotalSeconds % 10) < 5.0)
+                    if (this.privtsMinimalCycleTime.TotalSeconds < 5.0)
                     {
                         dtLocalTime = Conversions.RoundToSecondsInterval(DateTime.UtcNow);
                     }
                     else
                     {
-                        if ((this.privtsMinimalCycleTime.TotalSeconds % 10.0) < 10.0)
+                        if (this.privtsMinimalCycleTime.TotalSeconds < 10.0)
                         {
                             dtLocalTime = Conversions.RoundToFiveSecondsInterval(DateTime.UtcNow);
                         }
                         else
                         {
-                            if ((this.privtsMinimalCycleTime.TotalSeconds % 60.0) < 5.0)
+                            if (this.privtsMinimalCycleTime.TotalSeconds < 60.0)
                             {
                                 dtLocalTime = Conversions.RoundTo10SecondsInterval(DateTime.UtcNow);
                             }
