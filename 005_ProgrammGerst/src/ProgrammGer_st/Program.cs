@@ -42,7 +42,7 @@ namespace ProgrammGerüst
         {
             try
             {
-                EBS20MPreRelease.SplashScreen.AssemblyLoaded.Enqueue(args.LoadedAssembly.GetName().Name.ToString() + " V" + args.LoadedAssembly.GetName().Version.Major + "." + args.LoadedAssembly.GetName().Version.Minor + "." + args.LoadedAssembly.GetName().Version.Revision + "." + args.LoadedAssembly.GetName().Version.Build + " ");
+                EBS20MPreRelease.SplashScreen.AssemblyLoaded.Enqueue(args.LoadedAssembly.GetName().Name.ToString() + " V" + args.LoadedAssembly.GetName().Version.Major + "." + args.LoadedAssembly.GetName().Version.Minor + "." + args.LoadedAssembly.GetName().Version.Build + "." + args.LoadedAssembly.GetName().Version.Revision + " ");
             }
             catch (Exception ex)
             {
