@@ -715,9 +715,11 @@ namespace EBS20MGlobals
                 {
                     get
                     {
+                        double _dbl_Overrun = Math.Max(dblOverRun, priv_dbl_OverrunTime);
                         priv_dbl_OverrunTime = 0;
+                        dblOverRun = 0;
 
-                        return dblOverRun;
+                        return _dbl_Overrun;
                     }
                 }
 
@@ -755,7 +757,7 @@ namespace EBS20MGlobals
                     {
                         string _hashCode = null;
                         if (_i64_ModuleIDNumber != -1 && _i16_ModuleAddress != -1 && _i16_PortNumber != -1 &&
-                            _i16_DisplayKindOfMeasure != -1 && _i16_DisplayUnit != -1)
+                            _i16_DisplayKindOfMeasure != -22222 && _i16_DisplayUnit != -22222)
                             _hashCode = Globals.GetModuleHashCode(_i64_ModuleIDNumber, _i16_ModuleAddress, _i16_PortNumber,
                                 _i16_DisplayKindOfMeasure, _i16_DisplayUnit);
 
@@ -769,8 +771,8 @@ namespace EBS20MGlobals
                 public string RecordListHashCode(System.DateTime param_dt_StartZeit)
                 {
                     string _hashCode = null;
-                    if (_i64_ModuleIndexInDatabase != -1 && _i64_ModuleIndexInDatabase != -1 && _i16_PortNumber != -1 &&
-                        _i16_DisplayKindOfMeasure != -1 && _i16_DisplayUnit != -1)
+                    if (_i64_ModuleIndexInDatabase != -1 && _i64_AufzeichnungsIndexInDatabase != -1 && _i16_PortNumber != -1 &&
+                        _i16_DisplayKindOfMeasure != -22222 && _i16_DisplayUnit != -22222)
                         _hashCode = Globals.GetRecordHashCode(_i64_ModuleIndexInDatabase, _i64_AufzeichnungsIndexInDatabase, param_dt_StartZeit, _str_ModuleName,
                             _i16_DisplayDecimalPointPosition, _dbl_MaxAlarm, _dbl_MinAlarm, _i16_AlarmDelay, SensorListHashCode);
 
@@ -1059,6 +1061,7 @@ namespace EBS20MGlobals
                         XML_Helper.XML_Helper_Functions.TreeViewSaver._XMLDoc.AppendChild(XMLElement);
 
                         out_XMLNode = XMLElement;
+                        return true;
                     }
                     catch (Exception ex)
                     {
