@@ -320,9 +320,11 @@ namespace EBS20MGlobals
         {
             try
             {
-                if (!(Directory.Exists(ApplicationPath)))
+                String str_ApplicationPath = SystemInfo.DirectoryPath.LocalApplicationData + @"\" + GUID + @"\";
+
+                if (!(Directory.Exists(str_ApplicationPath)))
                 {
-                    Directory.CreateDirectory(ApplicationPath);
+                    Directory.CreateDirectory(str_ApplicationPath);
                     
                     return true;
                 }
