@@ -96,7 +96,7 @@ namespace EBS20MGlobals
 
         public System.Collections.IEnumerator GetEnumerator()
         {
-            return (IEnumerator)this;
+            return priv_ComPorts.GetEnumerator();
         }
 
         int Position = -1;
@@ -231,6 +231,7 @@ namespace EBS20MGlobals
                     }
                 }
                 priv_ComPorts = temp_Array;
+                return ErrorReport.ProgrammErrors.NoError;
             }
             return ErrorReport.ProgrammErrors.NichtInitialisiert;
         }
