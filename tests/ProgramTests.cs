@@ -58,6 +58,18 @@ public class ProgramTests
     }
 
     [Fact]
+    public void Einstellungen_BehaltenDenDatenbanknamenMitUndZeichen()
+    {
+        ProgramHarness.Aufräumen();
+        var s = new cl_EBS20MSettings();
+        s.GeneralSettings.DataBaseNameAndPath = Path.Combine(ProgramHarness.Home, "Mess & Co.db3");
+        s.StoreDataInXMLFile();
+        var gelesen = new cl_EBS20MSettings();
+        gelesen.LoadDataFromXMLFile();
+        Assert.Equal(s.GeneralSettings.DataBaseNameAndPath, gelesen.GeneralSettings.DataBaseNameAndPath);
+    }
+
+    [Fact]
     public void DateiInformationen_ZeigtDieDatenbankImDatabaseManager()
     {
         ProgramHarness.Aufräumen();

@@ -1130,7 +1130,7 @@ namespace EBS20MGlobals
                     ClassOut.ModuleProperties.IDNumber = System.Convert.ToInt64(param_XMLNode.SelectSingleNode("_i64_ModuleIDNumber").InnerXml.ToString());
                     ClassOut.ModuleProperties.VersionNumber = System.Convert.ToInt16(param_XMLNode.SelectSingleNode("_i16_VersionNumber").InnerXml);
 
-                    ClassOut.ModuleProperties.ModuleName = System.Convert.ToString(param_XMLNode.SelectSingleNode("_str_ModuleName").InnerXml);
+                    ClassOut.ModuleProperties.ModuleName = System.Convert.ToString(param_XMLNode.SelectSingleNode("_str_ModuleName").InnerText);
 
                     ClassOut.ModuleProperties.ChannelNumber = System.Convert.ToInt16(param_XMLNode.SelectSingleNode("_i16_ChannelNumber").InnerXml);
                     ClassOut.ModuleProperties.ChannelCount = System.Convert.ToInt16(param_XMLNode.SelectSingleNode("_i16_ChannelCount").InnerXml);
@@ -1145,7 +1145,7 @@ namespace EBS20MGlobals
                     ClassOut.ModuleProperties.AlarmDelay = System.Convert.ToInt16(param_XMLNode.SelectSingleNode("_i16_AlarmDelay").InnerXml);
 
                     if (ClassOut.ModuleProperties.BusType != BusType.GALRERIO && ClassOut.ModuleProperties.BusType != BusType.EASYBus)
-                        ClassOut.ModuleProperties.PortName = System.Convert.ToString(param_XMLNode.SelectSingleNode("_str_PortName").InnerXml);
+                        ClassOut.ModuleProperties.PortName = System.Convert.ToString(param_XMLNode.SelectSingleNode("_str_PortName").InnerText);
 
                     ClassOut.ModuleProperties.PortNumber = System.Convert.ToInt16(param_XMLNode.SelectSingleNode("_str_PortNumber").InnerXml);
 

@@ -91,6 +91,10 @@ namespace EBS20MGlobals
                 _RootNode.ChildNodes[3].AppendChild(_XMLDoc.ImportNode(XML_Helper.XML_Helper_Functions.TreeViewSaver.GenerateXMLElement("General.ModulAnsichtBreite", GeneralSettings.ModulAnsichtBreite), true));
                 _RootNode.ChildNodes[3].AppendChild(_XMLDoc.ImportNode(XML_Helper.XML_Helper_Functions.TreeViewSaver.GenerateXMLElement("General.UseExactTimeStamp", GeneralSettings.UseExactTimeStamp), true));
                 _RootNode.AppendChild(_XMLDoc.CreateElement("GarbageFiles"));
+                foreach(Object O in GeneralSettings.GarbageFiles)
+                {
+                    _RootNode.ChildNodes[4].AppendChild(_XMLDoc.ImportNode(XML_Helper.XML_Helper_Functions.TreeViewSaver.GenerateXMLElement("GarbageFiles", Convert.ToString(O)), true));
+                }
                 _XMLDoc.AppendChild(_RootNode);
                 _XMLDoc.Save(StoragePathAndFileName);
                 return true;
@@ -121,8 +125,8 @@ namespace EBS20MGlobals
                             {
                                 if(node.Name == "CSV")
                                 {
-                                    CSV.SeperatorString = Convert.ToString(node.SelectSingleNode("CSV.SeperatorString").InnerXml);
-                                    CSV.TextSeperator = Convert.ToString(node.SelectSingleNode("CSV.TextSeperator").InnerXml);
+                                    CSV.SeperatorString = Convert.ToString(node.SelectSingleNode("CSV.SeperatorString").InnerText);
+                                    CSV.TextSeperator = Convert.ToString(node.SelectSingleNode("CSV.TextSeperator").InnerText);
                                     CSV.DataReduction = Convert.ToBoolean(node.SelectSingleNode("CSV.DataReduction").InnerXml);
                                     try
                                     {
@@ -156,7 +160,7 @@ namespace EBS20MGlobals
                                     GeneralSettings.TimeDeviation = Convert.ToInt32(node.SelectSingleNode("General.TimeDeviation").InnerXml);
                                     try
                                     {
-                                        GeneralSettings.DataBaseNameAndPath = Convert.ToString(node.SelectSingleNode("General.DataBaseNameAndPath").InnerXml);
+                                        GeneralSettings.DataBaseNameAndPath = Convert.ToString(node.SelectSingleNode("General.DataBaseNameAndPath").InnerText);
                                     }
                                     catch (Exception BLA)
                                     {
@@ -240,7 +244,7 @@ namespace EBS20MGlobals
                                 {
                                     foreach(Object O in node.SelectNodes("GarbageFiles"))
                                     {
-                                        string _GarbageFileName = Convert.ToString(((XmlNode)O).InnerXml);
+                                        string _GarbageFileName = Convert.ToString(((XmlNode)O).InnerText);
                                         if(!GeneralSettings.GarbageFiles.Contains(_GarbageFileName))
                                         GeneralSettings.GarbageFiles.Add(_GarbageFileName);
                                     }
