@@ -104,7 +104,7 @@ namespace EingabeFelder
                             if (!this.Text.Contains(this.DecimalPointSeperatorString))
                             {
                                 this.Text = this.Text + this.DecimalPointSeperatorString;
-                                this.SelectionStart = _cursor_position + 1;
+                                this.SelectionStart = (this.Text.Contains("-") ? 1 : 0) + _cursor_position + 1;
                             }
                         }
                     }
@@ -200,6 +200,8 @@ namespace EingabeFelder
 
             string vk = "0000";
             vk = int_Vorkomma.ToString();
+            if (int_Vorkomma == 0 && int_Nachkomma != 0 && this.Text.StartsWith("-"))
+                vk = "-0";
 
             int _maxdigits_after_comma = 0;
             _maxdigits_after_comma = (int_Digits - this.int_DecimalPointPosition);
@@ -229,7 +231,7 @@ namespace EingabeFelder
 
         /// <summary>
         /// Picks a mask by the internal position; the trailing comments give the matching public
-        /// DecimalPointPosition, so an internal 3, set by DecimalPointPosition = 1, yields "#.###".
+        /// DecimalPointPosition, so an internal 3, set by DecimalPointPosition = 1, yields "###.#".
         /// </summary>
         public string GetDecimalPointMask()
         {
@@ -238,13 +240,13 @@ namespace EingabeFelder
             switch (int_DecimalPointPosition)
             {
                 case 3:
-                    strMask = "#.###";//1
+                    strMask = "###.#";//1
                     break;
                 case 2:
                     strMask = "##.##";//2
                     break;
                 case 1:
-                    strMask = "###.#";//3
+                    strMask = "#.###";//3
                     break;
                 default:
                     strMask = "####";//0
@@ -292,14 +294,14 @@ namespace EingabeFelder
                 if (cut >= 0)
                 {// decimalpoint found
                     temp = temp.Remove(cut, temp.Length - cut);
-                    if (temp != "")
+                    if (temp != "" && temp != "-")
                         int_Vorkomma = Convert.ToInt32(temp);
                     else
                         int_Vorkomma = 0;
                 }
                 else
                 { // integer
-                    int_Vorkomma = Convert.ToInt32(temp);
+                    int_Vorkomma = (temp == "-") ? 0 : Convert.ToInt32(temp);
                 }
             }
             else
@@ -471,6 +473,8 @@ namespace EingabeFelder
                 //set intmaxlength
                 if (param_str_Text.Contains(".") || param_str_Text.Contains(","))
                     int_MaxLength = int_Digits + 1;
+                else
+                    int_MaxLength = int_Digits;
 
                 if (b_AllowNegativeValues == true)
                 {
