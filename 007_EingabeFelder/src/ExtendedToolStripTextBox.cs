@@ -321,9 +321,8 @@ namespace EingabeFelder
 
         private void TextBox_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Contains is called on the field itself, so AllowedCharacters needs a value before
-            // the first key press.
-            if (!priv_str_AllowedCharacters.Contains(e.KeyChar.ToString()))
+            // While AllowedCharacters has no value, key presses are not filtered.
+            if (priv_str_AllowedCharacters != null && !priv_str_AllowedCharacters.Contains(e.KeyChar.ToString()))
             {
                 // Enter and Tab are swallowed and treated like leaving the field, raising
                 // TextBoxLeave with the inner text box as sender.
