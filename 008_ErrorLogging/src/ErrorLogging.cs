@@ -48,7 +48,7 @@ namespace ErrorLogging
             Exception exc_MainException = param_exc_Exception;
             Exception exc_BaseException = param_exc_Exception.GetBaseException();
             EventLogging.WriteEventLog("MainException:", System.Reflection.Assembly.GetExecutingAssembly(), exc_MainException, System.Diagnostics.EventLogEntryType.Error);
-            if (exc_BaseException != null)
+            if (exc_BaseException != null && !ReferenceEquals(exc_BaseException, exc_MainException))
             {
                 EventLogging.WriteEventLog("BaseException:", System.Reflection.Assembly.GetExecutingAssembly(), exc_BaseException, System.Diagnostics.EventLogEntryType.Error);
             }
