@@ -100,14 +100,14 @@ namespace ErrorLogging
                     if (param_exc != null)
                     {
                         str_EventLogMessage += "Exception:\n" + param_exc.Message.ToString() +
-                        "\nStack Trace:\n" + param_exc.StackTrace.ToString();
+                        "\nStack Trace:\n" + param_exc.StackTrace;
                         Int16 i_CountInnerExceptions = 1;
                         Exception exc = param_exc.InnerException;
 
                         while (exc != null)
                         {
                             str_EventLogMessage += "\n InnerException #" + i_CountInnerExceptions.ToString() + ":\n" + exc.Message.ToString()
-                            + "\nStack Trace:\n" + exc.StackTrace.ToString();
+                            + "\nStack Trace:\n" + exc.StackTrace;
 
                             i_CountInnerExceptions += 1;
                             exc = exc.InnerException;
@@ -128,14 +128,16 @@ namespace ErrorLogging
             {
                 if (priv_b_EventLoggingIsEnabled)
                 {
-                    System.Diagnostics.EventLog _EventLog = new System.Diagnostics.EventLog(EventLogProtocol, ".", EventLogSource);
-                    _EventLog.Source = EventLogSource;
-                    _EventLog.Log = EventLogProtocol;
-                    _EventLog.MachineName = ".";
-                    _EventLog.BeginInit();
-                    _EventLog.WriteEntry(param_str_EventLogMessage, param_elt_EventLogType);
-                    _EventLog.EndInit();
-                    _EventLog.Close();
+                    using (System.Diagnostics.EventLog _EventLog = new System.Diagnostics.EventLog(EventLogProtocol, ".", EventLogSource))
+                    {
+                        _EventLog.Source = EventLogSource;
+                        _EventLog.Log = EventLogProtocol;
+                        _EventLog.MachineName = ".";
+                        _EventLog.BeginInit();
+                        _EventLog.WriteEntry(param_str_EventLogMessage, param_elt_EventLogType);
+                        _EventLog.EndInit();
+                        _EventLog.Close();
+                    }
                 }
             }
             catch (System.Security.SecurityException secEx_Exception)
