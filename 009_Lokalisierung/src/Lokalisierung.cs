@@ -396,11 +396,12 @@ namespace Lokalisierung
                 long ModulTyp = (long)in_dec_SerienNummer & 0x0FF00000L;
                 Assembly _assembly = Assembly.GetExecutingAssembly();
                 // Loads the question-mark image as a starting value; this load is outside the try,
-                // and the branch taken below assigns a new image over it.
+                // and it is disposed before the branch taken below assigns a new image over it.
                 Image _ImageToReturn = Image.FromStream(_assembly.GetManifestResourceStream("Lokalisierung.Fragezeichen.png"));
 
                 try
                 {
+                    _ImageToReturn.Dispose();
                     // Case labels are written with seven hex digits but compare against the full
                     // masked value, so 0x0200000L equals 0x00200000. Every listed label has zeros
                     // outside bits 20 to 27, which it must, since the mask clears all other bits
