@@ -100,6 +100,7 @@ namespace ManagedEASYBus
             Int32 ini32IntegerWert, out clEASYBusDatenPaket outDatenPaket)
         {
             privFehlerMeldung = EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen.NichtInitialisiert;
+            privEmpfangenesDatenPaket = new clEASYBusDatenPaket();
             if (privbPortIstOffen == true)
             {
                 privGesendetesDatenPaket.ProtocolVersion = eProtocol.GALRERIOExtendedProtocol;
@@ -176,8 +177,14 @@ namespace ManagedEASYBus
                 string szMyDocuments = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
 
                 StreamWriter writer = new StreamWriter(szMyDocuments + "\\" + szLogFile, true);
-                writer.Write(szTransmission);
-                writer.Close();
+                try
+                {
+                    writer.Write(szTransmission);
+                }
+                finally
+                {
+                    writer.Close();
+                }
 
             }
 			
