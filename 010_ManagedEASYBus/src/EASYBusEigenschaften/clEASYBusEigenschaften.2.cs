@@ -234,7 +234,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
         /// <param name="outi16GeräteTypenKennung">aktueller Wert für Programmkennung.</param>
         /// <param name="outdblVersion">Wert für Versionsstand.</param>
         /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
-        public eEASYBusFehlerMeldungen ProgrammKennungLesen(out System.Int16 outi16GeräteTypenKennung, double outdblVersion)
+        public eEASYBusFehlerMeldungen ProgrammKennungLesen(out System.Int16 outi16GeräteTypenKennung, out double outdblVersion)
         {
             eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
             int i32Version = 0;
@@ -247,7 +247,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
             if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
             {
                 outi16GeräteTypenKennung = (Int16)(i32Version & 0xFF);
-                outdblVersion = outi16GeräteTypenKennung / 10;
+                outdblVersion = outi16GeräteTypenKennung / 10.0;
                 outi16GeräteTypenKennung = (Int16)(i32Version >> 16);
 
             }
@@ -310,7 +310,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
             {
-                outstrBezeichner01 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xF)), (char)(iWert >> 8 & 0xF));
+                outstrBezeichner01 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xFF)), (char)(iWert >> 8 & 0xFF));
             }
 
             return enuFehlerMeldung;
@@ -324,6 +324,8 @@ namespace ManagedEASYBus.EASYBusEigenschaften
         public void Bezeichner23Setzen(eEASYBusFehlerMeldungen inFehlerMeldung, int ini32IntegerWert)
         {
             Bezeichner23.WertSetzen(inFehlerMeldung, ini32IntegerWert);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
         }
 
         /// <summary>
@@ -342,7 +344,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
             {
-                outstrBezeichner23 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xF)), (char)(iWert >> 8 & 0xF));
+                outstrBezeichner23 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xFF)), (char)(iWert >> 8 & 0xFF));
             }
 
             return enuFehlerMeldung;
@@ -376,7 +378,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
             {
-                outstrBezeichner45 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xF)), (char)(iWert >> 8 & 0xF));
+                outstrBezeichner45 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xFF)), (char)(iWert >> 8 & 0xFF));
             }
 
             return enuFehlerMeldung;
@@ -410,7 +412,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
             {
-                outstrBezeichner67 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xF)), (char)(iWert >> 8 & 0xF));
+                outstrBezeichner67 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xFF)), (char)(iWert >> 8 & 0xFF));
             }
 
             return enuFehlerMeldung;
@@ -444,7 +446,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
             {
-                outstrBezeichner89 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xF)), (char)(iWert >> 8 & 0xF));
+                outstrBezeichner89 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xFF)), (char)(iWert >> 8 & 0xFF));
             }
 
             return enuFehlerMeldung;
@@ -478,7 +480,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
             {
-                outstrBezeichnerAB = string.Format("{0}{1}", char.ToString((char)(iWert & 0xF)), (char)(iWert >> 8 & 0xF));
+                outstrBezeichnerAB = string.Format("{0}{1}", char.ToString((char)(iWert & 0xFF)), (char)(iWert >> 8 & 0xFF));
             }
 
             return enuFehlerMeldung;
@@ -512,7 +514,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
             {
-                outstrBezeichnerCD = string.Format("{0}{1}", char.ToString((char)(iWert & 0xF)), (char)(iWert >> 8 & 0xF));
+                outstrBezeichnerCD = string.Format("{0}{1}", char.ToString((char)(iWert & 0xFF)), (char)(iWert >> 8 & 0xFF));
             }
 
             return enuFehlerMeldung;
@@ -546,7 +548,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
             {
-                outstrBezeichnerEF = string.Format("{0}{1}", char.ToString((char)(iWert & 0xF)), (char)(iWert >> 8 & 0xF));
+                outstrBezeichnerEF = string.Format("{0}{1}", char.ToString((char)(iWert & 0xFF)), (char)(iWert >> 8 & 0xFF));
             }
 
             return enuFehlerMeldung;
@@ -560,7 +562,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
         /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
         public eEASYBusFehlerMeldungen BezeichnerLesen(out string outstrBezeichner)
         {
-            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.OK;
             string strBezeichner = "";
 
             outstrBezeichner = "";
@@ -669,6 +671,8 @@ namespace ManagedEASYBus.EASYBusEigenschaften
             {
                 AnzeigeWert.WertSetzen(inFehlerMeldung, indblAnzeigeWert, ini32DezimalPunktPosition);
             }
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
         }
 
         /// <summary>
@@ -1218,7 +1222,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                 {
                     JSON += string.Format("null, \"ErrorCode\": {0}", (int)enuFehlerMeldung);
                 }
-                JSON += "},\r\n";
+                JSON += "}\r\n";
                 JSON += "},\r\n";
 
                 enuFehlerMeldung = OffsetLesen(out dblMyValue);
@@ -1293,7 +1297,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                 {
                     JSON += string.Format("null, \"ErrorCode\": {0}", (int)enuFehlerMeldung);
                 }
-                JSON += "},\r\n";
+                JSON += "}\r\n";
                 JSON += "},\r\n";
 
                 return JSON;
