@@ -252,6 +252,10 @@ namespace ManagedEASYBus.EASYBusEinheiten
                     case eEASYBusEinheiten.KubikMeterProStunde:
                     case eEASYBusEinheiten.KubikMeterProMinute:
                     case eEASYBusEinheiten.KubikMeterProSekunde:
+                    case eEASYBusEinheiten.NormKubikmeterProStunde:
+                    case eEASYBusEinheiten.MilliLiterProSekunde:
+                    case eEASYBusEinheiten.MilliLiterProMinute:
+                    case eEASYBusEinheiten.MilliLiterProStunde:
                         eAktuelleStatus = EASYBusMessArten.eEASYBusMessArten.Strömung;
                         break;
 
