@@ -78,6 +78,10 @@ namespace ManagedEASYBus.EASYBusSerienNummern
                 oVerschobenerWert = (UInt32)(oVerschobenerWert + (Int64)ini16ZuAddierenderWert);
                 oVerschobenerWert = UInt32.Parse(oVerschobenerWert.ToString(), System.Globalization.NumberStyles.HexNumber);
             }
+            else
+            {
+                oVerschobenerWert = (UInt32)(inui32SerienNummer + (Int64)ini16ZuAddierenderWert);
+            }
 
             return oVerschobenerWert;
         }
