@@ -24,6 +24,8 @@ public class ManagedEASYBusTests
             Assert.Equal("Unbekannter Fehlercode", FehlerTexte.Texte(-99L));
             Assert.Equal("Batterie leer", FehlerTexte.Texte(eEASYBusFehlerMeldungen.RueckgabewertIstFehlercode, 100000012));
             Assert.Equal("Max-Alarm", StatusTexte.Texte(eStatusFlags.MaxAlarm));
+            // a status with several flags names each of them
+            Assert.Equal("Max-Alarm\r\nSensorfehler\r\n", StatusTexte.Texte(0x401L));
             Assert.Equal("% rF", EinheitenTexte.Texte(0x0AL));
             Assert.Equal("Temperatur", MessartTexte.Texte(1L));
 

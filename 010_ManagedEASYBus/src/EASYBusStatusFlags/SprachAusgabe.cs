@@ -81,49 +81,55 @@ namespace ManagedEASYBus.EASYBusStatusFlags
             }
             else
             {
+                ostrAnzeige = "";
                 if ((Int64)(eStatusFlags.MinAlarm) == ((Int64)eStatusFlags.MinAlarm & ini64EASYBusStatusFlagCode))
                 {
-                    ostrAnzeige = string.Format("{0}\r\n", Texte((eStatusFlags.MinAlarm)));
+                    ostrAnzeige += string.Format("{0}\r\n", Texte((eStatusFlags.MinAlarm)));
                 }
 
                 if ((Int64)(eStatusFlags.MaxAlarm) == ((Int64)eStatusFlags.MaxAlarm & ini64EASYBusStatusFlagCode))
                 {
-                    ostrAnzeige = string.Format("{0}\r\n", Texte((eStatusFlags.MaxAlarm)));
+                    ostrAnzeige += string.Format("{0}\r\n", Texte((eStatusFlags.MaxAlarm)));
                 }
 
                 if ((Int64)(eStatusFlags.DarstellbarerBereichUeberschritten) == ((Int64)eStatusFlags.DarstellbarerBereichUeberschritten & ini64EASYBusStatusFlagCode))
                 {
-                    ostrAnzeige = string.Format("{0}\r\n", Texte((eStatusFlags.DarstellbarerBereichUeberschritten)));
+                    ostrAnzeige += string.Format("{0}\r\n", Texte((eStatusFlags.DarstellbarerBereichUeberschritten)));
                 }
 
                 if ((Int64)(eStatusFlags.DarstellbarerBereichUnterschritten) == ((Int64)eStatusFlags.DarstellbarerBereichUnterschritten & ini64EASYBusStatusFlagCode))
                 {
-                    ostrAnzeige = string.Format("{0}\r\n", Texte((eStatusFlags.DarstellbarerBereichUnterschritten)));
+                    ostrAnzeige += string.Format("{0}\r\n", Texte((eStatusFlags.DarstellbarerBereichUnterschritten)));
                 }
 
                 if ((Int64)(eStatusFlags.MessBereichUeberschritten) == ((Int64)eStatusFlags.MessBereichUeberschritten & ini64EASYBusStatusFlagCode))
                 {
-                    ostrAnzeige = string.Format("{0}\r\n", Texte((eStatusFlags.MessBereichUeberschritten)));
+                    ostrAnzeige += string.Format("{0}\r\n", Texte((eStatusFlags.MessBereichUeberschritten)));
                 }
 
                 if ((Int64)(eStatusFlags.MessBereichUnterschritten) == ((Int64)eStatusFlags.MessBereichUnterschritten & ini64EASYBusStatusFlagCode))
                 {
-                    ostrAnzeige = string.Format("{0}\r\n", Texte((eStatusFlags.MessBereichUnterschritten)));
+                    ostrAnzeige += string.Format("{0}\r\n", Texte((eStatusFlags.MessBereichUnterschritten)));
                 }
 
                 if ((Int64)(eStatusFlags.SensorFehler) == ((Int64)eStatusFlags.SensorFehler & ini64EASYBusStatusFlagCode))
                 {
-                    ostrAnzeige = string.Format("{0}\r\n", Texte((eStatusFlags.SensorFehler)));
+                    ostrAnzeige += string.Format("{0}\r\n", Texte((eStatusFlags.SensorFehler)));
                 }
 
                 if ((Int64)(eStatusFlags.SystemFehler) == ((Int64)eStatusFlags.SystemFehler & ini64EASYBusStatusFlagCode))
                 {
-                    ostrAnzeige = string.Format("{0}\r\n", Texte((eStatusFlags.SystemFehler)));
+                    ostrAnzeige += string.Format("{0}\r\n", Texte((eStatusFlags.SystemFehler)));
                 }
 
                 if ((Int64)(eStatusFlags.BatterieSchwach) == ((Int64)eStatusFlags.BatterieSchwach & ini64EASYBusStatusFlagCode))
                 {
-                    ostrAnzeige = string.Format("{0}\r\n", Texte((eStatusFlags.BatterieSchwach)));
+                    ostrAnzeige += string.Format("{0}\r\n", Texte((eStatusFlags.BatterieSchwach)));
+                }
+
+                if (ostrAnzeige.Length == 0)
+                {
+                    ostrAnzeige = Resources.Unbekannt;
                 }
             }
             return ostrAnzeige;
