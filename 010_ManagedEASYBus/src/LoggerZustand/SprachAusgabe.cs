@@ -42,6 +42,17 @@ namespace ManagedEASYBus.LoggerZustand
             }
 
             /// <summary>
+            /// Logger Zustand (SelectedValuePath)
+            /// </summary>
+            public eLoggerZustand LoggerZustand
+            {
+                get
+                {
+                    return privLoggerZustand;
+                }
+            }
+
+            /// <summary>
             /// Anzeigetext des Logger Zustandes
             /// </summary>
             public string LoggerZustandText
