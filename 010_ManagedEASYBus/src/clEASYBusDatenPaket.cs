@@ -109,6 +109,7 @@ namespace ManagedEASYBus
             if (privEASYBusDatenBytes != null && 0 < privEASYBusDatenBytes.Length)
             {
                 if (inbMasterAnfrage) privEASYBusDatenBytes[1] &= 0xFE; else privEASYBusDatenBytes[1] |= 0x01;
+                privbMasterAnfrage = inbMasterAnfrage;
                 privEASYBusDatenBytes[2] = EASYBusHilfsFunktionen.CRC((byte)(0xFF - privEASYBusDatenBytes[0]), privEASYBusDatenBytes[1]);
             }
             return privbMasterAnfrage;
@@ -226,7 +227,7 @@ namespace ManagedEASYBus
             outi16DezimalPunktPosition = 0;
 
             // Testen ob der Index innerhalb des Empfangsbereichs lag
-            if (AnzahlDerVorhandenenLoggerDaten() >= ui32Index)
+            if (AnzahlDerVorhandenenLoggerDaten() > ui32Index)
             {
                 UInt32 lokalDataByteIndex = (UInt32)(9 + (3 * ui32Index));
                 if (eProtocol.StandardProtocol == ProtocolVersion)
@@ -1722,7 +1723,7 @@ namespace ManagedEASYBus
                                     privEASYBusKnotenBefehl = eEASYBusKnotenBefehl.GeraeteSpezifischeKnotenFunktion;
                                     if (Enum.IsDefined(typeof(eGeraetespezifischeFunktion), 0xFF - privEASYBusDatenBytes[6]))
                                     {
-                                        privEB3000GeraetespezifischeFunktion = (eGeraetespezifischeFunktion)(0xFF - privEASYBusDatenBytes[3]);
+                                        privEB3000GeraetespezifischeFunktion = (eGeraetespezifischeFunktion)(0xFF - privEASYBusDatenBytes[6]);
                                         if (eGeraetespezifischeFunktion.AnzeigeWertVonKanal == privEB3000GeraetespezifischeFunktion)
                                         {
                                             this.privi16EB3000KanalNummer = (byte)(privEASYBusDatenBytes[7]);
