@@ -583,6 +583,7 @@ namespace ManagedEASYBus
                                                 if (Error == eEASYBusFehlerMeldungen.OK)
                                                 {
                                                     EmpfangenerByteWert.BytesHinzufuegen(weitereEmpfangenenDaten, (SByte)empfangeneDatenLaenge);
+                                                    Error = EmpfangenerByteWert.FehlerCode();
                                                     if (eEASYBusFehlerMeldungen.OK == Error)
                                                     {
                                                         EmpfangenerByteWert.FehlerCode(Error);
