@@ -171,7 +171,7 @@ namespace ManagedEASYBus
 
                 szTransmission += "\r\n";
 
-                string szLogFile = string.Format("EASYBus ({0}).ECL", privhEASYBusPort.PortName);
+                string szLogFile = string.Format("EASYBus ({0}).ECL", privhEASYBusPort?.PortName);
 
                 // Protokolldatei im aktuellen Benutzerverzeichnis zu finden. Kann auf 64-bit System auch das User vom x32-Simulationsmodell sein.
                 string szMyDocuments = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);

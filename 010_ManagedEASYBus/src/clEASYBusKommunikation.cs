@@ -224,7 +224,7 @@ namespace ManagedEASYBus
             
             if (vorhandeneDatenLaenge < inui16DatenLaenge)
             {
-                if (!privhEASYBusPort.IsOpen)
+                if (privhEASYBusPort == null || !privhEASYBusPort.IsOpen)
                 {
                     outEASYBusFehler = eEASYBusFehlerMeldungen.HardwareNichtVorhanden;                   
                 }

@@ -312,6 +312,7 @@ namespace ManagedEASYBus
                 // number, the old port is disposed but no replacement is made and false is
                 // returned.
                 privhEASYBusPort.Dispose();
+                privhEASYBusPort = null;
             }
 
             if (0 < privi16ComPortNummer)
@@ -568,9 +569,9 @@ namespace ManagedEASYBus
             EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen eEasyBusFehlerMeldung =
                 EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen.UnbekannterFehlerCode;
            
-            // The open check is outside the try, so a port object must already have been created
-            // by InitialisiereSerielleSchnittstelle.
-            if (privhEASYBusPort.IsOpen == true)
+            // The open check is outside the try; without a port object from
+            // InitialisiereSerielleSchnittstelle the result is PortNichtBereit.
+            if (privhEASYBusPort != null && privhEASYBusPort.IsOpen == true)
             {
                 try
                 {
