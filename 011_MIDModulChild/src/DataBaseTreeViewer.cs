@@ -377,18 +377,17 @@ namespace MIDModulChild
                         {
                             str_DataBasePathAndFileName = value;
 
-                            // Labels and the file and drive text are refreshed before the tree is
-                            // rebuilt. The text reads its sensor and record counts from the
-                            // DataBase instance present at this moment; UpdateTreeView then opens
-                            // a new instance on the new file.
+                            // Rebuilds the whole tree from the file just stored.
+                            UpdateTreeView();
+
+                            // Labels and the file and drive text are refreshed after the tree is
+                            // rebuilt, so the text reads its sensor and record counts from the
+                            // DataBase instance UpdateTreeView opened on the new file.
                             InitializeComponents();
 
                             ErrorLogging.EventLogging.WriteEventLog(String.Format("Databaseviewer initialized", DataBasePathAndFileName),
                                                                       Assembly.GetExecutingAssembly(),
                                                                       EventLogEntryType.SuccessAudit);
-
-                            // Rebuilds the whole tree from the file just stored.
-                            UpdateTreeView();
                         }
                         else
                         {
@@ -925,9 +924,9 @@ namespace MIDModulChild
                 try
                 {
                     // Initial value so the variable is assigned; GetSensorNames overwrites it
-                    // through out. If that call throws, these two empty strings and a count of 0
+                    // through out. If that call throws, this empty array and a count of 0
                     // remain.
-                    string[] str_array_Sensoren = new string[2] { "", "" };
+                    string[] str_array_Sensoren = new string[0];
 
                     try
                     {
