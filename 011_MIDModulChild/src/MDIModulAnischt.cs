@@ -327,7 +327,7 @@ namespace MIDModulChild
         {
             get
             {
-                return this.priv_i16_UpdateTime++;
+                return this.priv_i16_UpdateTime;
             }
             // Derives the view's timer interval as cycle time times the given factor, rounded by
             // Convert.ToInt32 and never below MinimalUpdateTime: a cycle time of 100 with factor 2
@@ -1277,7 +1277,7 @@ namespace MIDModulChild
                 }
                 // Appends the format's extension when the name does not already contain it, so
                 // "Chart" with index 4 becomes "Chart.JPG".
-                if (!strFilename.Contains(strAusgeDateiName))
+                if (!strFilename.ToUpperInvariant().Contains(strAusgeDateiName))
                 {
                     strFilename += strAusgeDateiName;
                 }
@@ -1488,8 +1488,8 @@ namespace MIDModulChild
 
             xmlOutput.WriteEndElement();
 
-            // One spreadsheet row per DataRow; within it only DateTime and Double values become
-            // cells, and values of any other type write no cell.
+            // One spreadsheet row per DataRow; within it only DateTime and Double values carry
+            // data, and values of any other type write an empty cell.
             foreach (DataRow dr in dtExport.Rows)
             {
                 xmlOutput.WriteStartElement("Row");
@@ -1521,6 +1521,11 @@ namespace MIDModulChild
                         xmlOutput.WriteAttributeString("ss", "Type", null, "Number");
                         xmlOutput.WriteValue(value.ToString().Replace(",", "."));
                         xmlOutput.WriteEndElement();
+                        xmlOutput.WriteEndElement();
+                    }
+                    else
+                    {
+                        xmlOutput.WriteStartElement("Cell");
                         xmlOutput.WriteEndElement();
                     }
 
