@@ -270,7 +270,26 @@ namespace ModulAnsicht
         private void b_OK_Click(object sender, EventArgs e)
         {
             // b_OK is the AcceptButton, so Enter also reaches this handler.
+            if (!IsValidNumber(this.tb_Y_MinValue) || !IsValidNumber(this.tb_Y_MaxValue)
+                || !IsValidNumber(this.tb_Y2_MinValue) || !IsValidNumber(this.tb_Y2_MaxValue))
+            {
+                // keep the dialog open and point at the box that does not hold a number
+                this.DialogResult = DialogResult.None;
+                return;
+            }
             this.DialogResult = DialogResult.OK;
+        }
+
+        private bool IsValidNumber(TextBox tb)
+        {
+            double d;
+            if (!tb.Visible || double.TryParse(tb.Text, out d))
+            {
+                return true;
+            }
+            tb.Focus();
+            tb.SelectAll();
+            return false;
         }
 
         // when user editted fields he wants to keep them, even if they are not related to the data anymore. Prevents auto range correction.
