@@ -134,7 +134,7 @@ namespace ModulAnsicht
                         // code, so the gauge recovers as soon as the code is non-negative again.
                         this.aquaGauge1.FehlerAktiv = false;
                         this.aquaGauge1.KritischSymbolEinschalten = false;
-                        this.aquaGauge1.FehlerSymbolEinschalten = false;
+                        this.aquaGauge1.FehlerSymbolEinschalten = (li32_SystemStatus != 0);
                         this.aquaGauge1.Value = (float)dbl_MeasuringValue;
                     }
                     else
