@@ -357,9 +357,10 @@ namespace cl_ModulAnsicht
             Int32 i32_MaximumRemovedPointsPerCall = 10;
             c1c_Graph.BeginUpdate();
             c1c_Graph.SuspendLayout();
-            System.Runtime.MemoryFailPoint mfp_MemoryCheck = new System.Runtime.MemoryFailPoint(15);
+            System.Runtime.MemoryFailPoint mfp_MemoryCheck = null;
             try
             {
+                mfp_MemoryCheck = new System.Runtime.MemoryFailPoint(15);
                 if (ds.Tag == null)
                 {
                     ds.Tag = priv_Tag;
@@ -420,9 +421,13 @@ namespace cl_ModulAnsicht
                         System.Collections.Generic.List<C1.Win.C1Chart.Label> lst_LabelsToRemove = new System.Collections.Generic.List<C1.Win.C1Chart.Label>();
                         foreach (C1.Win.C1Chart.Label lb_ChartLabel in c1c_Graph.ChartLabels.LabelsCollection)
                         {
-                            if ((lb_ChartLabel != null) && (lb_ChartLabel.AttachMethodData.PointIndex <= 0))
+                            if ((lb_ChartLabel != null) && (lb_ChartLabel.AttachMethodData.PointIndex < i32_RemovedPoints))
                             {
                                 lst_LabelsToRemove.Add(lb_ChartLabel);
+                            }
+                            else if (lb_ChartLabel != null)
+                            {
+                                lb_ChartLabel.AttachMethodData.PointIndex -= i32_RemovedPoints;
                             }
                         }
                         if (lst_LabelsToRemove.Count > 0)
@@ -467,7 +472,7 @@ namespace cl_ModulAnsicht
                             }
                             catch { }
                         }
-                        dbl_Range = Math.Abs(dbl_MinValue) + Math.Abs(dbl_MaxValue);
+                        dbl_Range = Math.Abs(dbl_MaxValue - dbl_MinValue);
                         if (param_i32_FehlerCode >= 0)
                         {
                             if ((param_dbl_FloatValue > c1c_Graph.ChartArea.AxisY.Max) || (param_dbl_FloatValue < c1c_Graph.ChartArea.AxisY.Min))
@@ -538,7 +543,10 @@ namespace cl_ModulAnsicht
             {
                 AllowUpdating = false;
             }
-            mfp_MemoryCheck.Dispose();
+            if (mfp_MemoryCheck != null)
+            {
+                mfp_MemoryCheck.Dispose();
+            }
             c1c_Graph.ResumeLayout();
             c1c_Graph.EndUpdate();
         }
@@ -618,6 +626,12 @@ namespace cl_ModulAnsicht
                     tmr_ValueUpdate.Tick -= new EventHandler(tmr_TableUpdate_Tick);
                     tmr_ValueUpdate.Dispose();
                 }
+                if (UpdateTimer != null)
+                {
+                    UpdateTimer.Stop();
+                    UpdateTimer.Tick -= new EventHandler(UpdateTimer_Tick);
+                    UpdateTimer.Dispose();
+                }
                 c1c_Graph.Dispose();
                 System.Windows.Forms.Application.Idle -= new System.EventHandler(Application_Idle);
                 c1c_Graph.DragLeave -= new EventHandler(c1c_Graph_DragLeave);
@@ -696,6 +710,7 @@ namespace cl_ModulAnsicht
                 i32_Width = (Int32)((((double)img.Size.Width) * ((double)i32_Height)) / img.Size.Height);
                 ref_sz_Size.Width = i32_Width;
             }
+            img.Dispose();
             img = c1c_Graph.GetImage(ref_sz_Size);
             ref_sz_Size.Width = img.Width;
             ref_sz_Size.Height = img.Height;
@@ -1802,7 +1817,7 @@ namespace cl_ModulAnsicht
                     catch { }
 
                     vl_XCursor.DateTimeValue = Convert.ToDateTime(c1c_Graph.ChartGroups[0].ChartData.SeriesList[0].X[(Int32)(i64_Index)]);
-                    vl_YCursor.NumericValue = Convert.ToInt32(c1c_Graph.ChartGroups[0].ChartData.SeriesList[0].Y[(Int32)i64_Index]);
+                    vl_YCursor.NumericValue = Convert.ToDouble(c1c_Graph.ChartGroups[0].ChartData.SeriesList[0].Y[(Int32)i64_Index]);
 
 
                     if (c1c_Graph.ChartGroups[0].ChartData.SeriesList[0].Tag != null)
@@ -2101,6 +2116,7 @@ namespace cl_ModulAnsicht
                 UpdateAlarmZones();
             }
             Auswahl.evh_DisableUserAxisScale -= new EventHandler(Auswahl_evh_DisableUserAxisScale);
+            Auswahl.Dispose();
         }
 
         private void Auswahl_evh_DisableUserAxisScale(object sender, EventArgs e)
@@ -2112,7 +2128,7 @@ namespace cl_ModulAnsicht
                 this.b_MinAndMaxWasSetByUser = false;
                 if (ModuleTag.ModuleProperties.MaxDisplayRange != -999999.999999)
                 {
-                    Double dbl_Difference = ModuleTag.ModuleProperties.MaxDisplayRange - Math.Abs(ModuleTag.ModuleProperties.MinDisplayRange);
+                    Double dbl_Difference = ModuleTag.ModuleProperties.MaxDisplayRange - ModuleTag.ModuleProperties.MinDisplayRange;
                     dbl_Difference = dbl_Difference / 10.0;
                     Auswahl.MinYValue = ModuleTag.ModuleProperties.MinDisplayRange - dbl_Difference;
                     Auswahl.MaxYValue = ModuleTag.ModuleProperties.MaxDisplayRange + dbl_Difference;
@@ -2123,7 +2139,7 @@ namespace cl_ModulAnsicht
                 {
                     c1c_Graph.ChartArea.AxisY.AutoMax = true;
                     c1c_Graph.ChartArea.AxisY.AutoMin = true;
-                    Double dbl_Difference = c1c_Graph.ChartArea.AxisY.Max - Math.Abs(c1c_Graph.ChartArea.AxisY.Min);
+                    Double dbl_Difference = c1c_Graph.ChartArea.AxisY.Max - c1c_Graph.ChartArea.AxisY.Min;
                     dbl_Difference = dbl_Difference / 10.0;
                     Auswahl.MinYValue = c1c_Graph.ChartArea.AxisY.Min - dbl_Difference;
                     Auswahl.MaxYValue = c1c_Graph.ChartArea.AxisY.Max + dbl_Difference;
@@ -2134,7 +2150,7 @@ namespace cl_ModulAnsicht
 
                     c1c_Graph.ChartArea.AxisY2.AutoMax = true;
                     c1c_Graph.ChartArea.AxisY2.AutoMin = true;
-                    dbl_Difference = c1c_Graph.ChartArea.AxisY2.Max - Math.Abs(c1c_Graph.ChartArea.AxisY2.Min);
+                    dbl_Difference = c1c_Graph.ChartArea.AxisY2.Max - c1c_Graph.ChartArea.AxisY2.Min;
                     dbl_Difference = dbl_Difference / 10.0;
                     Auswahl.MinY2Value = c1c_Graph.ChartArea.AxisY2.Min - dbl_Difference;
                     Auswahl.MaxY2Value = c1c_Graph.ChartArea.AxisY2.Max + dbl_Difference;
@@ -2677,7 +2693,7 @@ namespace cl_ModulAnsicht
                                     {
                                         if (ds.MinY != 0)
                                         {
-                                            dbl_MinYValue = ds.MinY - (ds.MinY * 0.05F);
+                                            dbl_MinYValue = ds.MinY - Math.Abs(ds.MinY * 0.05F);
                                         }
                                         else
                                         {
@@ -2688,7 +2704,7 @@ namespace cl_ModulAnsicht
                                     {
                                         if (ds.MaxY != 0)
                                         {
-                                            dbl_MaxYValue = ds.MaxY + (ds.MaxY * 0.05F);
+                                            dbl_MaxYValue = ds.MaxY + Math.Abs(ds.MaxY * 0.05F);
                                         }
                                         else
                                         {
@@ -2750,7 +2766,7 @@ namespace cl_ModulAnsicht
                                     {
                                         if (ds.MinY != 0)
                                         {
-                                            dbl_MinY2Value = ds.MinY - (ds.MinY * 0.05F);
+                                            dbl_MinY2Value = ds.MinY - Math.Abs(ds.MinY * 0.05F);
                                         }
                                         else
                                         {
@@ -2761,7 +2777,7 @@ namespace cl_ModulAnsicht
                                     {
                                         if (ds.MaxY != 0)
                                         {
-                                            dbl_MaxY2Value = ds.MaxY + (ds.MaxY * 0.05F);
+                                            dbl_MaxY2Value = ds.MaxY + Math.Abs(ds.MaxY * 0.05F);
                                         }
                                         else
                                         {
@@ -3157,13 +3173,13 @@ namespace cl_ModulAnsicht
                             vl_XCursor.Text =
                             (curX.ToLocalTime().ToString(curDataTag.ModuleProperties.ActualModuleDateTimeFormat));
 
-                            NeedfulThings.Conversions.FormatDigitalValueToEASYBus(curY.ToString(), curDataTag.ModuleProperties.AnzeigeDecimalPointPosition);
+                            String str_FormattedY = NeedfulThings.Conversions.FormatDigitalValueToEASYBus(curY.ToString(), curDataTag.ModuleProperties.AnzeigeDecimalPointPosition);
                             if (i32_CurChartArea == 0)
                             {
                                 vl_YCursor.Color = vl_XCursor.Color;
                                 vl_YCursor.BackColor = vl_XCursor.BackColor;
                                 vl_YCursor.NumericValue = curY;
-                                vl_YCursor.Text = curY.ToString();
+                                vl_YCursor.Text = str_FormattedY;
                                 vl_Y1Cursor.Color = System.Drawing.Color.Transparent;
                                 vl_Y1Cursor.BackColor = System.Drawing.Color.Transparent;
                             }
@@ -3172,7 +3188,7 @@ namespace cl_ModulAnsicht
                                 vl_Y1Cursor.Color = vl_XCursor.Color;
                                 vl_Y1Cursor.BackColor = vl_XCursor.BackColor;
                                 vl_Y1Cursor.NumericValue = curY;
-                                vl_Y1Cursor.Text = curY.ToString();
+                                vl_Y1Cursor.Text = str_FormattedY;
                                 vl_YCursor.Color = System.Drawing.Color.Transparent;
                                 vl_YCursor.BackColor = System.Drawing.Color.Transparent;
 
@@ -3351,13 +3367,13 @@ namespace cl_ModulAnsicht
                 if (e.Cancelled == true)
                 {
                 }
-                else if (e.Result != null)
+                else if ((e.Error == null) && (e.Result != null))
                 {
                     bool b_Result = (bool)e.Result;
                 }
                 _b_ProcessRunning = false;
                 _b_ProcessFinished = true;
-                NeedfulThings.Functions.RaiseEvent(evh_ProcessHadBeenFinished, new object[] { e.Result });
+                NeedfulThings.Functions.RaiseEvent(evh_ProcessHadBeenFinished, new object[] { ((e.Error == null) && (e.Cancelled == false)) ? e.Result : null });
             }
 
             private void ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
@@ -3547,14 +3563,20 @@ namespace cl_ModulAnsicht
                                     }
                                 }
                             }
+                            sw.Write(_str_CSVSeperatorString);
                         }
                         sw.Write(sw.NewLine);
 
 
+                        Int32 i32_ColumnOffset = 0;
                         foreach (DataTable dt_Temp1 in ((DataSet)DataSource).Tables)
                         {
                             foreach (DataRow dt_Row in dt_Temp1.Rows)
                             {
+                                for (Int32 i32_Offset = 0; i32_Offset < i32_ColumnOffset; i32_Offset++)
+                                {
+                                    sw.Write(_str_CSVSeperatorString);
+                                }
                                 for (i32_IndexCounter = 0; i32_IndexCounter < dt_Temp1.Columns.Count; i32_IndexCounter++)
                                 {
                                     Double d_Value = 0.0;
@@ -3576,6 +3598,7 @@ namespace cl_ModulAnsicht
                                 }
                                 sw.Write(sw.NewLine);
                             }
+                            i32_ColumnOffset += dt_Temp1.Columns.Count;
                         }
                         sw.Close();
                     }
@@ -3597,9 +3620,9 @@ namespace cl_ModulAnsicht
                     this.SystemLanguage = param_SystemLanguage;
                     _i16_DezimalpunktPosition = param_i16_DezimalPunktPosition;
                     this.DataSource = param_o_DataSource;
+                    this.ModuleTag = param_ModuleTag;
                     bgw.RunWorkerAsync();
 
-                    this.ModuleTag = param_ModuleTag;
                     return true;
                 }
                 catch (Exception ex)
