@@ -82,6 +82,7 @@
                         GraphAnzeige.XMLPathAndFileName    = XMLPathAndFileName;
                         GrossAnzeige.XMLPathAndFileName    = XMLPathAndFileName;
                         TabellenAnzeige.XMLPathAndFileName = XMLPathAndFileName;
+                        TachoAnzeige.XMLPathAndFileName    = XMLPathAndFileName;
                     }
                 }
 
@@ -143,7 +144,8 @@
                                     GraphAnzeige.ModuleTag = priv_ModuleTag;
                                     GrossAnzeige.ModuleTag = priv_ModuleTag;
 
-                                    GraphAnzeige.TimerUpdateInterval = Convert.ToInt32(ModuleTag.ModuleProperties.CycleTime);
+                                    if(priv_ModuleTag.ModuleProperties != null)
+                                        GraphAnzeige.TimerUpdateInterval = Convert.ToInt32(ModuleTag.ModuleProperties.CycleTime);
                                     TabellenAnzeige.ModuleTag = priv_ModuleTag;
                                     TachoAnzeige.ModuleTag = priv_ModuleTag;
 
@@ -386,7 +388,7 @@
                     GrossAnzeige.SystemLanguage     = SystemLanguage;
                     GraphAnzeige.XMLPathAndFileName = XMLPathAndFileName;
                     GraphAnzeige.SystemLanguage     = SystemLanguage;
-                    if(ModuleTag != null)
+                    if(ModuleTag != null && ModuleTag.ModuleProperties != null)
                     {
                         GraphAnzeige.TimerUpdateInterval = Convert.ToInt32(ModuleTag.ModuleProperties.CycleTime);
                     }
@@ -604,6 +606,7 @@
                         GraphAnzeige.SystemLanguage = SystemLanguage;
                         GrossAnzeige.SystemLanguage = SystemLanguage;
                         TabellenAnzeige.SystemLanguage = SystemLanguage;
+                        TachoAnzeige.SystemLanguage = SystemLanguage;
                     }
                 }
             #endregion
@@ -651,6 +654,7 @@
                 GraphAnzeige.Dispose();
                 TabellenAnzeige.Dispose();
                 GrossAnzeige.Dispose();
+                TachoAnzeige.Dispose();
             }
 
             private void InitializeComponent(string instrDataBaseName)
