@@ -169,22 +169,22 @@ namespace NeedfulThings
 
         public enum BIT : int
 		{
-			Bit0 = 0x0000,
-			Bit1 = 0x0001,
-			Bit2 = 0x0002,
-			Bit3 = 0x0004,
-			Bit4 = 0x0008,
-			Bit5 = 0x0010,
-			Bit6 = 0x0020,
-			Bit7 = 0x0040,
-			Bit8 = 0x0080,
-			Bit9 = 0x0100,
-			BitA = 0x0200,
-			BitB = 0x0400,
-			BitC = 0x0800,
-			BitD = 0x1000,
-			BitE = 0x2000,
-			BitF = 0x4000
+			Bit0 = 0x0001,
+			Bit1 = 0x0002,
+			Bit2 = 0x0004,
+			Bit3 = 0x0008,
+			Bit4 = 0x0010,
+			Bit5 = 0x0020,
+			Bit6 = 0x0040,
+			Bit7 = 0x0080,
+			Bit8 = 0x0100,
+			Bit9 = 0x0200,
+			BitA = 0x0400,
+			BitB = 0x0800,
+			BitC = 0x1000,
+			BitD = 0x2000,
+			BitE = 0x4000,
+			BitF = 0x8000
 
 		}
 
@@ -197,7 +197,7 @@ namespace NeedfulThings
 			_temp |= 0x0001;
 			_temp <<= param_i16_BitNumber;
 
-			if ((param_i32_Value & _temp) > 0)
+			if ((param_i32_Value & _temp) != 0)
 			{
 				return true;
 			}
@@ -263,7 +263,7 @@ namespace NeedfulThings
 		{
 			double result = 0;
 
-            if (SystemInfo.DecimalPointSeperator == ".")
+            if (SystemInfo.DecimalPointSeperator == ",")
             {
                 str_param_Value = str_param_Value.Replace(".", ",");
             }
