@@ -46,7 +46,7 @@ namespace NeedfulThings
                     //Save into File has to be done here because GDI+ is a mess!
                     _tempImageBitmap.RotateFlip(RotationAngle);
                     _tempImageBitmap.Save(temporaryOutputFileNameAndPath + "rot.png");
-                    outputImage = Image.FromHbitmap(_tempImageBitmap.GetHbitmap());
+                    outputImage = new Bitmap(_tempImageBitmap);
                     outputImage.Save(temporaryOutputFileNameAndPath + "_.png");
                     _tempImageBitmap.Dispose();
                 }
