@@ -85,14 +85,15 @@ namespace NeedfulThings
 				if (SystemInformation.Network)
 				{
 					//get the MAC address
-					ManagementClass objMC = new ManagementClass("Win32_NetworkAdapter");
+					using (ManagementClass objMC = new ManagementClass("Win32_NetworkAdapter"))
 					if (objMC != null)
 					{
-						ManagementObjectCollection objMOC = objMC.GetInstances();
+						using (ManagementObjectCollection objMOC = objMC.GetInstances())
 						if (objMOC != null)
 						{
 							foreach (ManagementObject objMO in objMOC)
 							{
+								using (objMO)
 								if (objMO != null)
 								{
 									if (objMO["MacAddress"] != null)
@@ -129,7 +130,7 @@ namespace NeedfulThings
 			try
 			{
 				ipAddress = Dns.GetHostEntry(GetMachineName()).AddressList[0].ToString().Replace("{",
-											"").Replace("}", "") + "\n";
+											"").Replace("}", "");
 			}
 			catch (Exception _Exception)
 			{
