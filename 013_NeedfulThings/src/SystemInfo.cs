@@ -16,7 +16,7 @@ namespace NeedfulThings
         {
             get
             {
-                return System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator;
+                return System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             }
         }
         /// <summary>
