@@ -33,7 +33,7 @@ namespace NeedfulThings
         public static string GetStackTrace()
         {
             Win32Exception ex = new Win32Exception(Marshal.GetLastWin32Error());
-            return ex.StackTrace;
+            return ex.StackTrace ?? new System.Diagnostics.StackTrace(1, true).ToString();
         }
 
         /// <summary>
