@@ -13,6 +13,7 @@ namespace RF1Kommunikation
     private EASYBusTranslation priv_EASYBusTranslation;
     private double priv_dbl_Messwert;
     private SerialPort priv_ComPort;
+    private readonly object priv_obj_LeseSperre = new object();
     private string priv_str_VerzeichnisPfadUndDateiName = string.Concat(NeedfulThings.SystemInfo.DirectoryPath.Personal, "\\RF1.XML");
 
     public RF1(string param_str_VerzeichnisPfadUndDateiName)
@@ -82,10 +83,16 @@ namespace RF1Kommunikation
     {
       this.priv_tmr_DatenPrüfung.Stop();
       this.priv_tmr_DatenPrüfung.Elapsed -= new ElapsedEventHandler(priv_tmr_DatenPrüfung_Elapsed);
+      this.priv_tmr_DatenPrüfung.Dispose();
       this.priv_NachrichtenPuffer.Dispose();
       this.priv_NachrichtenPuffer.evh_InterruptMussQuittiertWerden -= new System.EventHandler(priv_NachrichtenPuffer_evh_InterruptMussQuittiertWerden);
       this.priv_NachrichtenPuffer.evh_NachrichtEmpfangen -= new System.EventHandler(priv_NachrichtenPuffer_evh_NachrichtEmpfangen);
       this.priv_NachrichtenPuffer.evh_NachrichtStehtZumSendenBereit -= new System.EventHandler(priv_NachrichtenPuffer_evh_NachrichtStehtZumSendenBereit);
+      if (this.priv_ComPort != null)
+      {
+        this.priv_ComPort.Close();
+        this.priv_ComPort.Dispose();
+      }
     }
     private void priv_NachrichtenPuffer_evh_NachrichtStehtZumSendenBereit(object sender, EventArgs e)
     {
@@ -97,10 +104,13 @@ namespace RF1Kommunikation
         {
           rF1Message.NachrichtÜberSchnittstelleSenden(priv_ComPort);
         }
-        priv_NachrichtenPuffer.evh_NachrichtStehtZumSendenBereit += new System.EventHandler(priv_NachrichtenPuffer_evh_NachrichtStehtZumSendenBereit);
       }
       catch (Exception ex)
       {
+      }
+      finally
+      {
+        priv_NachrichtenPuffer.evh_NachrichtStehtZumSendenBereit += new System.EventHandler(priv_NachrichtenPuffer_evh_NachrichtStehtZumSendenBereit);
       }
     }
 
@@ -190,24 +200,31 @@ namespace RF1Kommunikation
 
     private void priv_ComPort_DataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
     {
+      lock (priv_obj_LeseSperre)
       {
         priv_tmr_DatenPrüfung.Stop();
         priv_ComPort.DataReceived -= new System.IO.Ports.SerialDataReceivedEventHandler(priv_ComPort_DataReceived);
-        do
+        try
         {
-          if (priv_ComPort.BytesToRead > 0)
+          do
           {
-            RF1Message nachricht = new RF1Message();
-            nachricht.NachrichtVonSchnittstelleAbholen(priv_ComPort);
-            if (nachricht.QuellAdresse != 0)
+            if (priv_ComPort.BytesToRead > 0)
             {
-              priv_NachrichtenPuffer.NachrichtHinzufügen(RF1_NachrichtenPuffer.PufferTyp.EingangsPuffer, nachricht);
+              RF1Message nachricht = new RF1Message();
+              nachricht.NachrichtVonSchnittstelleAbholen(priv_ComPort);
+              if (nachricht.QuellAdresse != 0)
+              {
+                priv_NachrichtenPuffer.NachrichtHinzufügen(RF1_NachrichtenPuffer.PufferTyp.EingangsPuffer, nachricht);
+              }
             }
           }
+          while (priv_ComPort.BytesToRead >= 20);
         }
-        while (priv_ComPort.BytesToRead >= 20);
-        priv_ComPort.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(priv_ComPort_DataReceived);
-        priv_tmr_DatenPrüfung.Start();
+        finally
+        {
+          priv_ComPort.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(priv_ComPort_DataReceived);
+          priv_tmr_DatenPrüfung.Start();
+        }
       }
     }
 
@@ -301,7 +318,9 @@ namespace RF1Kommunikation
           priv_ComPort.Close();
         }
         catch (Exception ex)
-        { }
+        {
+          return -22;
+        }
         return 0;
       }
       return -22;
