@@ -107,7 +107,7 @@ namespace RF1Kommunikation
                   break;
                case Kommando.SensorMesswert:
                case Kommando.SensorInterruptAlarmOderDeltaÜberschreitung:
-                  priv_b_NutzDatenLänge = 3;
+                  priv_b_NutzDatenLänge = 4;
                   break;
                case Kommando.MessUndSchaltParameterSchreiben:
                case Kommando.SensorMessUndSchaltParameter:
@@ -215,7 +215,7 @@ namespace RF1Kommunikation
                case Kommando.MessUndSchaltParameterLesen:
                case Kommando.SensorMessUndSchaltParameter:
                case Kommando.SensorBestätigtMessUndSchaltParameterSchreiben:
-                  return ((Double)priv_b_NutzDaten[4] * 256.0 + (Double)priv_b_NutzDaten[3]) / 100;
+                  return (Int16)(priv_b_NutzDaten[4] << 8 | priv_b_NutzDaten[3]) / 100.0;
                default:
                   return 0.0;
             }
@@ -500,7 +500,7 @@ namespace RF1Kommunikation
 			}
 
          // Default-Kommando
-         this.priv_Kommando = Kommando.MesswertAnfordern;
+         this.Kommando = Kommando.MesswertAnfordern;
          this.priv_b_StartFrame = 0xCC;
 		}
       #endregion
