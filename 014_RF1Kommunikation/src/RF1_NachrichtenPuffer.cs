@@ -20,6 +20,7 @@ namespace RF1Kommunikation
         private System.Timers.Timer priv_tmr_SendePauseBisZurNächstenÜbertragung;
         private RF1Message[] priv_NachrichtenEingangsPuffer;
         private RF1Message[] priv_NachrichtenAusgangPuffer;
+        private readonly object priv_obj_AusgangPufferSperre = new object();
         private DateTime priv_dt_ZeitpunktLetzteNachrichtGesendet;
         private DateTime priv_dt_ZeitpunktLetzteNachrichtEmpfangen;
 
@@ -40,12 +41,14 @@ namespace RF1Kommunikation
 
         public void Dispose()
         {
+            priv_b_NachrichtSendenAuslösen = false;
             priv_TimersTimer_NachrichtSendenAuslösen.Stop();
             priv_TimersTimer_NachrichtSendenAuslösen.Elapsed -= new System.Timers.ElapsedEventHandler(priv_TimersTimer_NachrichtSendenAuslösen_Elapsed);
             priv_NachrichtenEingangsPuffer = new RF1Message[0];
             priv_NachrichtenAusgangPuffer = new RF1Message[0];
             priv_b_WarteAufAntwort = false;
             priv_b_NachrichtSendenAuslösen = false;
+            priv_TimersTimer_NachrichtSendenAuslösen.Dispose();
         }
         private void priv_TimersTimer_NachrichtSendenAuslösen_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
@@ -57,7 +60,7 @@ namespace RF1Kommunikation
                 RF1Message rf1Message = null;
                 try
                 {
-                    lock (priv_NachrichtenAusgangPuffer)
+                    lock (priv_obj_AusgangPufferSperre)
                     {
                         l = priv_NachrichtenAusgangPuffer.Length;
                         if (l > 0)
@@ -85,9 +88,12 @@ namespace RF1Kommunikation
             { }
             finally
             {
-                priv_TimersTimer_NachrichtSendenAuslösen.Interval = 125;
-                priv_TimersTimer_NachrichtSendenAuslösen.Elapsed += new System.Timers.ElapsedEventHandler(priv_TimersTimer_NachrichtSendenAuslösen_Elapsed);
-                priv_TimersTimer_NachrichtSendenAuslösen.Start();
+                if (priv_b_NachrichtSendenAuslösen)
+                {
+                    priv_TimersTimer_NachrichtSendenAuslösen.Interval = 125;
+                    priv_TimersTimer_NachrichtSendenAuslösen.Elapsed += new System.Timers.ElapsedEventHandler(priv_TimersTimer_NachrichtSendenAuslösen_Elapsed);
+                    priv_TimersTimer_NachrichtSendenAuslösen.Start();
+                }
             }
         }
 
@@ -120,7 +126,7 @@ namespace RF1Kommunikation
                             catch (Exception ex)
                             { }
                             priv_dt_ZeitpunktLetzteNachrichtEmpfangen = DateTime.UtcNow;
-                            this.evh_NachrichtEmpfangen(new object[] { param_RF1Nachricht }, null);
+                            if (this.evh_NachrichtEmpfangen != null) this.evh_NachrichtEmpfangen(new object[] { param_RF1Nachricht }, null);
                             if (param_RF1Nachricht.Kommando == Kommando.SensorInterruptAlarmOderDeltaÜberschreitung)
                             {
                                 RF1Message rf1Mess = new RF1Message();
@@ -131,7 +137,7 @@ namespace RF1Kommunikation
                                 rf1Mess.SensorMessWert = param_RF1Nachricht.SensorMessWert;
                                 try
                                 {
-                                    lock (priv_NachrichtenAusgangPuffer)
+                                    lock (priv_obj_AusgangPufferSperre)
                                     {
                                         NachrichtHinzufügen(PufferTyp.AusgangsPuffer, rf1Mess);
                                         this.evh_InterruptMussQuittiertWerden(new object[] { rf1Mess }, null);
@@ -145,7 +151,7 @@ namespace RF1Kommunikation
                     default:
                         try
                         {
-                            lock (priv_NachrichtenAusgangPuffer)
+                            lock (priv_obj_AusgangPufferSperre)
                             {
                                 NachrichtHinzufügen(ref priv_NachrichtenAusgangPuffer,param_RF1Nachricht);
                             }
@@ -162,7 +168,7 @@ namespace RF1Kommunikation
             {
                 try
                 {
-                    if (!priv_TimersTimer_NachrichtSendenAuslösen.Enabled)
+                    if (priv_b_NachrichtSendenAuslösen && !priv_TimersTimer_NachrichtSendenAuslösen.Enabled)
                     {
                         priv_TimersTimer_NachrichtSendenAuslösen.Interval = 125;
                         priv_TimersTimer_NachrichtSendenAuslösen.Start();
@@ -175,8 +181,8 @@ namespace RF1Kommunikation
         private void NachrichtHinzufügen(ref RF1Message[] ref_NachrichtenPuffer, RF1Message param_RF1Nachricht)
         {
             // startet den Timer im Fall er noch nicht gelaufen ist.
-            priv_TimersTimer_NachrichtSendenAuslösen.Start();
-            short SenderNachrichtenPufferLaenge = Convert.ToInt16(ref_NachrichtenPuffer.Length);
+            if (priv_b_NachrichtSendenAuslösen) priv_TimersTimer_NachrichtSendenAuslösen.Start();
+            int SenderNachrichtenPufferLaenge = ref_NachrichtenPuffer.Length;
             Array.Resize(ref ref_NachrichtenPuffer, ref_NachrichtenPuffer.Length + 1);
             if ((param_RF1Nachricht.Kommando != Kommando.SensorInterruptQuittierung) &&
                 (param_RF1Nachricht.Kommando != Kommando.SensorInterruptAlarmOderDeltaÜberschreitung) &&
@@ -210,7 +216,7 @@ namespace RF1Kommunikation
                     }
                     break;
                 default:
-                    lock (priv_NachrichtenAusgangPuffer)
+                    lock (priv_obj_AusgangPufferSperre)
                     {
                         if (priv_NachrichtenAusgangPuffer.Length > 0)
                         {
