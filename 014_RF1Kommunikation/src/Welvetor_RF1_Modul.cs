@@ -209,7 +209,7 @@ namespace RF1Kommunikation
             {
                 get
                 {
-                    return Math.Round(AnzeigeMax * (priv_dbl_MesswertInProzent / 100) - AnzeigeMin, 2) > priv_dbl_AnzeigeMax;
+                    return Math.Round(AnzeigeMax * (priv_dbl_MesswertInProzent / 100) - AnzeigeMin, 2) > priv_dbl_MessbereichMax;
                 }
             }
 
