@@ -2381,8 +2381,8 @@ namespace EBS20MGlobals
                         if (tag.ModuleProperties.UseModuleInRecording == true)
                         {
                             Pen myPen = new Pen(Brushes.Red, 2);
-                            Image test = Image.FromFile((NeedfulThings.SystemInfo.CurrentDirectory + "\\" + ImagePath + "\\checked.png").Replace('\\', System.IO.Path.DirectorySeparatorChar));
-                            e.Graphics.DrawImage(test, new Rectangle(e.Bounds.Left - 30, e.Bounds.Top, 30, 30));
+                            using (Image test = Image.FromFile((NeedfulThings.SystemInfo.CurrentDirectory + "\\" + ImagePath + "\\checked.png").Replace('\\', System.IO.Path.DirectorySeparatorChar)))
+                                e.Graphics.DrawImage(test, new Rectangle(e.Bounds.Left - 30, e.Bounds.Top, 30, 30));
                         }
                     }
 

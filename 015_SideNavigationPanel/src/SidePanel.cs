@@ -342,18 +342,20 @@ namespace SideNavigationPanel
             }
             // A result of zero or below leaves the flag false, so the next call tries the inner
             // panel again.
+            Int16 rt = -1;
             if (!ComputerAlreadyAdded)
             {
-                if (easybusNavigationPanel1.AddComputer(param_str_MACAddress,
+                rt = easybusNavigationPanel1.AddComputer(param_str_MACAddress,
                                                         param_str_ComputerName,
                                                         param_str_IPAdress,
                                                         param_str_DomainName,
-                                                        param_str_UserName) > 0)
+                                                        param_str_UserName);
+                if (rt > 0)
                 {
                     ComputerAlreadyAdded = true;
                 }
             }
-            return -1;
+            return rt;
         }
 
         /// <summary>
@@ -480,7 +482,7 @@ namespace SideNavigationPanel
                                        ModuleAddress };
 
                 AddModuleToNodeThreadHandleCallBack MyDelegate = new AddModuleToNodeThreadHandleCallBack(this.AddModuleToNode);
-                this.Invoke(MyDelegate, Arguments);
+                rt = (Int16)this.Invoke(MyDelegate, Arguments);
             }
             else
             {
@@ -1625,10 +1627,11 @@ namespace SideNavigationPanel
         /// </summary>
         void PrintDocument_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
+            System.Drawing.Image img = null;
             try
             {
                 // Print example first module
-                System.Drawing.Image img = System.Drawing.Image.FromFile(NeedfulThings.SystemInfo.CurrentDirectory + ImagePath + "\\" +
+                img = System.Drawing.Image.FromFile(NeedfulThings.SystemInfo.CurrentDirectory + ImagePath + "\\" +
                     easybusNavigationPanel1.Nodes[0].Nodes[0].Nodes[7].ImageKey + ".png");
 
                 // The image file name is the current directory, then ImagePath, then the node's
@@ -1690,6 +1693,13 @@ namespace SideNavigationPanel
                     System.Reflection.Assembly.GetExecutingAssembly(),
                     Ex,
                     System.Diagnostics.EventLogEntryType.Error);
+            }
+            finally
+            {
+                if (img != null)
+                {
+                    img.Dispose();
+                }
             }
         }
 
