@@ -32,7 +32,7 @@ namespace NeedfulThings
 		{
 			get
 			{
-				return System.Reflection.Assembly.GetExecutingAssembly().GetName().FullName;
+				return System.IO.Path.GetFileName(System.Reflection.Assembly.GetExecutingAssembly().Location);
 			}
 		}
 		/// <summary>

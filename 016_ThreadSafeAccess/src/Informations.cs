@@ -32,7 +32,7 @@ namespace ThreadSafeAccess
 		public static string Filename
 		{ get {
 
-				return Assembly.GetExecutingAssembly().GetName().FullName;
+				return System.IO.Path.GetFileName(Assembly.GetExecutingAssembly().Location);
 		} }
 
 		/// <summary>
