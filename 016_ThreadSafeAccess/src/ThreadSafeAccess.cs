@@ -409,7 +409,7 @@ namespace ThreadSafeAccess
 							int i32_LastPosOfNextLine = param_RichTextBox.Text.LastIndexOf("\n");
 
 							// Lösche letzte Zeile
-							param_RichTextBox.Text = param_RichTextBox.Text.Remove(i32_LastPosOfNextLine - 1);
+							param_RichTextBox.Text = param_RichTextBox.Text.Remove(i32_LastPosOfNextLine);
 						}
 
 						#endregion
@@ -589,7 +589,12 @@ namespace ThreadSafeAccess
 					}
 					else
 					{
+						Image img_Old = param_PictureBox.Image;
 						param_PictureBox.Image = Image.FromFile(param_PathAndFileName);
+						if (img_Old != null)
+						{
+							img_Old.Dispose();
+						}
 					}
 				}
 			}
