@@ -70,6 +70,15 @@ namespace UniversalDataBaseConnection
                     ErrorLogging.EventLogging.WriteEventLog(str_TraceMessageString + " failed...\n", Assembly.GetExecutingAssembly(), ex, EventLogEntryType.Error);
                     MessageBox.Show(str_TraceMessageString + "\n" + Assembly.GetExecutingAssembly().ToString() + "\n" + ex.Message.ToString() + "\n" + ex.StackTrace.ToString(), "Error Message", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
+                finally
+                {
+                    if (SQLiteDataReader != null)
+                        SQLiteDataReader.Dispose();
+                    if (SQLiteCommand != null)
+                        SQLiteCommand.Dispose();
+                    if (SQLiteConnection != null)
+                        SQLiteConnection.Dispose();
+                }
             }
 
             //****************************************************************
