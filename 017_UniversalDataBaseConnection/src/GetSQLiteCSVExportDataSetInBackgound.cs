@@ -130,6 +130,8 @@ namespace UniversalDataBaseConnection
                 string SensorQuery1 = "SELECT DISTINCT \"Index\" FROM SensorListe;";
                 SQLiteConnection = new SQLiteConnection(ConnectionString.Replace("\t", " "));
                 SQLiteConnection.Open();
+                try
+                {
                 if (SQLiteConnection.State == ConnectionState.Open)
                 {
                     SQLiteCommand tmpSQLiteCommand = new SQLiteCommand(SQLiteConnection);
@@ -143,6 +145,8 @@ namespace UniversalDataBaseConnection
                     tmpSQLiteCommand.CommandText = SensorQuery1;
 
                     SQLiteDataReader Sensor1 = tmpSQLiteCommand.ExecuteReader();
+                    try
+                    {
                     while (Sensor1.Read())
                     {
                         try
@@ -177,7 +181,11 @@ namespace UniversalDataBaseConnection
                         {
                         }
                     }
-                    Sensor1.Close();
+                    }
+                    finally
+                    {
+                        Sensor1.Close();
+                    }
                     SensorQuery1 = "CREATE VIEW gesamtzeit AS\r\nSELECT DISTINCT nr1.zeit AS Zeit\r\nFROM messwerten nr1;";
                     try
                     {
@@ -189,6 +197,11 @@ namespace UniversalDataBaseConnection
                     }
                     SQLiteConnection.Close();
                 }
+                }
+                finally
+                {
+                    SQLiteConnection.Close();
+                }
             }   //private void GenerateTableViews()
 
             private void GetTableHeaders(out List<string> outHeader)
@@ -196,6 +209,8 @@ namespace UniversalDataBaseConnection
                 outHeader = new List<string>();
                 SQLiteConnection = new SQLiteConnection(ConnectionString.Replace("\t", " "));
                 SQLiteConnection.Open();
+                try
+                {
                 if (SQLiteConnection.State == ConnectionState.Open)
                 {
                     for (Int32 i = 0; i < i64_RecordIndex.Length; i++)
@@ -206,6 +221,8 @@ namespace UniversalDataBaseConnection
                         SQLiteCommand command = new SQLiteCommand(NextHeaderItem, SQLiteConnection);
                         command.Parameters.AddWithValue("@SensorIndex", i64_SensorIndex[i]);
                         SQLiteDataReader reader = command.ExecuteReader();
+                        try
+                        {
                         while (reader.Read())
                         {
                             string Header = "";
@@ -243,9 +260,18 @@ namespace UniversalDataBaseConnection
                             }
                             outHeader.Add(Header);
                         }
-                        reader.Close();
+                        }
+                        finally
+                        {
+                            reader.Close();
+                        }
 
                     }
+                    SQLiteConnection.Close();
+                }
+                }
+                finally
+                {
                     SQLiteConnection.Close();
                 }
             }   //GetTableHeaders(out List<string> outHeader)
