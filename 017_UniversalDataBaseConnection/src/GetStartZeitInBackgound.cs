@@ -140,6 +140,11 @@ namespace UniversalDataBaseConnection
                     ErrorLogging.EventLogging.WriteEventLog(str_TraceMessageString + " failed...\n", Assembly.GetExecutingAssembly(), ex, EventLogEntryType.Error);
                     MessageBox.Show(str_TraceMessageString + "\n" + Assembly.GetExecutingAssembly().ToString() + "\n" + ex.Message.ToString() + "\n" + ex.StackTrace.ToString(), "Error Message", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
+                finally
+                {
+                    if (SQLiteDataReader != null) SQLiteDataReader.Close();
+                    if (SQLiteConnection != null) SQLiteConnection.Close();
+                }
             }
 
             //****************************************************************
@@ -153,7 +158,7 @@ namespace UniversalDataBaseConnection
                 this.priv_i64_RecordIndexInDataBase = param_i64_RecordIndexInDataBase;
 
                 this._b_ProcessFinished = false;
-                this._b_ProcessRunning = false;
+                this._b_ProcessRunning = true;
 
                 this.bgw.RunWorkerAsync();
             }
