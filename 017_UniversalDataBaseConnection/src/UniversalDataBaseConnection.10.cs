@@ -189,6 +189,7 @@ namespace UniversalDataBaseConnection
                                             // DataReader schließen
                                             SQLiteDataReader.Close();
                                         }
+                                        SQLiteConnection.Close();
                                     }
                                     catch (Exception ex)
                                     {
@@ -199,6 +200,7 @@ namespace UniversalDataBaseConnection
                                         ErrorLogging.EventLogging.WriteEventLog(path + " failed...\n", System.Reflection.Assembly.GetExecutingAssembly(), ex, System.Diagnostics.EventLogEntryType.Error);
 
                                         MessageBox.Show(path + "\n" + System.Reflection.Assembly.GetExecutingAssembly().ToString() + "\n" + ex.Message.ToString() + "\n" + ex.StackTrace.ToString(), "Error Message", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                        return false;
                                     }
 
 
@@ -251,6 +253,7 @@ namespace UniversalDataBaseConnection
 
                                             // DataReader schließen
                                             SQLiteDataReader.Close();
+                                            SQLiteConnection.Close();
 
                                             return true;
                                         }
@@ -517,27 +520,37 @@ namespace UniversalDataBaseConnection
 
                                 case DataBaseType.SQLite:
                                     #region SQLite
+                                    SQLiteTransaction deleteTransaction = null;
                                     try
                                     {
                                         if (SQLiteConnection.State == System.Data.ConnectionState.Open)
                                         {
+                                            deleteTransaction = SQLiteConnection.BeginTransaction();
+
                                             SQLiteUpdateCommand = new SQLiteCommand();
                                             SQLiteUpdateCommand.Connection = SQLiteConnection;
+                                            SQLiteUpdateCommand.Transaction = deleteTransaction;
                                             string SQLString = "DELETE FROM Sensorliste WHERE ( \"Index\" = " + param_i64_ModulIndexInDatabase.ToString() + " );";
                                             SQLiteUpdateCommand.CommandText = SQLString;
                                             SQLiteUpdateCommand.ExecuteNonQuery();
 
                                             SQLiteUpdateCommand = new SQLiteCommand();
                                             SQLiteUpdateCommand.Connection = SQLiteConnection;
+                                            SQLiteUpdateCommand.Transaction = deleteTransaction;
                                             SQLString = "DELETE FROM Messwerten WHERE ( ModulIndex = " + param_i64_ModulIndexInDatabase.ToString() + " );";
                                             SQLiteUpdateCommand.CommandText = SQLString;
                                             SQLiteUpdateCommand.ExecuteNonQuery();
 
                                             SQLiteUpdateCommand = new SQLiteCommand();
                                             SQLiteUpdateCommand.Connection = SQLiteConnection;
+                                            SQLiteUpdateCommand.Transaction = deleteTransaction;
                                             SQLString = "DELETE FROM Aufzeichnungen WHERE ( ModulIndex = " + param_i64_ModulIndexInDatabase.ToString() + " );";
                                             SQLiteUpdateCommand.CommandText = SQLString;
                                             SQLiteUpdateCommand.ExecuteNonQuery();
+
+                                            deleteTransaction.Commit();
+                                            deleteTransaction = null;
+                                            return true;
                                         }
                                     }
                                     catch (Exception ex)
@@ -547,6 +560,11 @@ namespace UniversalDataBaseConnection
 
                                         // Writes a log and raises the event log.
                                         ErrorLogging.EventLogging.WriteEventLog(path + " failed...\n", System.Reflection.Assembly.GetExecutingAssembly(), ex, System.Diagnostics.EventLogEntryType.Error);
+
+                                        if (deleteTransaction != null)
+                                        {
+                                            deleteTransaction.Rollback();
+                                        }
                                     }
                                     finally
                                     {
