@@ -30,6 +30,7 @@ namespace UniversalDataBaseConnection
 			}
 			
 			long	i64_ModuleIndex = -1 ;
+			bool	b_Deleted = false;
 
 			try{
 				if(_b_WasDataBaseInitialized)
@@ -132,6 +133,7 @@ namespace UniversalDataBaseConnection
 							SQLStrM = ("DELETE FROM Aufzeichnungen WHERE ( ModulIndex = @ModulIndex AND Aufzeichnung = @Aufzeichnung );");
 							SQLiteUpdateCommand.CommandText = SQLStrM;
 							SQLiteUpdateCommand.ExecuteNonQuery();
+							b_Deleted = true;
 						}
 					}
 					catch(Exception exc){
@@ -163,6 +165,7 @@ namespace UniversalDataBaseConnection
 	                                    +exc.Message.ToString() + "\n"
 	                                    +exc.StackTrace.ToString() ,"Error Message", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 	            }
+						CloseDataBase();
 					}
 					else
 					{
@@ -184,7 +187,7 @@ namespace UniversalDataBaseConnection
                                     +exc.StackTrace.ToString() ,"Error Message", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
 			
-			return false;
+			return b_Deleted;
 		}
 
         //----------------------------------------------------------------------
@@ -418,6 +421,7 @@ namespace UniversalDataBaseConnection
 							                + System.Reflection.Assembly.GetExecutingAssembly().ToString() + "\n"
 							                +exc.Message.ToString() + "\n"
 							                +exc.StackTrace.ToString() ,"Error Message", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							return EASYBUSFunctions.ErrorReport.ProgrammErrors.DATENBANK_FEHLER;
 						}
 						break;
 					}
