@@ -364,6 +364,7 @@ namespace UniversalDataBaseConnection
                             MessArtString = "ModulIndex:" + ref_ModuleTag[i].ModuleProperties.ModuleIndexInDatabase.ToString() + "\r\n" + MessArtString;
                             MessArtString = "AufzeichnungsIndex:" + ref_ModuleTag[i].ModuleProperties.AufzeichnungsIndexInDatabase.ToString() + "\r\n" + MessArtString;
                             SQLiteDataAdapter.Fill(CompleteValueTable, MessArtString);
+                            SQLiteDataAdapter.Dispose();
                         }              // for (Int16 i = 0; i < ref_ModuleTag.Length; i++)
                     }              // if (SQLiteConnection.State == ConnectionState.Open)
                 }
