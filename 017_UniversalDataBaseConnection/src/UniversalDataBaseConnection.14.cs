@@ -541,7 +541,7 @@ String.Format("\r\n(c.ModulIndex = {0} AND c.Aufzeichnung = {1})", i64_SensorInd
                                         {
                                             progress_percentage = 100;
                                         }
-                                        double remaining_time = span.TotalMilliseconds / progress_percentage * 100 - progress_percentage;
+                                        double remaining_time = span.TotalMilliseconds / progress_percentage * 100 - span.TotalMilliseconds;
                                         ProgressChanged(this, new ProgressChangedEventArgs(Convert.ToInt32(progress_percentage), DateTime.UtcNow.AddMilliseconds(remaining_time)));
                                     }
                                     SQLiteCommand.Transaction.Commit();

@@ -233,7 +233,7 @@ namespace UniversalDataBaseConnection
                                             {
                                                 estPercentage = 1;
                                             }
-                                            double estRemainTime = ((double)est.TotalMilliseconds / (double)estPercentage * (double)100) - (double)estPercentage;
+                                            double estRemainTime = ((double)est.TotalMilliseconds / (double)estPercentage * (double)100) - (double)est.TotalMilliseconds;
                                             this.ProgressChanged(this, new System.ComponentModel.ProgressChangedEventArgs(Convert.ToInt32(estPercentage), DateTime.UtcNow.AddMilliseconds(estRemainTime)));
                                             System.Threading.Thread.Sleep(0);
                                         }
@@ -330,7 +330,7 @@ namespace UniversalDataBaseConnection
                                         {
                                             estPercentage = 100;
                                         }
-                                        double estRemainTime = ((double)est.TotalMilliseconds / (double)estPercentage * (double)100) - (double)estPercentage;
+                                        double estRemainTime = ((double)est.TotalMilliseconds / (double)estPercentage * (double)100) - (double)est.TotalMilliseconds;
                                         this.ProgressChanged(this, new System.ComponentModel.ProgressChangedEventArgs(Convert.ToInt32(estPercentage), DateTime.UtcNow.AddMilliseconds(estRemainTime)));
                                     }
                                     SQLiteCommand.Transaction.Commit();
@@ -423,7 +423,7 @@ namespace UniversalDataBaseConnection
                         e.Row["Zeit"] = dtLocal;
                         for (short count = 2; count < e.Row.ItemArray.Length; count += 2)
                         {
-                            if ("" != e.Row[count].ToString())
+                            if (table.Columns[count].DataType != typeof(string) && "" != e.Row[count].ToString())
                             {
                                 string localizedValue = "";
                                 Int64 i64_FaultValue = Convert.ToInt64(e.Row[count]);
