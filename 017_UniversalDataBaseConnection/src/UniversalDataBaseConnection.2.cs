@@ -46,6 +46,12 @@ namespace UniversalDataBaseConnection
                             }
                             catch (Exception ex)
                             {
+                                if (ODBCTransaction != null && ODBCTransaction.Connection != null)
+                                {
+                                    ODBCTransaction.Rollback();
+                                    ODBCTransaction.Dispose();
+                                    ODBCTransaction = null;
+                                }
                                 StackTrace st = new StackTrace(true);
                                 String str_ExceptionString = "Function: " + st.GetFrame(0).GetMethod().ToString() + "in File: " + st.GetFrame(0).GetFileName() + " in Line: " + st.GetFrame(0).GetFileLineNumber().ToString();
                                 //Write Event Log
@@ -53,6 +59,7 @@ namespace UniversalDataBaseConnection
 
                                 //Show Message Box
                                 MessageBox.Show(str_ExceptionString + "\n" + Assembly.GetExecutingAssembly().ToString() + "\n" + ex.Message.ToString() + "\n" + ex.StackTrace.ToString(), "Error Message", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                return ErrorReport.ProgrammErrors.UDB_FAILED_TO_SEND_SQL_SELECT_QUERY;
                             }
 
                             break;
@@ -111,6 +118,12 @@ namespace UniversalDataBaseConnection
                             }
                             catch (Exception ex)
                             {
+                                if (SQLiteTransaction != null && SQLiteTransaction.Connection != null)
+                                {
+                                    SQLiteTransaction.Rollback();
+                                    SQLiteTransaction.Dispose();
+                                    SQLiteTransaction = null;
+                                }
                                 StackTrace st = new StackTrace(true);
                                 String str_ExceptionString = "Function: " + st.GetFrame(0).GetMethod().ToString() + "in File: " + st.GetFrame(0).GetFileName() + " in Line: " + st.GetFrame(0).GetFileLineNumber().ToString();
                                 //Write Event Log
@@ -238,6 +251,7 @@ namespace UniversalDataBaseConnection
                                                     }
                                                     catch (Exception ex)
                                                     {
+                                                        pe_Return = ErrorReport.ProgrammErrors.UDB_FAILED_TO_SEND_SQL_SELECT_QUERY;
                                                         StackTrace st = new StackTrace(true);
                                                         String str_ExceptionString = "Function: " + st.GetFrame(0).GetMethod().ToString() + "in File: " + st.GetFrame(0).GetFileName() + " in Line: " + st.GetFrame(0).GetFileLineNumber().ToString();
                                                         //Write Event Log
@@ -251,6 +265,7 @@ namespace UniversalDataBaseConnection
                                             }
                                             catch (Exception ex)
                                             {
+                                                pe_Return = ErrorReport.ProgrammErrors.UDB_FAILED_TO_SEND_SQL_SELECT_QUERY;
                                                 StackTrace st = new StackTrace(true);
                                                 String str_ExceptionString = "Function: " + st.GetFrame(0).GetMethod().ToString() + "in File: " + st.GetFrame(0).GetFileName() + " in Line: " + st.GetFrame(0).GetFileLineNumber().ToString();
                                                 //Write Event Log
@@ -284,7 +299,11 @@ namespace UniversalDataBaseConnection
                             //Show Message Box
                             MessageBox.Show(str_ExceptionString + "\n" + Assembly.GetExecutingAssembly().ToString() + "\n" + ex.Message.ToString() + "\n" + ex.StackTrace.ToString(), "Error Message", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
-                        pe_Return = CloseDataBase();
+                        ErrorReport.ProgrammErrors pe_CloseReturn = CloseDataBase();
+                        if (pe_Return == ErrorReport.ProgrammErrors.NO_ERROR_OCCURRED)
+                        {
+                            pe_Return = pe_CloseReturn;
+                        }
                     }
                 }
             }
