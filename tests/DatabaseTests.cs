@@ -207,6 +207,12 @@ public class DatabaseTests : IDisposable
         Assert.Equal(ProgrammErrors.OK, db.GetRecordInformation(r[0], r[1], out long aufzeichnungen, out long werte, out DateTime erster, out DateTime letzter));
         Assert.Equal(new long[] { 1, 4 }, new[] { aufzeichnungen, werte });
         Assert.Equal(new[] { Start.Ticks, Start.AddSeconds(3).Ticks }, new[] { erster.Ticks, letzter.Ticks });
+        // the file is free afterwards: another connection (as the recording's) writes at once
+        using (var c = new SQLiteConnection("Data Source=" + datei + ";Default Timeout=1"))
+        {
+            c.Open();
+            new SQLiteCommand("BEGIN EXCLUSIVE; COMMIT;", c).ExecuteNonQuery();
+        }
 
         object[] anzahl = EreignisAbwarten(h => db.evh_AnzahlDerMesswerteEingegangen += h, () => db.GetAnzahlDerMesswerteInBackground(r[0], r[1]));
         Assert.Equal(new object[] { 4L, r[0], r[1] }, anzahl);

@@ -470,6 +470,8 @@ namespace UniversalDataBaseConnection
                                                                            EventLogEntryType.Error);
                                             }
                                         }
+
+                                        SQLiteDataReader.Close();
                                     }
                                     else
                                     {
@@ -516,6 +518,8 @@ namespace UniversalDataBaseConnection
                                             }
                                         }
 
+                                        SQLiteDataReader.Close();
+
                                         SQLiteCommand = new SQLiteCommand();
                                         SQLiteCommand.Connection = SQLiteConnection;
 
@@ -551,6 +555,8 @@ namespace UniversalDataBaseConnection
                                                                            EventLogEntryType.Error);
                                             }
                                         }
+
+                                        SQLiteDataReader.Close();
 
                                         SQLiteCommand = new SQLiteCommand();
                                         SQLiteCommand.Connection = SQLiteConnection;
