@@ -48,6 +48,7 @@ namespace UniversalDataBaseConnection
 								try {
 									if (SQLiteConnection.State == ConnectionState.Open) {
 										SQLiteCommand = new SQLiteCommand();
+										try {
 										SQLiteCommand.Transaction = SQLiteTransaction;
 	 									SQLiteCommand.Connection = SQLiteConnection;
 										
@@ -56,6 +57,7 @@ namespace UniversalDataBaseConnection
 										
 										SQLiteCommand.CommandText = strSQLStatement;
 	 									SQLiteDataReader = SQLiteCommand.ExecuteReader();
+	 									try {
 	 									if (SQLiteDataReader.Read() == true) {
 	 										
 	 										try {
@@ -71,7 +73,12 @@ namespace UniversalDataBaseConnection
 	 										
 	 									}
 	 									
-	 									SQLiteDataReader.Close();
+	 									} finally {
+	 										SQLiteDataReader.Close();
+	 									}
+	 									} finally {
+	 										SQLiteCommand.Dispose();
+	 									}
 	 									
 									}
 								} catch (Exception ex) {
