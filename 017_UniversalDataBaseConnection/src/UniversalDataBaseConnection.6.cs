@@ -399,14 +399,20 @@ namespace UniversalDataBaseConnection
                                 #region SQLite
                                 try
                                 {
-                                    SQLiteConnection = new SQLiteConnection(ConnectionString.Replace("\t", " "));
-                                    SQLiteDataAdapter = new SQLiteDataAdapter("SELECT * FROM SensorListe", SQLiteConnection);
+                                    SQLiteConnection SensorConnection = new SQLiteConnection(ConnectionString.Replace("\t", " "));
+                                    SQLiteDataAdapter = new SQLiteDataAdapter("SELECT * FROM SensorListe", SensorConnection);
                                     SQLiteDataAdapter.FillError += new System.Data.FillErrorEventHandler(SQLiteDataAdapter_FillError);
                                     myDataSet = new DataSet();
                                     myDataSet.DataSetName = "SensorListe";
-                                    SQLiteConnection.Open();
-                                    SQLiteDataAdapter.Fill(myDataSet, "SensorListe");
-                                    SQLiteConnection.Close();
+                                    SensorConnection.Open();
+                                    try
+                                    {
+                                        SQLiteDataAdapter.Fill(myDataSet, "SensorListe");
+                                    }
+                                    finally
+                                    {
+                                        SensorConnection.Close();
+                                    }
                                     int RecordDeleteCount = 0;
                                     foreach (DataRow myDataRow in myDataSet.Tables[0].Rows)
                                     {
