@@ -102,9 +102,15 @@ namespace UniversalDataBaseConnection
 
                                     l_ADOSensorRecordingsDataSet = new DataSet();
                                     l_ADOSensorRecordingsDataSet.DataSetName = "Aufzeichnungen";
-                                        SQLiteConnection.Open();
+                                        try
+                                        {
+                                            SQLiteConnection.Open();
                                             SQLiteDataAdapter.Fill(l_ADOSensorRecordingsDataSet, "Aufzeichnungen");
-                                        SQLiteConnection.Close();
+                                        }
+                                        finally
+                                        {
+                                            SQLiteConnection.Close();
+                                        }
                                         int l_i32_RecordIndex = 0;
                                         foreach (DataRow l_ADODataRow in l_ADOSensorRecordingsDataSet.Tables[0].Rows)
                                         {
