@@ -233,6 +233,8 @@ namespace UniversalDataBaseConnection
                                         ErrorLogging.EventLogging.WriteEventLog(functionName + " failed...\n", System.Reflection.Assembly.GetExecutingAssembly(), ex, System.Diagnostics.EventLogEntryType.Error);
                                         MessageBox.Show(functionName + "\n"
 + System.Reflection.Assembly.GetExecutingAssembly().ToString() + "\n" + ex.Message.ToString() + "\n" + ex.StackTrace.ToString(), "Error Message", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                        SQLiteConnection.Close();
+                                        return false;
                                     }
                                     SQLiteConnection.Close();
                                     TimeSpan tsExecutingTime = DateTime.UtcNow - UTCTimeStart; //How long
