@@ -480,7 +480,7 @@ namespace UniversalDataBaseConnection
                         }
                         else
                         {
-                            TabledValues = TabledValues + param_obj_CellValues[i16_LoopIndex].ToString() + ", ";
+                            TabledValues = TabledValues + Convert.ToString(param_obj_CellValues[i16_LoopIndex], CultureInfo.InvariantCulture) + ", ";
                         }
                     }
 
@@ -584,6 +584,7 @@ namespace UniversalDataBaseConnection
                             {
                                 this.SQLiteTransaction.Rollback();
                             }
+                            this.CloseDataBase();
                             return ErrorReport.ProgrammErrors.ERROR_DATABASE_EXECUTENONQUERY;
                         }
                         break;
