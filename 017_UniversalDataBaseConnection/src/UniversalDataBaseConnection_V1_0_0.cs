@@ -475,6 +475,8 @@ namespace UniversalDataBaseConnection
                                         MessageBox.Show(s + "\n" + Assembly.GetExecutingAssembly().ToString() + "\n" +
                                             ExceptionResult.Message + "\n" + ExceptionResult.StackTrace, "Error Message",
                                             MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                        SQLiteConnection.Close();
+                                        return false;
                                     }
                                     SQLiteConnection.Close();
                                     return true;
