@@ -54,7 +54,7 @@ namespace XML_Helper
                         {
                             while (XML_File.ReadToFollowing("ProgramCaption"))
                             {
-                                if (((XML_File.HasAttributes) && (XML_File.GetAttribute("Name") == param_str_Tag)) && (XML_File.ReadToFollowing(param_str_Language)))
+                                if (((XML_File.HasAttributes) && (XML_File.GetAttribute("Name") == param_str_Tag)) && (XML_File.ReadToDescendant(param_str_Language)))
                                 {
                                     param_str_Content = XML_File.ReadElementContentAsString().Replace("\t", "");
                                     XML_File.Close();
@@ -80,22 +80,28 @@ namespace XML_Helper
             {
                 if (OpenXMLFile(param_str_FileName, out XML_File) == true)
                 {
-                    if ((XML_File.Read() == true) && (XML_File.ReadToFollowing(param_str_Tag)))
+                    try
                     {
-                        if (!XML_File.IsEmptyElement)
+                        if ((XML_File.Read() == true) && (XML_File.ReadToFollowing(param_str_Tag)))
                         {
-                            XML_File.ReadStartElement(param_str_Tag);
-                            string ResultText = XML_File.ReadContentAsString();
-                            ResultText = ResultText.Replace("\t", "");
-                            ResultText = ResultText.Replace("\n", "");
-                            ResultText = ResultText.Replace("\r", "");
-                            ResultText = ResultText.Replace(@"\n\r", "\n");
-                            param_str_Content = ResultText;
-                            XML_File.Close();
-                            return true;
+                            if (!XML_File.IsEmptyElement)
+                            {
+                                XML_File.ReadStartElement(param_str_Tag);
+                                string ResultText = XML_File.ReadContentAsString();
+                                ResultText = ResultText.Replace("\t", "");
+                                ResultText = ResultText.Replace("\n", "");
+                                ResultText = ResultText.Replace("\r", "");
+                                ResultText = ResultText.Replace(@"\n\r", "\n");
+                                param_str_Content = ResultText;
+                                XML_File.Close();
+                                return true;
+                            }
                         }
                     }
-                    XML_File.Close();
+                    finally
+                    {
+                        XML_File.Close();
+                    }
                 }
             }
             return false;
@@ -175,8 +181,12 @@ namespace XML_Helper
             {
                 XML_File.Load(param_str_FileName);
                 XML_OldNode = XML_File.DocumentElement.SelectSingleNode(param_str_Tag);
-                XML_File.DocumentElement.RemoveChild(XML_OldNode);
-                XML_File.Save(param_str_FileName);
+                if (XML_OldNode != null)
+                {
+                    XML_File.DocumentElement.RemoveChild(XML_OldNode);
+                    XML_File.Save(param_str_FileName);
+                    return true;
+                }
             }
             return false;
         }
@@ -206,6 +216,7 @@ namespace XML_Helper
                 TempTag = TempTag.Replace(@"]", "");
                 TempTag = TempTag.Replace(@"""", "");
                 TempTag = TempTag.Replace(@" ", "");
+                TempTag = XmlConvert.EncodeLocalName(TempTag);
                 return AddElementInXMLFile(LogFilePath, TempTag, param_str_LogFileString);
             }
             return false;
