@@ -481,7 +481,7 @@ namespace EASYBUSFunctions
             }
             else
             {
-                if (_i16_ComPort < 0)
+                if (_i16_ComPort < 1)
                 {
                     return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztComPort;
                 }
@@ -493,7 +493,7 @@ namespace EASYBUSFunctions
                     }
                     else
                     {
-                        if (_i16_BaudRate < 0)
+                        if (_i16_BaudRate < 4800)
                         {
                             return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztBaudRate;
                         }

@@ -182,11 +182,11 @@ namespace EASYBUSFunctions
         {
             if (_i16_PegelWandler <= -1 || _i16_ComPort <= 0 || _i16_BaudRate < 4800 )
             {
-                if(_i16_ComPort < 0)
+                if(_i16_ComPort < 1)
                     return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztComPort;
                 if(_i16_PegelWandler < 0)
                     return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztPegelWandler;
-                if (_i16_BaudRate < 0)
+                if (_i16_BaudRate < 4800)
                     return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztBaudRate;
             }
             else
@@ -767,11 +767,11 @@ namespace EASYBUSFunctions
             _b_ReadIDNumberBeforeStartingAction = param_b_ReadIDNumberBeforeStartingAction;
             if (_i16_PegelWandler <= -1 || _i16_ComPort <= 0 || _i16_BaudRate < 4800 || param_i16_Address < 0)
             {
-                if (_i16_ComPort < 0)
+                if (_i16_ComPort < 1)
                     return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztComPort;
                 if(_i16_PegelWandler < 0)
                     return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztPegelWandler;
-                if (_i16_BaudRate < 0)
+                if (_i16_BaudRate < 4800)
                     return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztBaudRate;
                 if (param_i16_Address < 0)
                     return ProgrammErrors.EinstellungenNichtGesetztGeräteAdresse;

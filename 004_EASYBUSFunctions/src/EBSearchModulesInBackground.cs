@@ -915,11 +915,11 @@ namespace EASYBUSFunctions {
                 return ProgrammErrors.OK;
             } else {
                 // Return error for not setted port settings
-                if(this._i16_ComPort < 0) {
+                if(this._i16_ComPort < 1) {
                     return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztComPort;
                 } else if(this._i16_PegelWandler < 0) {
                     return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztPegelWandler;
-                } else if(this._i16_BaudRate < 0) {
+                } else if(this._i16_BaudRate < 4800) {
                     return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztBaudRate;
                 } else {
 

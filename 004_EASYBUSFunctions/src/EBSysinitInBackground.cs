@@ -89,11 +89,11 @@ namespace EASYBUSFunctions
             }
             else
             {
-                if (this._i16_ComPort < 0)
+                if (this._i16_ComPort < 1)
                     return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztComPort;
                 else if (this._i16_PegelWandler < 0)
                     return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztPegelWandler;
-                else if (this._i16_BaudRate < 0)
+                else if (this._i16_BaudRate < 4800)
                     return ProgrammErrors.SchnittstellenEinstellungenNichtGesetztBaudRate;
                 else if (this._i16_Address < 0)
                     return ProgrammErrors.EinstellungenNichtGesetztGeräteAdresse;
