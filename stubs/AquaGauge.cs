@@ -1,5 +1,5 @@
 // Plain stand-in for the bought dial gauge (namespace AquaControls), written from its caller here
-// (012 TachoAnzeige.cs); no registry serves the control. It holds only the members TachoAnzeige
+// (ModulAnsicht TachoAnzeige.cs); no registry serves the control. It holds only the members TachoAnzeige
 // uses and keeps what it sets (value, display range, alarm limits, switches, colours). It draws
 // them plainly: a ring in DialColor, the dial text, the value as text ("----" while FehlerAktiv)
 // and the display range below it.

@@ -1,5 +1,5 @@
 // Stand-in for the framework class System.Runtime.MemoryFailPoint, whose constructor Mono does not
-// implement (it throws NotImplementedException). The graph and table views (012 GraphAnzeige,
+// implement (it throws NotImplementedException). The graph and table views (ModulAnsicht GraphAnzeige,
 // TabellenAnzeige) ask for 10-15 MB with it before they add a value. Compiled into the program
 // project, where it takes the place of the framework class (warning CS0436). It makes the check
 // itself: InsufficientMemoryException when the system reports less free memory (MemAvailable in

@@ -3,7 +3,7 @@
 
 A plain replacement for the serial bus hardware: it opens one pseudo-terminal per port,
 links it as COM<n> in the given folder (Mono's SerialPort and stubs/easyb32e.c open
-"COM<n>" in the working folder) and answers the bus protocol as 010_ManagedEASYBus
+"COM<n>" in the working folder) and answers the bus protocol as ManagedEASYBus
 speaks it (frames of 3-byte groups, CRC, data words, F-codes) for a few simulated
 modules per port. Python 3, standard library only.
 
@@ -32,8 +32,8 @@ ARTEN = {
     "H": (0x020, 0x0A, 0x0A, 1, 50.0, 5.0, 20.0, 40.0, 0x01, "Feuchte", 0.0, 100.0),
     "E": (0x025, 0x01, 0x01, 1, 0.0, 0.0, 0.0, 50.0, 0x53, "Fehlermodul", -25.0, 100.0),
 }
-FEHLER_SENSOR = 16365      # device error code "sensor error" (003 EasyBusKonstanten.Fehler9)
-STATUS_MAX, STATUS_MIN, STATUS_SENSOR = 0x0001, 0x0002, 0x0400   # 010 eStatusFlags
+FEHLER_SENSOR = 16365      # device error code "sensor error" (EASYBUSCommands EasyBusKonstanten.Fehler9)
+STATUS_MAX, STATUS_MIN, STATUS_SENSOR = 0x0001, 0x0002, 0x0400   # ManagedEASYBus eStatusFlags
 
 
 def crc(b0, b1):

@@ -1,15 +1,15 @@
 /*
  * stubs/easyb32e.c - replacement for the Windows bus driver "EASYB32E.dll" (stubs/, no product
  * code). Built by the program's build into libeasyb32e.so; the dllmap in the program's .config
- * points the DllImports of 004_EASYBUSFunctions and 003_EASYBUSCommands at it.
+ * points the DllImports of EASYBUSFunctions and EASYBUSCommands at it.
  *
  * Only the entry points that the program's jobs call, written from their callers: it opens
  * COM<n> (the file of that name in the working folder, as Mono's SerialPort does) as a raw
- * 8N1 line, sends the requests of the bus protocol that 010_ManagedEASYBus implements
+ * 8N1 line, sends the requests of the bus protocol that ManagedEASYBus implements
  * (3-byte groups with CRC, header with command nibble, length code and reply bit, F-codes,
  * 2- and 4-byte data words, device error codes 16352-16383) and decodes the replies.
- * The text look-ups answer from the code tables named by the project's enums (010
- * eEASYBusEinheiten, eEASYBusMessArten, eEASYBusFehlerMeldungen, eGeräteTyp, 003 SystemZustand
+ * The text look-ups answer from the code tables named by the project's enums (ManagedEASYBus
+ * eEASYBusEinheiten, eEASYBusMessArten, eEASYBusFehlerMeldungen, eGeräteTyp, EASYBUSCommands SystemZustand
  * and EasyBusKonstanten); the language is folded into the code as 0x1000 per language
  * (0 German, any other English). Texts are returned as Latin-1 bytes, the return value is
  * their length. Bus nodes (address 252 with a node number) are only searched for, not driven.
@@ -37,7 +37,7 @@
 #define EBCALLBACK
 #endif
 
-/* error codes of the driver (010 eEASYBusFehlerMeldungen) */
+/* error codes of the driver (ManagedEASYBus eEASYBusFehlerMeldungen) */
 enum {
 	OK = 0, PORTNUMMER_UNGUELTIG = -1, PORT_BEREITS_OFFEN = -2, KEINE_SCHNITTSTELLE = -2,
 	PORT_NICHT_BEREIT = -3,
@@ -308,7 +308,7 @@ static const struct { short code; short befehl; enum art art; } kommandos[] = {
 	{ 200, 0xFC8, F_WERT },        /* display range low */
 	{ 201, 0xFC9, F_WERT },        /* display range high */
 	{ 202, 0xFCA, F_WORT },        /* display unit */
-	{ 204, 0x000, DEZIMALPUNKT },  /* decimal position, read with the value as 010 does */
+	{ 204, 0x000, DEZIMALPUNKT },  /* decimal position, read with the value as ManagedEASYBus does */
 	{ 208, 0xFD0, KANAELE },       /* channels: float = high byte, integer = low byte (signed) */
 	{ 214, 0xFD6, F_WERT },        /* slope correction */
 	{ 216, 0xFD8, F_WERT },        /* offset correction */
@@ -396,7 +396,7 @@ EBAPI short EBTransmit(short Address, short CallingCode, short *Priority, double
 	return ret;
 }
 
-/* string functions (003 EBTransmitStringFunktion): 1 reads the 16-character name */
+/* string functions (EASYBUSCommands EBTransmitStringFunktion): 1 reads the 16-character name */
 EBAPI short EBTransmitString(short adr, short code, short *priority, unsigned char *String, short *Stringlaenge)
 {
 	unsigned char q[12], a[12], name[17];
@@ -538,7 +538,7 @@ EBAPI int EBReadID(short Index)
 
 struct text { int code; const char *deutsch; const char *englisch; };
 
-static const struct text einheiten[] = {  /* 010 eEASYBusEinheiten */
+static const struct text einheiten[] = {  /* ManagedEASYBus eEASYBusEinheiten */
 	{ 0x01, "°C", "°C" }, { 0x02, "°F", "°F" }, { 0x03, "K", "K" }, { 0x0A, "%r.F.", "%RH" },
 	{ 0x12, "inHg (0°C)", "inHg (0°C)" }, { 0x13, "inHg (60°F)", "inHg (60°F)" },
 	{ 0x14, "bar", "bar" }, { 0x15, "mbar", "mbar" }, { 0x16, "Pa", "Pa" }, { 0x17, "hPa", "hPa" },
@@ -569,7 +569,7 @@ static const struct text einheiten[] = {  /* 010 eEASYBusEinheiten */
 	{ 0xCC, "h", "h" }, { 0xCD, "Tage", "days" }, { 0xCE, "Monate", "months" }, { 0xCF, "Jahre", "years" },
 	{ -1, 0, 0 } };
 
-static const struct text messarten[] = {  /* 010 eEASYBusMessArten */
+static const struct text messarten[] = {  /* ManagedEASYBus eEASYBusMessArten */
 	{ 0x01, "Temperatur", "Temperature" }, { 0x02, "Differenztemperatur", "Temperature difference" },
 	{ 0x0A, "Relative Feuchte", "Relative humidity" }, { 0x0B, "Feuchtegehalt", "Moisture content" },
 	{ 0x0C, "Enthalpie", "Enthalpy" }, { 0x0D, "Taupunkt", "Dew point" },
@@ -608,7 +608,7 @@ static const struct text messarten[] = {  /* 010 eEASYBusMessArten */
 	{ 239, "Schnittstellenbetrieb", "Interface mode" }, { 1000, "Zeit", "Time" },
 	{ -1, 0, 0 } };
 
-static const struct text statusmeldungen[] = {  /* bit numbers of 003 SystemZustand */
+static const struct text statusmeldungen[] = {  /* bit numbers of EASYBUSCommands SystemZustand */
 	{ 0, "Max-Alarm", "Max alarm" }, { 1, "Min-Alarm", "Min alarm" },
 	{ 2, "Darstellbarer Bereich überschritten", "Display range exceeded" },
 	{ 3, "Darstellbarer Bereich unterschritten", "Below display range" },
@@ -619,7 +619,7 @@ static const struct text statusmeldungen[] = {  /* bit numbers of 003 SystemZust
 	{ 14, "Batterie schwach", "Low battery" },
 	{ -1, 0, 0 } };
 
-static const struct text fehlermeldungen[] = {  /* 010 eEASYBusFehlerMeldungen */
+static const struct text fehlermeldungen[] = {  /* ManagedEASYBus eEASYBusFehlerMeldungen */
 	{ 0, "Kein Fehler", "No error" },
 	{ -1, "Ungültige oder nicht unterstützte Portnummer", "Invalid or unsupported port number" },
 	{ -2, "Port bereits geöffnet", "Port already open" }, { -3, "Port nicht bereit", "Port not ready" },
@@ -685,7 +685,7 @@ static const struct text fehlermeldungen[] = {  /* 010 eEASYBusFehlerMeldungen *
 	{ 2003, "Befehlsüberlauf", "Command overflow" },
 	{ -1000, 0, 0 } };
 
-static const struct text geraetefehler[] = {  /* 003 EasyBusKonstanten, device error codes */
+static const struct text geraetefehler[] = {  /* EASYBUSCommands EasyBusKonstanten, device error codes */
 	{ 16352, "Messbereich überschritten", "Measuring range exceeded" },
 	{ 16353, "Messbereich unterschritten", "Below measuring range" },
 	{ 16362, "Wert konnte nicht berechnet werden", "Value could not be calculated" },
@@ -698,7 +698,7 @@ static const struct text geraetefehler[] = {  /* 003 EasyBusKonstanten, device e
 	{ 16386, "Daten ungültig", "Data invalid" },
 	{ -1, 0, 0 } };
 
-static const struct { int typ; const char *name; } typen[] = {  /* 010 eGeräteTyp, ID >> 20 */
+static const struct { int typ; const char *name; } typen[] = {  /* ManagedEASYBus eGeräteTyp, ID >> 20 */
 	{ 0x000, "EBT" }, { 0x002, "EASYLog 40k" }, { 0x012, "MINILOG" }, { 0x020, "EBH" },
 	{ 0x021, "EBH HC1000" }, { 0x022, "EASYLog 24RF" }, { 0x023, "EASYLog 80CL" }, { 0x025, "EBHT" },
 	{ 0x030, "EBF" }, { 0x032, "EASYLog 40IMP" }, { 0x037, "EBG CO2" }, { 0x038, "EBG CO" },
@@ -777,7 +777,7 @@ EBAPI short GetStatusMessage(int StatusCode, unsigned char *StatusMessage)
 	return (short)ausgeben(statusmeldungen, StatusCode & 0xFFF, (StatusCode >> 12) & 0xF, -1, StatusMessage);
 }
 
-/* the language may be added (004) or subtracted (003): the nearest multiple of 0x1000 */
+/* the language may be added (EASYBUSFunctions) or subtracted (EASYBUSCommands): the nearest multiple of 0x1000 */
 EBAPI unsigned char GetErrorMessageRet(short RetValue, unsigned char *MessageString)
 {
 	int sprache = (int)lround(RetValue / 4096.0), code = RetValue - sprache * 4096;

@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 """Stand-in for the RF1 radio module and its radio sensors (stubs/, no product code).
 
-A plain replacement for the radio hardware that 014_RF1Kommunikation talks to: it links a
+A plain replacement for the radio hardware that RF1Kommunikation talks to: it links a
 pseudo-terminal as COM<n> in the given folder, as stubs/busstandin.py does (whose port
 class it reuses), and answers the RF1 frames the code sends (RF1Message.cs) for a few
 radio sensors. Python 3, standard library only.

@@ -12,7 +12,7 @@ using ManagedEASYBus.EASYBusBefehle;
 using ManagedEASYBus.EASYBusFehlerMeldungen;
 using ManagedEASYBus.EASYBusPegelWandler;
 
-/// <summary>The bus jobs of 004 (through the driver) and 010 (own serial stack) on stubs/busstandin.py.</summary>
+/// <summary>The bus jobs of EASYBUSFunctions (through the driver) and ManagedEASYBus (own serial stack) on stubs/busstandin.py.</summary>
 public class BusTests
 {
     /// <summary>Runs the bus stand-in in a temp folder that is the working folder meanwhile.</summary>

@@ -16,7 +16,7 @@ using Tag = EBS20MGlobals.EASYBUSNavigationPanel.cl_Tag;
 using DataBaseType = UniversalDataBaseConnection.DataBaseType;
 using Verbindung = UniversalDataBaseConnection.UniversalDataBaseConnection;
 
-/// <summary>The database jobs of 002 DataBase over 017 on a SQLite file, and 002 Service on the bus stand-in.</summary>
+/// <summary>The database jobs of DataCollector DataBase over UniversalDataBaseConnection on a SQLite file, and DataCollector Service on the bus stand-in.</summary>
 public class DatabaseTests : IDisposable
 {
     const long ID = 0x00001001;

@@ -12,7 +12,7 @@ using EBS20MGlobals;
 using MIDModulChild;
 using DataBaseType = UniversalDataBaseConnection.DataBaseType;
 
-/// <summary>011 DataBaseTreeViewer on a database file that 002 DataBase wrote as the program writes one.</summary>
+/// <summary>MIDModulChild DataBaseTreeViewer on a database file that DataCollector DataBase wrote as the program writes one.</summary>
 public class DatabaseTreeViewerTests
 {
     static readonly string XmlFile = Path.Combine(Path.GetDirectoryName(typeof(DatabaseTreeViewerTests).Assembly.Location), "XML", "HauptMenü.XML");

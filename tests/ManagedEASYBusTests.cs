@@ -18,7 +18,7 @@ public class ManagedEASYBusTests
     {
         try
         {
-            // the language is chosen as 017 does it, through Resources.Culture
+            // the language is chosen as UniversalDataBaseConnection does it, through Resources.Culture
             Resources.Culture = CultureInfo.GetCultureInfo("de-DE");
             Assert.Equal("Sensormodul antwortet nicht", FehlerTexte.Texte(-23L));
             Assert.Equal("Unbekannter Fehlercode", FehlerTexte.Texte(-99L));

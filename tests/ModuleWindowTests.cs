@@ -18,7 +18,7 @@ using Label = System.Windows.Forms.Label;
 using Tag = EBS20MGlobals.EASYBUSNavigationPanel.cl_Tag;
 
 /// <summary>
-/// The module window (011 MDIModulAnischt hosting 012 uc_ModulAnsicht) as the main window will use it:
+/// The module window (MIDModulChild MDIModulAnischt hosting ModulAnsicht uc_ModulAnsicht) as the main window will use it:
 /// made for a module's tag, an MDI child of a form with IsMdiContainer, fed through UpdateValues.
 /// </summary>
 public class ModuleWindowTests
@@ -238,7 +238,7 @@ public class ModuleWindowTests
         Directory.CreateDirectory(Ordner);
         string db = Path.Combine(Ordner, Path.GetRandomFileName() + ".db3");
         DateTime start = new DateTime(DateTime.UtcNow.Year, DateTime.UtcNow.Month, DateTime.UtcNow.Day, DateTime.UtcNow.Hour, DateTime.UtcNow.Minute, DateTime.UtcNow.Second).AddSeconds(-3);
-        // the value table as 002/017 create it, with three values written as 002 writes them
+        // the value table as DataCollector/UniversalDataBaseConnection create it, with three values written as DataCollector writes them
         using (var con = new SQLiteConnection("Data Source=" + db + "; Version=3; New=True;"))
         {
             con.Open();

@@ -94,7 +94,7 @@ public class RF1Tests
             Assert.Equal(23.45, wert, 6);
             Assert.Equal(2, nachkomma);
             Assert.Equal(1, prio);      // above the alarm maximum 20
-            // the status word has the driver's bit for the max alarm (003 SystemZustand)
+            // the status word has the driver's bit for the max alarm (EASYBUSCommands SystemZustand)
             Assert.Equal(0, funk.RF1.EBTransmit(1, EBTransmitFunktion.TRANSMIT_GET_ALARM_TEST, ref prio, ref wert, ref nachkomma));
             Assert.Equal(1 << (int)SystemZustand.MaxAlarm, nachkomma);
         }

@@ -1,7 +1,7 @@
 /*
  * Tools → DataViewer: a non-modal window that shows the recorded values of a database. It works on
  * a copy of the file in My Documents\db3_Temp\, so a running recording is not disturbed; the tree
- * (011 DataBaseTreeViewer) lists sensors and records, and the values of the ticked records fill the
+ * (MIDModulChild DataBaseTreeViewer) lists sensors and records, and the values of the ticked records fill the
  * table. The window makes itself visible only when the copy could be made. On closing it raises
  * evh_FormClosed with the copy's path, so that the main window deletes the copy.
  */

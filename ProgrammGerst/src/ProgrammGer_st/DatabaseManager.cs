@@ -1,6 +1,6 @@
 /*
  * Datei → Informationen: a modal window that shows the database file's information and content in
- * 011's DataBaseTreeViewer. Created read-only while a recording runs: then no query is made and
+ * MIDModulChild's DataBaseTreeViewer. Created read-only while a recording runs: then no query is made and
  * only the file's name is shown.
  */
 using System.Windows.Forms;
