@@ -1,5 +1,5 @@
 // Plain stand-in for the bought chart control (namespace C1.Win.C1Chart), written from its callers
-// here (ModulAnsicht GraphAnzeige.cs, ProgrammGerst Form1.5.cs); no registry serves the control. It holds only the
+// here (ModulAnsicht GraphAnzeige.cs, ProgrammGerst Form1.LastMeasuringValue.cs); no registry serves the control. It holds only the
 // members those callers use and keeps what they set: series points, axes, value labels, data
 // labels, alarm zones, legend and header. It draws them plainly: alarm zones as filled rectangles,
 // each series as a line between its points, scaled to the axes' Min/Max (taken from the data where
@@ -1285,7 +1285,7 @@ namespace C1.Win.C1Chart
 
 namespace C1.Win.C1Chart.Extended
 {
-    /// <summary> Nur damit es den Namensraum gibt, den Form1.3.cs mit using einbindet </summary>
+    /// <summary> Nur damit es den Namensraum gibt, den Form1.SetupAndMessages.cs mit using einbindet </summary>
     internal static class Namensraum
     {
     }

@@ -256,7 +256,7 @@ public class ModuleWindowTests
         {
             Klicken(window, "ts_MDIModulAnsichtToolBar", "tbb_DiagrammView");
             var chart = Finde<C1Chart>(window, "c1c_Graph");
-            // the values as the main window reads them back from the database (Form1.5.cs:38-63)
+            // the values as the main window reads them back from the database (Form1.LastMeasuringValue.cs, DataBaseConnection)
             var werte = new System.Collections.Generic.List<cl_MeasuredValues>();
             using (var con = new SQLiteConnection("Data Source=" + db + "; Version=3; New=True;"))
             {

@@ -1,363 +1,1309 @@
-/*
- * Holds values read over the bus, each with the transfer status it came with, and typed views that
- * turn the raw integer or double into a device type and version, a display value with its decimal
- * point position, a unit or a measurement kind. Setters store the status together with the value,
- * and the typed readers pass that status back as their return value, so callers must check it
- * before trusting an output. The event argument class copies the outgoing and incoming packets and
- * their error codes, and disposes those copies.
- */
 using System;
 using ManagedEASYBus.EASYBusFehlerMeldungen;
-using ManagedEASYBus.EASYBusEinheiten;
-using ManagedEASYBus.EASYBusMessArten;
 
-namespace ManagedEASYBus.EASYBusEigenschaften {
-   /// <summary>
-   /// Base store for a reading that has both a floating-point value and an integer value; the
-   /// display value class uses the integer for the decimal point position.
-   /// </summary>
-   public class clEASYBusWert {
-      private double privdblFloatWert;
-      private Int32 privi32IntegerWert;
-      private eEASYBusFehlerMeldungen privEASYBusFehlerMeldung;
+namespace ManagedEASYBus.EASYBusEigenschaften
+{
+    public abstract class  clEASYBusEigenschaften
+    {
+        #region C O N S T
+        private string privstrSchnittstelle = "";
 
-      public clEASYBusWert() {
-         this.privEASYBusFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
-         this.privi32IntegerWert = 0;
-         this.privdblFloatWert = 0.0;
-      }
+        private DateTime privdtLetzterSchreibZugriff = DateTime.UtcNow;
+        #endregion
 
-      /// <summary>
-      /// Both branches store the given values the same way, so the values are kept whatever the
-      /// status is; only the stored status tells a reader whether they are usable.
-      /// </summary>
-      public void WertSetzen(eEASYBusFehlerMeldungen inEASYBusFehlerMeldung, double indblFloatWert, Int32 ini32IntegerWert) {
-         if (inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.OK || inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.GesendeterWertUngleichEmpfangenerWertCRCIstOK) {
-            this.privi32IntegerWert = ini32IntegerWert;
-            this.privdblFloatWert = indblFloatWert;
-         }
-         else {
-            this.privi32IntegerWert = ini32IntegerWert;
-            this.privdblFloatWert = indblFloatWert;
-         }
-         this.privEASYBusFehlerMeldung = inEASYBusFehlerMeldung;
-      }
+        #region A T T R I B U T E - Funktionen
+        #region EASYBus Interne Werte
+        /// <summary>
+        /// Systemstatus.
+        /// </summary>
+        private clEASYBusIntegerWert SystemStatus = new clEASYBusIntegerWert();
 
-      public void WertLesen(out eEASYBusFehlerMeldungen outEASYBusFehlerMeldung, out double outdblFloatWert, out Int32 outi32IntegerWert) {
-         outdblFloatWert = this.privdblFloatWert;
-         outEASYBusFehlerMeldung = this.privEASYBusFehlerMeldung;
-         outi32IntegerWert = this.privi32IntegerWert;
-      }
-   }
+        /// <summary>
+        /// Programmkennung (Versionsstand).
+        /// </summary>
+        private clEASYBusIntegerWert ProgrammKennung = new clEASYBusIntegerWert();
 
-   /// <summary>
-   /// Integer reading with its status, used as the base for device version, unit and measurement
-   /// kind.
-   /// </summary>
-   public class clEASYBusIntegerWert {
-      private Int32 privi32IntegerWert;
-      private eEASYBusFehlerMeldungen privEASYBusFehlerMeldung;
+        /// <summary>
+        /// Seriennummer.
+        /// </summary>
+        private clEASYBusIntegerWert SerienNummer = new clEASYBusIntegerWert();
 
-      public clEASYBusIntegerWert() {
-         this.privEASYBusFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
-         this.privi32IntegerWert = 0;
-      }
+        /// <summary>
+        /// Bezeichnern 0 und 1.
+        /// </summary>
+        private clEASYBusIntegerWert Bezeichner01 = new clEASYBusIntegerWert();
 
-      /// <summary>
-      /// On IO_Ok or the CRC-OK mismatch status the value is kept, and on
-      /// RueckgabewertIstFehlercode it is kept because the value is then the returned error code;
-      /// any other status replaces the value with -1.
-      /// </summary>
-      public void WertSetzen(eEASYBusFehlerMeldungen inEASYBusFehlerMeldung, Int32 ini32IntegerWert) {
-         if (inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.OK || inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.GesendeterWertUngleichEmpfangenerWertCRCIstOK) {
-            this.privi32IntegerWert = ini32IntegerWert;
-         }
-         else if (inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.RueckgabewertIstFehlercode) {
-            this.privi32IntegerWert = ini32IntegerWert;
-         }
-         else {
-            this.privi32IntegerWert = -1;
-         }
-         this.privEASYBusFehlerMeldung = inEASYBusFehlerMeldung;
-      }
+        /// <summary>
+        /// Bezeichnern 2 und 3.
+        /// </summary>
+        private clEASYBusIntegerWert Bezeichner23 = new clEASYBusIntegerWert();
 
-      public void WertLesen(out eEASYBusFehlerMeldungen outEASYBusFehlerMeldung, out Int32 outi32IntegerWert) {
-         outEASYBusFehlerMeldung = this.privEASYBusFehlerMeldung;
-         outi32IntegerWert = this.privi32IntegerWert;
-      }
-   }
+        /// <summary>
+        /// Bezeichnern 4 und 5.
+        /// </summary>
+        private clEASYBusIntegerWert Bezeichner45 = new clEASYBusIntegerWert();
 
-   public class clGeräteVersion : clEASYBusIntegerWert  {
-      public clGeräteVersion() {
-      }
+        /// <summary>
+        /// Bezeichnern 6 und 7.
+        /// </summary>
+        private clEASYBusIntegerWert Bezeichner67 = new clEASYBusIntegerWert();
 
-      /// <summary>
-      /// Splits the stored integer: 0x0312 gives Typ 3 and Version 0x12 (18), and bits above the
-      /// lowest 16 are dropped. After a failed read the stored -1 yields Typ 255 and Version 255,
-      /// so the returned status must be checked.
-      /// </summary>
-      public eEASYBusFehlerMeldungen GeräteVersion(out UInt16 outui16Typ, out UInt16 outui16Version) {
-         //low byte Version
-         //high byte Typ
-         outui16Typ = 0;
-         outui16Version = 0;
+        /// <summary>
+        /// Bezeichnern 8 und 9.
+        /// </summary>
+        private clEASYBusIntegerWert Bezeichner89 = new clEASYBusIntegerWert();
 
-         eEASYBusFehlerMeldungen eTmpFehler = eEASYBusFehlerMeldungen.NichtInitialisiert;
-         Int32 i32Wert = 0;
+        /// <summary>
+        /// Bezeichnern A und B.
+        /// </summary>
+        private clEASYBusIntegerWert BezeichnerAB = new clEASYBusIntegerWert();
 
-         this.WertLesen(out eTmpFehler, out i32Wert);
+        /// <summary>
+        /// Bezeichnern C und D.
+        /// </summary>
+        private clEASYBusIntegerWert BezeichnerCD = new clEASYBusIntegerWert();
 
-         outui16Typ = (UInt16)((i32Wert & 0xFF00) >> 8);
-         outui16Version = (UInt16)(i32Wert & 0xFF);
+        /// <summary>
+        /// Bezeichnern E und F.
+        /// </summary>
+        private clEASYBusIntegerWert BezeichnerEF = new clEASYBusIntegerWert();
+        #endregion
 
-         return eTmpFehler;
-      }
+        #region DisPlay-Anzeige
+        /// <summary>
+        /// Anzeige-Wert
+        /// </summary>
+        clEASYBusAnzeigeWert AnzeigeWert = new clEASYBusAnzeigeWert();
 
-   }
+        /// <summary>
+        /// Einheit des Anzeige-Werts.
+        /// </summary>
+        clEASYBusIntegerWert AnzeigeEinheit = new clEASYBusIntegerWert();
 
-   public class clEASYBusAnzeigeWert : clEASYBusWert  {
-      public clEASYBusAnzeigeWert() {
-      }
+        /// <summary>
+        /// Messart des Anzeige-Werts.
+        /// </summary>
+        clEASYBusIntegerWert AnzeigeMessArt = new clEASYBusIntegerWert();
 
-      /// <summary>
-      /// The decimal point position is the integer half of the base reading; the double half is
-      /// read and discarded.
-      /// </summary>
-      public eEASYBusFehlerMeldungen DezimalPunktPosition(out Int32 outi32DezimalPunktPosition) {
-         eEASYBusFehlerMeldungen eTmpFehler = eEASYBusFehlerMeldungen.NichtInitialisiert;
-         Double dblTmpFloatWert = 0.0;
+        /// <summary>
+        /// Minimal-Wert des Anzeige-Bereichs.
+        /// </summary>
+        clEASYBusAnzeigeWert AnzeigeWertMin = new clEASYBusAnzeigeWert();
 
-         base.WertLesen(out eTmpFehler, out dblTmpFloatWert, out outi32DezimalPunktPosition);
+        /// <summary>
+        /// Maximal-Wert des Anzeige-Bereichs.
+        /// </summary>
+        clEASYBusAnzeigeWert AnzeigeWertMax = new clEASYBusAnzeigeWert();
 
-         return eTmpFehler;
-      }
+        /// <summary>
+        /// Offset-Wert.
+        /// </summary>
+        clEASYBusFloatWert Offset = new clEASYBusFloatWert();
 
-      public eEASYBusFehlerMeldungen Wert(out double outdblAnzeigeWertMin) {
-         eEASYBusFehlerMeldungen eTmpFehler = eEASYBusFehlerMeldungen.NichtInitialisiert;
-         Int32 i32TmpIntegerWert = 0;
+        /// <summary>
+        /// Steigungswert des Offset-Werts.
+        /// </summary>
+        clEASYBusFloatWert Scale = new clEASYBusFloatWert();
 
-         base.WertLesen(out eTmpFehler, out outdblAnzeigeWertMin, out i32TmpIntegerWert);
+        /// <summary>
+        /// Einheit des Mess-Bereichs.
+        /// </summary>
+        clEASYBusIntegerWert MessbereichEinheit = new clEASYBusIntegerWert();
 
-         return eTmpFehler;
-      }
+        /// <summary>
+        /// Messart des Mess-Bereichs.
+        /// </summary>
+        clEASYBusIntegerWert MessbereichMessArt = new clEASYBusIntegerWert();
 
-      /// <summary>
-      /// Text is built only when the status is IO_Ok; every other status, including the CRC-OK
-      /// mismatch, leaves an empty string even though a value may be stored.
-      /// </summary>
-      public eEASYBusFehlerMeldungen Wert(out string outstrAnzeigeWertMin) {
-         eEASYBusFehlerMeldungen eTmpFehler = eEASYBusFehlerMeldungen.NichtInitialisiert;
-         outstrAnzeigeWertMin = "";
+        /// <summary>
+        /// Minimal-Wert des Mess-Bereichs.
+        /// </summary>
+        clEASYBusAnzeigeWert MessbereichMin = new clEASYBusAnzeigeWert();
 
-         Int32 i32TmpIntegerWert = 0;
-         Double dblTmpFloatWert = 0.0;
+        /// <summary>
+        /// Maximal-Wert des Mess-Bereichs.
+        /// </summary>
+        clEASYBusAnzeigeWert MessbereichMax = new clEASYBusAnzeigeWert();
+        #endregion
+        #endregion
 
-         base.WertLesen(out eTmpFehler, out dblTmpFloatWert, out i32TmpIntegerWert);
-         if (eTmpFehler == eEASYBusFehlerMeldungen.OK) outstrAnzeigeWertMin = EASYBusHilfsFunktionen.FloatAlsTextGenerieren(dblTmpFloatWert, i32TmpIntegerWert);
+        #region C / D E S T R U C T O R
+        /// <summary>
+        /// Parametrisierter Konstruktor der Basis-EASYBus-Eigenschaften-Klasse
+        /// </summary>
+        /// <param name="instrSchnittstelle">Schnittstelle am Computer, an der das Gerät angeklemmt ist.</param>
+        public clEASYBusEigenschaften(string instrSchnittstelle)
+        {
+            privstrSchnittstelle = instrSchnittstelle;
 
-         return eTmpFehler;
-      }
+            privdtLetzterSchreibZugriff = DateTime.UtcNow;
+        }
+        #endregion
 
-   }
+        #region Eigenschaften
+        /// <summary>
+        /// Leseschnittstelle an diesem Rechner
+        /// </summary>
+        public string Schnittstelle { get { return privstrSchnittstelle; } }
 
-   public class clEASYBusEinheit : clEASYBusIntegerWert {
-      public clEASYBusEinheit() {
-      }
+        /// <summary>
+        /// Zeitpunkt (UTC) des letzten Schreibzugriffs.
+        /// </summary>
+        public DateTime LetzterSchreibZugriff 
+        { 
+            get { return privdtLetzterSchreibZugriff; }
 
-      /// <summary>
-      /// A value that is not defined in eEASYBusEinheiten leaves the output at Unbekannt while the
-      /// method still returns IO_Ok.
-      /// </summary>
-      public eEASYBusFehlerMeldungen Einheit(out eEASYBusEinheiten outEASYBusEinheit) {
-         eEASYBusFehlerMeldungen eTmpFehler = eEASYBusFehlerMeldungen.NichtInitialisiert;
-         outEASYBusEinheit = eEASYBusEinheiten.Unbekannt;
+            set { privdtLetzterSchreibZugriff = DateTime.UtcNow; }
+        }
+        #endregion
 
-         Int32 i32TmpIntegerWert = 0;
+        #region Funktionen der Basisklasse
+        /// <summary>
+        /// Setzt alle Bereichswerte auf den nicht initialisierten Zustand.
+        /// </summary>
+        public void BereicheInitialisieren()
+        {
+            AnzeigeWert.WertSetzen(eEASYBusFehlerMeldungen.RueckgabewertIstFehlercode, 100000022, 0);
+            AnzeigeEinheit.WertSetzen(eEASYBusFehlerMeldungen.RueckgabewertIstFehlercode, 100000022);
+            AnzeigeMessArt.WertSetzen(eEASYBusFehlerMeldungen.RueckgabewertIstFehlercode, 100000022);
+            AnzeigeWertMin.WertSetzen(eEASYBusFehlerMeldungen.RueckgabewertIstFehlercode, 100000022, 0);
+            AnzeigeWertMax.WertSetzen(eEASYBusFehlerMeldungen.RueckgabewertIstFehlercode, 100000022, 0);
+            Scale.WertSetzen(eEASYBusFehlerMeldungen.RueckgabewertIstFehlercode, 100000022);
+            Offset.WertSetzen(eEASYBusFehlerMeldungen.RueckgabewertIstFehlercode, 100000022);
+            MessbereichEinheit.WertSetzen(eEASYBusFehlerMeldungen.RueckgabewertIstFehlercode, 100000022);
+            MessbereichMessArt.WertSetzen(eEASYBusFehlerMeldungen.RueckgabewertIstFehlercode, 100000022);
+            MessbereichMin.WertSetzen(eEASYBusFehlerMeldungen.RueckgabewertIstFehlercode, 100000022, 0);
+            MessbereichMax.WertSetzen(eEASYBusFehlerMeldungen.RueckgabewertIstFehlercode, 100000022, 0);
+        }
 
-         base.WertLesen(out eTmpFehler, out i32TmpIntegerWert);
-         if (eTmpFehler == eEASYBusFehlerMeldungen.OK && Enum.IsDefined(typeof(eEASYBusEinheiten), i32TmpIntegerWert)) outEASYBusEinheit = (eEASYBusEinheiten)i32TmpIntegerWert;
+        /// <summary>
+        /// Systemstatus setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="ini32IntegerWert">neuer Wert für Systemstatus.</param>
+        public void SystemStatusSetzen(eEASYBusFehlerMeldungen inFehlerMeldung, int ini32IntegerWert)
+        {
+            SystemStatus.WertSetzen(inFehlerMeldung, ini32IntegerWert);
 
-         return eTmpFehler;
-      }
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
 
-      /// <summary>
-      /// Gives the unit text on IO_Ok and otherwise the text for the error status, so the string
-      /// always describes either the unit or the failure.
-      /// </summary>
-      public override string ToString() {
-         string strTmpTextErgebnis = "";
-         eEASYBusEinheiten eTmpEinheit = eEASYBusEinheiten.Unbekannt;
-         eEASYBusFehlerMeldungen eTmpFehler = this.Einheit(out eTmpEinheit);
-         if (eTmpFehler == eEASYBusFehlerMeldungen.OK) {
-            strTmpTextErgebnis = ManagedEASYBus.EASYBusEinheiten.SprachAusgabe.Texte(eTmpEinheit);
-         }
-         else {
-            strTmpTextErgebnis = ManagedEASYBus.EASYBusFehlerMeldungen.SprachAusgabe.Texte(eTmpFehler);
-         }
-         return strTmpTextErgebnis;
-      }
-   }
+        /// <summary>
+        /// Systemstatus lesen.
+        /// </summary>
+        /// <param name="outi32IntegerWert">aktueller Wert für Systemstatus.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen SystemStatusLesen(out int outi32IntegerWert)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
 
-   public class clEASYBusMessart : clEASYBusIntegerWert {
-      public clEASYBusMessart() {
-      }
+            SystemStatus.WertLesen(out enuFehlerMeldung, out outi32IntegerWert);
 
-      /// <summary>
-      /// As for the unit, an integer that is not defined in eEASYBusMessArten gives Unbekannt, and
-      /// the returned status stays IO_Ok.
-      /// </summary>
-      public eEASYBusFehlerMeldungen Messart(out eEASYBusMessArten outEASYBusMessart) {
-         eEASYBusFehlerMeldungen eTmpFehler = eEASYBusFehlerMeldungen.NichtInitialisiert;
-         outEASYBusMessart = eEASYBusMessArten.Unbekannt;
+            return enuFehlerMeldung;
+        }
 
-         Int32 i32TmpIntegerWert = 0;
+        /// <summary>
+        /// Programmkennung setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="ini32IntegerWert">neuer Wert für Programmkennung.</param>
+        public void ProgrammKennungSetzen(eEASYBusFehlerMeldungen inFehlerMeldung, int ini32IntegerWert)
+        {
+            ProgrammKennung.WertSetzen(inFehlerMeldung, ini32IntegerWert);
 
-         base.WertLesen(out eTmpFehler, out i32TmpIntegerWert);
-         if (eTmpFehler == eEASYBusFehlerMeldungen.OK && Enum.IsDefined(typeof(eEASYBusMessArten), i32TmpIntegerWert)) outEASYBusMessart = (eEASYBusMessArten)i32TmpIntegerWert;
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
 
-         return eTmpFehler;
-      }
-   }
+        /// <summary>
+        /// Programmkennung lesen.
+        /// </summary>
+        /// <param name="outi32IntegerWert">aktueller Wert für Programmkennung.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen ProgrammKennungLesen(out int outi32IntegerWert)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
 
-   /// <summary>
-   /// Plain double reading with its status; unlike clEASYBusWert it has no integer half.
-   /// </summary>
-   public class clEASYBusFloatWert {
-      private double privdblFloatWert;
-      private eEASYBusFehlerMeldungen privEASYBusFehlerMeldung;
+            ProgrammKennung.WertLesen(out enuFehlerMeldung, out outi32IntegerWert);
 
-      public clEASYBusFloatWert() {
-         this.privEASYBusFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            return enuFehlerMeldung;
+        }
 
-         this.privdblFloatWert = 0.0;
-      }
+        /// <summary>
+        /// Programmkennung lesen.
+        /// </summary>
+        /// <param name="outi16GeräteTypenKennung">aktueller Wert für Programmkennung.</param>
+        /// <param name="outdblVersion">Wert für Versionsstand.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen ProgrammKennungLesen(out System.Int16 outi16GeräteTypenKennung, out double outdblVersion)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            int i32Version = 0;
 
-      /// <summary>
-      /// Any status other than IO_Ok or the CRC-OK mismatch resets the value to 0.0, so a failed
-      /// read never leaves an earlier value behind.
-      /// </summary>
-      public void WertSetzen(eEASYBusFehlerMeldungen inEASYBusFehlerMeldung, double indblFloatWert) {
-         if (inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.OK || inEASYBusFehlerMeldung == eEASYBusFehlerMeldungen.GesendeterWertUngleichEmpfangenerWertCRCIstOK) {
-            this.privdblFloatWert = indblFloatWert;
-         }
-         else {
-            this.privdblFloatWert = 0.0;
-         }
-         this.privEASYBusFehlerMeldung = inEASYBusFehlerMeldung;
-      }
+            outdblVersion = 0;
+            outi16GeräteTypenKennung = 0;
 
-      public void WertLesen(out eEASYBusFehlerMeldungen outEASYBusFehlerMeldung, out double outdblFloatWert) {
-         outEASYBusFehlerMeldung = this.privEASYBusFehlerMeldung;
-         outdblFloatWert = this.privdblFloatWert;
-      }
-   }
+            ProgrammKennung.WertLesen(out enuFehlerMeldung, out i32Version);
 
-   /// <summary>
-   /// Event data for one bus exchange, with its port, address and copies of both packets; it must
-   /// be disposed to release those copies.
-   /// </summary>
-   public class EASYBusEventArgs : EventArgs, IDisposable {
-      private Int16 privi16ComPortNummer;
-      private Int16 privi16Adresse;
-      private clEASYBusDatenPaket privAusgehendesDatenPaket;
-      private clEASYBusDatenPaket privEingehendesDatenPaket;
+            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+            {
+                outi16GeräteTypenKennung = (Int16)(i32Version & 0xFF);
+                outdblVersion = outi16GeräteTypenKennung / 10.0;
+                outi16GeräteTypenKennung = (Int16)(i32Version >> 16);
 
-      public Int16 ComPortNummer {
-         get { return this.privi16ComPortNummer; }
-      }
-
-      public Int16 Adresse {
-         get { return this.privi16Adresse; }
-      }
-
-      public clEASYBusDatenPaket AusgehendesDatenPaket {
-         get { return this.privAusgehendesDatenPaket; }
-      }
-      public clEASYBusDatenPaket EingehendesDatenPaket {
-         get { return this.privEingehendesDatenPaket; }
-      }
-
-      /// <summary>
-      /// The packets are copied into new ones, so handlers do not share the sender's packet
-      /// objects. A null packet argument throws NullReferenceException here.
-      /// </summary>
-      public EASYBusEventArgs(Int16 ini16ComPortNummer, short inui8Adresse, clEASYBusDatenPaket inAusgehendesDatenPaket, clEASYBusDatenPaket inEingehendesDatenPaket) {
-         this.privi16ComPortNummer = ini16ComPortNummer;
-         this.privi16Adresse = inui8Adresse;
-
-         this.privAusgehendesDatenPaket = new clEASYBusDatenPaket();
-         this.privEingehendesDatenPaket = new clEASYBusDatenPaket();
-
-         this.privAusgehendesDatenPaket.BytesHinzufuegen(inAusgehendesDatenPaket.DatenBytes(), (sbyte)inAusgehendesDatenPaket.AnzahlDerVorhandeneDatenBytes());
-         this.privEingehendesDatenPaket.BytesHinzufuegen(inEingehendesDatenPaket.DatenBytes(), (sbyte)inEingehendesDatenPaket.AnzahlDerVorhandeneDatenBytes());
-
-         // Only a code other than IO_Ok is copied, so a successful packet keeps the new packet's
-         // own starting code.
-         if (inEingehendesDatenPaket.FehlerCode() != eEASYBusFehlerMeldungen.OK) this.privEingehendesDatenPaket.FehlerCode(inEingehendesDatenPaket.FehlerCode());
-         if (inAusgehendesDatenPaket.FehlerCode() != eEASYBusFehlerMeldungen.OK) this.privAusgehendesDatenPaket.FehlerCode(inAusgehendesDatenPaket.FehlerCode());
-      }
-
-      #region Member
-
-      private Boolean privbDisposed = false;
-      private Boolean privbDisposing = false;
-
-      #endregion
-
-      #region IDisposable
-
-      public Boolean IsDisposing {
-         get { return this.privbDisposing; }
-      }
-
-      public Boolean IsDisposed {
-         get { return this.privbDisposed; }
-      }
-
-      public void Dispose() {
-         this.Dispose(true);
-      }
-
-      /// <summary>
-      /// The packets are disposed and set to null only once, so after disposal the packet
-      /// properties return null. IsDisposing stays true once this has begun. Any exception is
-      /// swallowed, so Dispose never throws.
-      /// </summary>
-      protected virtual void Dispose(Boolean inbDisposing) {
-         try {
-            this.privbDisposing = true;
-
-            if (!this.privbDisposed) {
-               #region Dispode managed objects
-
-               if (this.privEingehendesDatenPaket != null) {
-                  this.privEingehendesDatenPaket.Dispose();
-                  this.privEingehendesDatenPaket = null;
-               }
-               if (this.privAusgehendesDatenPaket != null) {
-                  this.privAusgehendesDatenPaket.Dispose();
-                  this.privAusgehendesDatenPaket = null;
-               }
-               #endregion
-
-               this.privbDisposed = true;
-
-               if (inbDisposing) {
-                  GC.SuppressFinalize(this);
-               }
             }
-         }
-         catch {
-         }
-      }
 
-      /// <summary>
-      /// The finalizer runs only when Dispose was never called, because Dispose(true) suppresses
-      /// finalization.
-      /// </summary>
-      ~EASYBusEventArgs() {
-         this.Dispose(false);
-      }
-      #endregion
-   }
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// Serien-Nummer setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="in32SerienNummer">die Seriennummer des Gerätes.</param>
+        public void SerienNummerSetzen(eEASYBusFehlerMeldungen inFehlerMeldung, int in32SerienNummer)
+        {
+            SerienNummer.WertSetzen(inFehlerMeldung, in32SerienNummer);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// Serien-Nummer lesen.
+        /// </summary>
+        /// <param name="outi32SerienNummer">die Seriennummer des Gerätes.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen SerienNummerLesen(out int outi32SerienNummer)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            outi32SerienNummer = 0;
+
+            SerienNummer.WertLesen(out enuFehlerMeldung, out outi32SerienNummer);
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// Bezeichner01 setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="ini32IntegerWert">neuer Wert für Bezeichner01.</param>
+        public void Bezeichner01Setzen(eEASYBusFehlerMeldungen inFehlerMeldung, int ini32IntegerWert)
+        {
+            Bezeichner01.WertSetzen(inFehlerMeldung, ini32IntegerWert);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// Bezeichner01 lesen.
+        /// </summary>
+        /// <param name="outstrBezeichner01">aktueller Wert für Bezeichner01.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen Bezeichner01Lesen(out string outstrBezeichner01)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            int iWert = 0x00;
+
+            outstrBezeichner01 = "";
+
+            Bezeichner01.WertLesen(out enuFehlerMeldung, out iWert);
+
+            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+            {
+                outstrBezeichner01 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xFF)), (char)(iWert >> 8 & 0xFF));
+            }
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// Bezeichner23 setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="ini32IntegerWert">neuer Wert für Bezeichner23.</param>
+        public void Bezeichner23Setzen(eEASYBusFehlerMeldungen inFehlerMeldung, int ini32IntegerWert)
+        {
+            Bezeichner23.WertSetzen(inFehlerMeldung, ini32IntegerWert);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// Bezeichner23 lesen.
+        /// </summary>
+        /// <param name="outstrBezeichner23">aktueller Wert für Bezeichner23.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen Bezeichner23Lesen(out string outstrBezeichner23)
+        {
+            int iWert = 0x00;
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+
+            outstrBezeichner23 = "";
+
+            Bezeichner23.WertLesen(out enuFehlerMeldung, out iWert);
+
+            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+            {
+                outstrBezeichner23 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xFF)), (char)(iWert >> 8 & 0xFF));
+            }
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// Bezeichner45 setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="ini32IntegerWert">neuer Wert für Bezeichner45.</param>
+        public void Bezeichner45Setzen(eEASYBusFehlerMeldungen inFehlerMeldung, int ini32IntegerWert)
+        {
+            Bezeichner45.WertSetzen(inFehlerMeldung, ini32IntegerWert);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// Bezeichner45 lesen.
+        /// </summary>
+        /// <param name="outstrBezeichner45">aktueller Wert für Bezeichner45.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen Bezeichner45Lesen(out string outstrBezeichner45)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            int iWert = 0x00;
+
+            outstrBezeichner45 = "";
+
+            Bezeichner45.WertLesen(out enuFehlerMeldung, out iWert);
+
+            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+            {
+                outstrBezeichner45 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xFF)), (char)(iWert >> 8 & 0xFF));
+            }
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// Bezeichner67 setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="ini32IntegerWert">neuer Wert für Bezeichner67.</param>
+        public void Bezeichner67Setzen(eEASYBusFehlerMeldungen inFehlerMeldung, int ini32IntegerWert)
+        {
+            Bezeichner67.WertSetzen(inFehlerMeldung, ini32IntegerWert);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// Bezeichner67 lesen.
+        /// </summary>
+        /// <param name="outstrBezeichner67">aktueller Wert für Bezeichner67.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen Bezeichner67Lesen(out string outstrBezeichner67)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            int iWert = 0x00;
+
+            outstrBezeichner67 = "";
+
+            Bezeichner67.WertLesen(out enuFehlerMeldung, out iWert);
+
+            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+            {
+                outstrBezeichner67 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xFF)), (char)(iWert >> 8 & 0xFF));
+            }
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// Bezeichner89 setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="ini32IntegerWert">neuer Wert für Bezeichner89.</param>
+        public void Bezeichner89Setzen(eEASYBusFehlerMeldungen inFehlerMeldung, int ini32IntegerWert)
+        {
+            Bezeichner89.WertSetzen(inFehlerMeldung, ini32IntegerWert);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// Bezeichner89 lesen.
+        /// </summary>
+        /// <param name="outstrBezeichner89">aktueller Wert für Bezeichner89.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen Bezeichner89Lesen(out string outstrBezeichner89)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            int iWert = 0x00;
+
+            outstrBezeichner89 = "";
+
+            Bezeichner89.WertLesen(out enuFehlerMeldung, out iWert);
+
+            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+            {
+                outstrBezeichner89 = string.Format("{0}{1}", char.ToString((char)(iWert & 0xFF)), (char)(iWert >> 8 & 0xFF));
+            }
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// BezeichnerAB setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="ini32IntegerWert">neuer Wert für BezeichnerAB.</param>
+        public void BezeichnerABSetzen(eEASYBusFehlerMeldungen inFehlerMeldung, int ini32IntegerWert)
+        {
+            BezeichnerAB.WertSetzen(inFehlerMeldung, ini32IntegerWert);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// BezeichnerAB lesen.
+        /// </summary>
+        /// <param name="outstrBezeichnerAB">aktueller Wert für BezeichnerAB.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen BezeichnerABLesen(out string outstrBezeichnerAB)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            int iWert = 0x00;
+
+            outstrBezeichnerAB = "";
+
+            BezeichnerAB.WertLesen(out enuFehlerMeldung, out iWert);
+
+            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+            {
+                outstrBezeichnerAB = string.Format("{0}{1}", char.ToString((char)(iWert & 0xFF)), (char)(iWert >> 8 & 0xFF));
+            }
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// BezeichnerCD setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="ini32IntegerWert">neuer Wert für BezeichnerCD.</param>
+        public void BezeichnerCDSetzen(eEASYBusFehlerMeldungen inFehlerMeldung, int ini32IntegerWert)
+        {
+            BezeichnerCD.WertSetzen(inFehlerMeldung, ini32IntegerWert);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// BezeichnerCD lesen.
+        /// </summary>
+        /// <param name="outstrBezeichnerCD">aktueller Wert für BezeichnerCD.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen BezeichnerCDLesen(out string outstrBezeichnerCD)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            int iWert = 0x00;
+
+            outstrBezeichnerCD = "";
+
+            BezeichnerCD.WertLesen(out enuFehlerMeldung, out iWert);
+
+            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+            {
+                outstrBezeichnerCD = string.Format("{0}{1}", char.ToString((char)(iWert & 0xFF)), (char)(iWert >> 8 & 0xFF));
+            }
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// BezeichnerEF setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="ini32IntegerWert">neuer Wert für BezeichnerEF.</param>
+        public void BezeichnerEFSetzen(eEASYBusFehlerMeldungen inFehlerMeldung, int ini32IntegerWert)
+        {
+            BezeichnerEF.WertSetzen(inFehlerMeldung, ini32IntegerWert);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// BezeichnerEF lesen.
+        /// </summary>
+        /// <param name="outstrBezeichnerEF">aktueller Wert für BezeichnerEF.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen BezeichnerEFLesen(out string outstrBezeichnerEF)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            int iWert = 0x00;
+
+            outstrBezeichnerEF = "";
+
+            BezeichnerEF.WertLesen(out enuFehlerMeldung, out iWert);
+
+            if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+            {
+                outstrBezeichnerEF = string.Format("{0}{1}", char.ToString((char)(iWert & 0xFF)), (char)(iWert >> 8 & 0xFF));
+            }
+
+            return enuFehlerMeldung;
+        }
+
+
+        /// <summary>
+        /// Bezeichner lesen.
+        /// </summary>
+        /// <param name="outstrBezeichner">liefert den aktuellen Wert aller Bezeichneter.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen BezeichnerLesen(out string outstrBezeichner)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.OK;
+            string strBezeichner = "";
+
+            outstrBezeichner = "";
+
+            if (Bezeichner01Lesen(out strBezeichner) == eEASYBusFehlerMeldungen.OK)
+            {
+                outstrBezeichner += strBezeichner;
+            }
+            else
+            {
+                enuFehlerMeldung = Bezeichner01Lesen(out strBezeichner);
+
+                outstrBezeichner += "  ";
+            }
+
+            if (Bezeichner23Lesen(out strBezeichner) == eEASYBusFehlerMeldungen.OK)
+            {
+                outstrBezeichner += strBezeichner;
+            }
+            else
+            {
+                enuFehlerMeldung = Bezeichner23Lesen(out strBezeichner);
+
+                outstrBezeichner += "  ";
+            }
+
+            if (Bezeichner45Lesen(out strBezeichner) == eEASYBusFehlerMeldungen.OK)
+            {
+                outstrBezeichner += strBezeichner;
+            }
+            else
+            {
+                enuFehlerMeldung = Bezeichner45Lesen(out strBezeichner);
+
+                outstrBezeichner += "  ";
+            }
+
+            if (Bezeichner67Lesen(out strBezeichner) == eEASYBusFehlerMeldungen.OK)
+            {
+                outstrBezeichner += strBezeichner;
+            }
+            else
+            {
+                enuFehlerMeldung = Bezeichner67Lesen(out strBezeichner);
+
+                outstrBezeichner += "  ";
+            }
+
+            if (Bezeichner89Lesen(out strBezeichner) == eEASYBusFehlerMeldungen.OK)
+            {
+                outstrBezeichner += strBezeichner;
+            }
+            else
+            {
+                enuFehlerMeldung = Bezeichner89Lesen(out strBezeichner);
+
+                outstrBezeichner += "  ";
+            }
+
+            if (BezeichnerABLesen(out strBezeichner) == eEASYBusFehlerMeldungen.OK)
+            {
+                outstrBezeichner += strBezeichner;
+            }
+            else
+            {
+                enuFehlerMeldung = BezeichnerABLesen(out strBezeichner);
+
+                outstrBezeichner += "  ";
+            }
+
+            if (BezeichnerCDLesen(out strBezeichner) == eEASYBusFehlerMeldungen.OK)
+            {
+                outstrBezeichner += strBezeichner;
+            }
+            else
+            {
+                enuFehlerMeldung = BezeichnerCDLesen(out strBezeichner);
+
+                outstrBezeichner += "  ";
+            }
+
+            if (BezeichnerEFLesen(out strBezeichner) == eEASYBusFehlerMeldungen.OK)
+            {
+                outstrBezeichner += strBezeichner;
+            }
+            else
+            {
+                enuFehlerMeldung = BezeichnerEFLesen(out strBezeichner);
+
+                outstrBezeichner += "  ";
+            }
+
+            return enuFehlerMeldung;
+        }
+
+        #region D i s p l a y - F u n k t i o n e n
+        /// <summary>
+        /// AnzeigeWert setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="indblAnzeigeWert">Wert, der im Display angezeigt wird.</param>
+        /// <param name="ini32DezimalPunktPosition">Dezimalpunkt-Position des Wertes, der im Display angezeigt wird.</param>
+        public void AnzeigeWertSetzen(eEASYBusFehlerMeldungen inFehlerMeldung, double indblAnzeigeWert, int ini32DezimalPunktPosition)
+        {
+            if (AnzeigeWert != null)
+            {
+                AnzeigeWert.WertSetzen(inFehlerMeldung, indblAnzeigeWert, ini32DezimalPunktPosition);
+            }
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// AnzeigeWert lesen.
+        /// </summary>
+        /// <param name="outdblAnzeigeWert">aktueller Wert des Anzeige-Wertes.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen AnzeigeWertLesen(out double outdblAnzeigeWert)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+
+            int i32AnzeigeDezimalpunktPosition = 0;
+
+            AnzeigeWert.WertLesen(out enuFehlerMeldung, out outdblAnzeigeWert, out i32AnzeigeDezimalpunktPosition);
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// AnzeigeWert lesen.
+        /// </summary>
+        /// <param name="outdblAnzeigeWert">aktueller Wert des Anzeige-Wertes.</param>
+        /// <param name="outi32DezimalPunktPosition">aktuelle Dezimalpunkt-Postion.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen AnzeigeWertLesen(out double outdblAnzeigeWert, out int outi32DezimalPunktPosition)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+
+            AnzeigeWert.WertLesen(out enuFehlerMeldung, out outdblAnzeigeWert, out outi32DezimalPunktPosition);
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// Anzeige-Dezimalpunkt-Position lesen.
+        /// </summary>
+        /// <param name="outi32DezimalPunktPosition">liefert die Dezimalpunkt-Position der Anzeige.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen AnzeigeDezimalpunktPositon(out int outi32DezimalPunktPosition)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+
+            double dblWert = 0;
+
+            AnzeigeWert.WertLesen(out enuFehlerMeldung, out dblWert, out outi32DezimalPunktPosition);
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// Anzeige-Dezimalpunkt-Position lesen.
+        /// </summary>
+        /// <param name="outi16DezimalPunktPosition">liefert die Dezimalpunkt-Position der Anzeige.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen AnzeigeDezimalpunktPositon(out short outi16DezimalPunktPosition)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+
+            double dblWert = 0;
+            int i32AnzeigeDezimalpunktPosition;
+
+            AnzeigeWert.WertLesen(out enuFehlerMeldung, out dblWert, out i32AnzeigeDezimalpunktPosition);
+
+            outi16DezimalPunktPosition = (short)i32AnzeigeDezimalpunktPosition;
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// AnzeigeEinheit setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="ini32IntegerWert">die dazgehörende Einheit des angezeigten Wertes.</param>
+        public void AnzeigeEinheitSetzen(eEASYBusFehlerMeldungen inFehlerMeldung, int ini32IntegerWert)
+        {
+            AnzeigeEinheit.WertSetzen(inFehlerMeldung, ini32IntegerWert);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// AnzeigeEinheit lesen.
+        /// </summary>
+        /// <param name="outEinheit">die dazgehörende Einheit des angezeigten Wertes.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen AnzeigeEinheitLesen(out EASYBusEinheiten.eEASYBusEinheiten outEinheit)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            outEinheit = EASYBusEinheiten.eEASYBusEinheiten.Unbekannt;
+            int i32EnumWert = 0;
+
+            AnzeigeEinheit.WertLesen(out enuFehlerMeldung, out i32EnumWert);
+
+            if (Enum.IsDefined(typeof(EASYBusEinheiten.eEASYBusEinheiten), i32EnumWert))
+            {
+                outEinheit = (EASYBusEinheiten.eEASYBusEinheiten)i32EnumWert;
+            }
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// AnzeigeMessArt setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="ini32IntegerWert">die Messart des angezeigten Wertes.</param>
+        public void AnzeigeMessArtSetzen(eEASYBusFehlerMeldungen inFehlerMeldung, int ini32IntegerWert)
+        {
+            AnzeigeMessArt.WertSetzen(inFehlerMeldung, ini32IntegerWert);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// AnzeigeMessArt lesen.
+        /// </summary>
+        /// <param name="outMessArt">die Messart des angezeigten Wertes.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen AnzeigeMessArtLesen(out EASYBusMessArten.eEASYBusMessArten outMessArt)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            outMessArt = EASYBusMessArten.eEASYBusMessArten.Unbekannt;
+            int i32EnumWert = 0;
+
+            AnzeigeMessArt.WertLesen(out enuFehlerMeldung, out i32EnumWert);
+
+            if (Enum.IsDefined(typeof(EASYBusMessArten.eEASYBusMessArten), i32EnumWert))
+            {
+                outMessArt = (EASYBusMessArten.eEASYBusMessArten)i32EnumWert;
+            }
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// AnzeigeWertMin setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="indblFloatWert">der Minimal-Wert des Anzeige-Bereichs.</param>
+        /// <param name="ini32DezimalPunktPosition">Dezimalpunktpostion des Minimal-Wertes.</param>
+        public void AnzeigeWertMinSetzen(eEASYBusFehlerMeldungen inFehlerMeldung, double indblFloatWert, int ini32DezimalPunktPosition)
+        {
+            AnzeigeWertMin.WertSetzen(inFehlerMeldung, indblFloatWert, ini32DezimalPunktPosition);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// AnzeigeWertMin lesen.
+        /// </summary>
+        /// <param name="outdblAnzeigeWertMin">liefert den Minimal-Wert des Anzeige-Bereichs.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen AnzeigeWertMinLesen(out double outdblAnzeigeWertMin)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            outdblAnzeigeWertMin = 0;
+            int i32DezimalPunktPosition = 0;
+
+            AnzeigeWertMin.WertLesen(out enuFehlerMeldung, out outdblAnzeigeWertMin, out i32DezimalPunktPosition);
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// AnzeigeWertMin lesen.
+        /// </summary>
+        /// <param name="outdblAnzeigeWertMin">liefert den Minimal-Wert des Anzeige-Bereichs.</param>
+        /// <param name="outi32DezimalPunktPosition">liefert die Dezimalpunktpostion des Minimal-Wertes.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen AnzeigeWertMinLesen(out double outdblAnzeigeWertMin, out int outi32DezimalPunktPosition)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            outdblAnzeigeWertMin = 0;
+            outi32DezimalPunktPosition = 0;
+
+            AnzeigeWertMin.WertLesen(out enuFehlerMeldung, out outdblAnzeigeWertMin, out outi32DezimalPunktPosition);
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// AnzeigeWertMax setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="indblFloatWert">der Maximal-Wert des Anzeige-Bereichs.</param>
+        /// <param name="ini32DezimalPunktPosition">Dezimalpunktpostion des Maximal-Wertes.</param>
+        public void AnzeigeWertMaxSetzen(eEASYBusFehlerMeldungen inFehlerMeldung, double indblFloatWert, int ini32DezimalPunktPosition)
+        {
+            AnzeigeWertMax.WertSetzen(inFehlerMeldung, indblFloatWert, ini32DezimalPunktPosition);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// AnzeigeWertMax lesen.
+        /// </summary>
+        /// <param name="outdblAnzeigeWertMax">liefert den Maximal-Wert des Anzeige-Bereichs.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen AnzeigeWertMaxLesen(out double outdblAnzeigeWertMax)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            outdblAnzeigeWertMax = 0;
+            int i32DezimalPunktPosition = 0;
+
+            AnzeigeWertMax.WertLesen(out enuFehlerMeldung, out outdblAnzeigeWertMax, out i32DezimalPunktPosition);
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// AnzeigeWertMax lesen.
+        /// </summary>
+        /// <param name="outdblAnzeigeWertMax">liefert den Maximal-Wert des Anzeige-Bereichs.</param>
+        /// <param name="outi32DezimalPunktPositio">liefert die Dezimalpunktpostion des Maximal-Wertes.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen AnzeigeWertMaxLesen(out double outdblAnzeigeWertMax, out int outi32DezimalPunktPositio)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            outdblAnzeigeWertMax = 0;
+            outi32DezimalPunktPositio = 0;
+
+            AnzeigeWertMax.WertLesen(out enuFehlerMeldung, out outdblAnzeigeWertMax, out outi32DezimalPunktPositio);
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// Offset setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="indblFloatWert">Offset-Wert zur Berechnung des Anzeige-Werts aus dem gemessen Wert.</param>
+        public void OffsetSetzen(eEASYBusFehlerMeldungen inFehlerMeldung, double indblFloatWert)
+        {
+            Offset.WertSetzen(inFehlerMeldung, indblFloatWert);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// Offset lesen.
+        /// </summary>
+        /// <param name="outdblOffset">Offset-Wert zur Berechnung des Anzeige-Werts aus dem gemessen Wert.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen OffsetLesen(out double outdblOffset)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            outdblOffset = 0;
+
+            Offset.WertLesen(out enuFehlerMeldung, out outdblOffset);
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// Scale setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="indblFloatWert">Steigungswert zur Berechnung des Anzeige-Werts aus dem gemessen Wert.</param>
+        public void ScaleSetzen(eEASYBusFehlerMeldungen inFehlerMeldung, double indblFloatWert)
+        {
+            Scale.WertSetzen(inFehlerMeldung, indblFloatWert);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// Scale lesen.
+        /// </summary>
+        /// <param name="outdblScale">liefert Steigungswert zur Berechnung des Anzeige-Werts aus dem gemessen Wert.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen ScaleLesen(out double outdblScale)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            outdblScale = 0;
+
+            Scale.WertLesen(out enuFehlerMeldung, out outdblScale);
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// MessbereichEinheit setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="ini32IntegerWert">Einheit des gemessenen Wertes.</param>
+        public void MessbereichEinheitSetzen(eEASYBusFehlerMeldungen inFehlerMeldung, int ini32IntegerWert)
+        {
+            MessbereichEinheit.WertSetzen(inFehlerMeldung, ini32IntegerWert);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// MessbereichEinheit lesen.
+        /// </summary>
+        /// <param name="outEinheit">die dazgehörende Einheit des gemessenen Wertes.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen MessbereichEinheitLesen(out EASYBusEinheiten.eEASYBusEinheiten outEinheit)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            outEinheit = EASYBusEinheiten.eEASYBusEinheiten.Unbekannt;
+            int i32EnumWert = 0;
+
+            MessbereichEinheit.WertLesen(out enuFehlerMeldung, out i32EnumWert);
+
+            if (Enum.IsDefined(typeof(EASYBusEinheiten.eEASYBusEinheiten), i32EnumWert))
+            {
+                outEinheit = (EASYBusEinheiten.eEASYBusEinheiten)i32EnumWert;
+            }
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// MessbereichMessArt setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="ini32IntegerWert">Messart des gemessenen Wertes.</param>
+        public void MessbereichMessArtSetzen(eEASYBusFehlerMeldungen inFehlerMeldung, int ini32IntegerWert)
+        {
+            MessbereichMessArt.WertSetzen(inFehlerMeldung, ini32IntegerWert);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// MessbereichMessArt lesen.
+        /// </summary>
+        /// <param name="outMessArt">die Messart des gemessenen Wertes.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen MessbereichMessArtLesen(out EASYBusMessArten.eEASYBusMessArten outMessArt)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            outMessArt = EASYBusMessArten.eEASYBusMessArten.Unbekannt;
+            int i32EnumWert = 0;
+
+            MessbereichMessArt.WertLesen(out enuFehlerMeldung, out i32EnumWert);
+
+            if (Enum.IsDefined(typeof(EASYBusMessArten.eEASYBusMessArten), i32EnumWert))
+            {
+                outMessArt = (EASYBusMessArten.eEASYBusMessArten)i32EnumWert;
+            }
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// MessbereichMin setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="indblFloatWert">der Minimal-Wert des Mess-Bereichs.</param>
+        /// <param name="ini32DezimalPunktPosition">Dezimalpunktpostion des Minimal-Wertes.</param>
+        public void MessbereichMinSetzen(eEASYBusFehlerMeldungen inFehlerMeldung, double indblFloatWert, int ini32DezimalPunktPosition)
+        {
+            MessbereichMin.WertSetzen(inFehlerMeldung, indblFloatWert, ini32DezimalPunktPosition);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// MessbereichMin lesen.
+        /// </summary>
+        /// <param name="outdblMessbereichMin">Minimal-Wert des Mess-Bereichs.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen MessbereichMinLesen(out double outdblMessbereichMin)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            outdblMessbereichMin = 0;
+            int i32DezimalPunktPosition = 0;
+
+            MessbereichMin.WertLesen(out enuFehlerMeldung, out outdblMessbereichMin, out i32DezimalPunktPosition);
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// MessbereichMin lesen.
+        /// </summary>
+        /// <param name="outdblMessbereichMin">liefert den Minimal-Wert des Mess-Bereichs.</param>
+        /// <param name="outi32DezimalPunktPosition">aktuelle Dezimalpunkt-Postion.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen MessbereichMinLesen(out double outdblMessbereichMin, out int outi32DezimalPunktPosition)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            outdblMessbereichMin = 0;
+            outi32DezimalPunktPosition = 0;
+
+            MessbereichMin.WertLesen(out enuFehlerMeldung, out outdblMessbereichMin, out outi32DezimalPunktPosition);
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// MessbereichMax setzen.
+        /// </summary>
+        /// <param name="inFehlerMeldung">Fehlermeldung, die bei diesem Wert zurückgegeben werden soll.</param>
+        /// <param name="indblFloatWert">der Maximal-Wert des Mess-Bereichs.</param>
+        /// <param name="ini32DezimalPunktPosition">Dezimalpunktpostion des Maximal-Wertes.</param>
+        public void MessbereichMaxSetzen(eEASYBusFehlerMeldungen inFehlerMeldung, double indblFloatWert, int ini32DezimalPunktPosition)
+        {
+            MessbereichMax.WertSetzen(inFehlerMeldung, indblFloatWert, ini32DezimalPunktPosition);
+
+            LetzterSchreibZugriff = DateTime.UtcNow;
+        }
+
+        /// <summary>
+        /// MessbereichMax lesen.
+        /// </summary>
+        /// <param name="outdblMessbereichMax">der Maximal-Wert des Mess-Bereichs.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen MessbereichMaxLesen(out double outdblMessbereichMax)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            outdblMessbereichMax = 0;
+            int i32DezimalPunktPosition = 0;
+
+            MessbereichMax.WertLesen(out enuFehlerMeldung, out outdblMessbereichMax, out i32DezimalPunktPosition);
+
+            return enuFehlerMeldung;
+        }
+
+        /// <summary>
+        /// MessbereichMax lesen.
+        /// </summary>
+        /// <param name="outdblMessbereichMax">liefert den Maximal-Wert des Mess-Bereichs.</param>
+        /// <param name="outi32DezimalPunktPositio">liefert die Dezimalpunktpostion des Maximal-Wertes.</param>
+        /// <returns>liefert Fehlermeldung, wenn die Aktion fehlschlägt.</returns>
+        public eEASYBusFehlerMeldungen MessbereichMaxLesen(out double outdblMessbereichMax, out int outi32DezimalPunktPositio)
+        {
+            eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+            outdblMessbereichMax = 0;
+            outi32DezimalPunktPositio = 0;
+
+            MessbereichMax.WertLesen(out enuFehlerMeldung, out outdblMessbereichMax, out outi32DezimalPunktPositio);
+
+            return enuFehlerMeldung;
+        }
+
+        #endregion
+
+        #region Allgemeine Funktionen
+        /// <summary>
+        /// Liefert ein JSON-Objekt.
+        /// </summary>
+        public string JSON
+        {
+            get
+            {
+                string JSON = "";
+                int i32Wert = 0;
+                double dblMyValue = 0;
+                string outstrBezeichner = "";
+
+                EASYBusEinheiten.eEASYBusEinheiten outEASYBusEinheit = EASYBusEinheiten.eEASYBusEinheiten.Unbekannt;
+                EASYBusMessArten.eEASYBusMessArten outEASYBusMessArt = EASYBusMessArten.eEASYBusMessArten.Unbekannt;
+                eEASYBusFehlerMeldungen enuFehlerMeldung = eEASYBusFehlerMeldungen.NichtInitialisiert;
+
+                JSON += string.Format("\"LetzterSchreibZugriff\": \"{0:yyyy-MM-dd HH:mm:ss}\",\r\n", privdtLetzterSchreibZugriff);
+
+                enuFehlerMeldung = SystemStatusLesen(out i32Wert);
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+                {
+                    JSON += string.Format("\"SystemZustand\": {0},\r\n", i32Wert);
+                }
+                else
+                {
+                    JSON += "\"SystemZustand\": null,\r\n";
+                }
+
+                enuFehlerMeldung = ProgrammKennungLesen(out i32Wert);
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+                {
+                    JSON += string.Format("\"Version\": {0},\r\n", i32Wert);
+                }
+                else
+                {
+                    JSON += "\"Version\": null,\r\n";
+                }
+
+                enuFehlerMeldung = SerienNummerLesen(out i32Wert);
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+                {
+                    JSON += string.Format("\"SerienNummer\": \"{0}\",\r\n", ManagedEASYBus.EASYBusSerienNummern.clEASYBusSerienNummern.ToEASYBusSerialNumber(i32Wert));
+                }
+                else
+                {
+                    JSON += "\"SerienNummer\": null,\r\n";
+                }
+
+                JSON += "\"Bezeichner\": { \"Value\": ";
+                enuFehlerMeldung = BezeichnerLesen(out outstrBezeichner);
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+                {
+                    JSON += string.Format("\"{0}\", \"ErrorCode\": 0", outstrBezeichner);
+                }
+                else
+                {
+                    JSON += string.Format("null, \"ErrorCode\": {0}", (int)enuFehlerMeldung);
+                }
+                JSON += "},\r\n";
+
+                JSON += "\"AnzeigeBereich\":\r\n{\r\n";
+                enuFehlerMeldung = AnzeigeEinheitLesen(out outEASYBusEinheit);
+                JSON += "\t\"Einheit\": { \"Value\": ";
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+                {
+                    JSON += string.Format("\"{0}\", \"ErrorCode\": 0", (int)outEASYBusEinheit);
+                }
+                else
+                {
+                    JSON += string.Format("null, \"ErrorCode\": {0}", (int)enuFehlerMeldung);
+                }
+                JSON += "},\r\n";
+
+                enuFehlerMeldung = AnzeigeMessArtLesen(out outEASYBusMessArt);
+                JSON += "\t\"MessArt\": { \"Value\": ";
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+                {
+                    JSON += string.Format("\"{0}\", \"ErrorCode\": 0", (int)outEASYBusMessArt);
+                }
+                else
+                {
+                    JSON += string.Format("null, \"ErrorCode\": {0}", (int)enuFehlerMeldung);
+                }
+                JSON += "},\r\n";
+
+
+                enuFehlerMeldung = AnzeigeWertMinLesen(out dblMyValue);
+                JSON += "\t\"Min\": { \"Value\": ";
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+                {
+                    JSON += string.Format(System.Globalization.CultureInfo.InvariantCulture, "\"{0}\", \"ErrorCode\": 0", dblMyValue);
+                }
+                else
+                {
+                    JSON += string.Format("null, \"ErrorCode\": {0}", (int)enuFehlerMeldung);
+                }
+                JSON += "},\r\n";
+
+                enuFehlerMeldung = AnzeigeWertMaxLesen(out dblMyValue);
+                JSON += "\t\"Max\": { \"Value\": ";
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+                {
+                    JSON += string.Format(System.Globalization.CultureInfo.InvariantCulture, "\"{0}\", \"ErrorCode\": 0", dblMyValue);
+                }
+                else
+                {
+                    JSON += string.Format("null, \"ErrorCode\": {0}", (int)enuFehlerMeldung);
+                }
+                JSON += "}\r\n";
+                JSON += "},\r\n";
+
+                enuFehlerMeldung = OffsetLesen(out dblMyValue);
+                JSON += "\"Offset\": { \"Value\": ";
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+                {
+                    JSON += string.Format(System.Globalization.CultureInfo.InvariantCulture, "\"{0}\", \"ErrorCode\": 0", dblMyValue);
+                }
+                else
+                {
+                    JSON += string.Format("null, \"ErrorCode\": {0}", (int)enuFehlerMeldung);
+                }
+                JSON += "},\r\n";
+
+                enuFehlerMeldung = ScaleLesen(out dblMyValue);
+                JSON += "\"Scale\": { \"Value\": ";
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+                {
+                    JSON += string.Format(System.Globalization.CultureInfo.InvariantCulture, "\"{0}\", \"ErrorCode\": 0", dblMyValue);
+                }
+                else
+                {
+                    JSON += string.Format("null, \"ErrorCode\": {0}", (int)enuFehlerMeldung);
+                }
+                JSON += "},\r\n";
+
+                JSON += "\"MessBereich\":\r\n{\r\n";
+                enuFehlerMeldung = MessbereichEinheitLesen(out outEASYBusEinheit);
+                JSON += "\t\"Einheit\": { \"Value\": ";
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+                {
+                    JSON += string.Format(System.Globalization.CultureInfo.InvariantCulture, "\"{0}\", \"ErrorCode\": 0", (int)outEASYBusEinheit);
+                }
+                else
+                {
+                    JSON += string.Format("null, \"ErrorCode\": {0}", (int)enuFehlerMeldung);
+                }
+                JSON += "},\r\n";
+
+                enuFehlerMeldung = MessbereichMessArtLesen(out outEASYBusMessArt);
+                JSON += "\t\"Messart\": { \"Value\": ";
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+                {
+                    JSON += string.Format(System.Globalization.CultureInfo.InvariantCulture, "\"{0}\", \"ErrorCode\": 0", (int)outEASYBusMessArt);
+                }
+                else
+                {
+                    JSON += string.Format("null, \"ErrorCode\": {0}", (int)enuFehlerMeldung);
+                }
+                JSON += "},\r\n";
+                
+
+                enuFehlerMeldung = MessbereichMinLesen(out dblMyValue);
+                JSON += "\t\"Min\": { \"Value\": ";
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+                {
+                    JSON += string.Format(System.Globalization.CultureInfo.InvariantCulture, "\"{0}\", \"ErrorCode\": 0", dblMyValue);
+                }
+                else
+                {
+                    JSON += string.Format("null, \"ErrorCode\": {0}", (int)enuFehlerMeldung);
+                }
+                JSON += "},\r\n";
+
+                enuFehlerMeldung = MessbereichMaxLesen(out dblMyValue);
+                JSON += "\t\"Max\": { \"Value\": ";
+                if (enuFehlerMeldung == eEASYBusFehlerMeldungen.OK)
+                {
+                    JSON += string.Format(System.Globalization.CultureInfo.InvariantCulture, "\"{0}\", \"ErrorCode\": 0", dblMyValue);
+                }
+                else
+                {
+                    JSON += string.Format("null, \"ErrorCode\": {0}", (int)enuFehlerMeldung);
+                }
+                JSON += "}\r\n";
+                JSON += "},\r\n";
+
+                return JSON;
+            }
+        }
+        #endregion
+        #endregion
+    }
 }
