@@ -9,7 +9,7 @@ using EBS20MGlobals;
 using MIDModulChild;
 using Tag = EBS20MGlobals.EASYBUSNavigationPanel.cl_Tag;
 
-/// <summary>The main window's navigation, module windows and menus (issue 12), through Form1 on the bus stand-in, behind the check.</summary>
+/// <summary>The main window's navigation, module windows and menus, through Form1 on the bus stand-in, behind the check.</summary>
 public class MainWindowTests
 {
     static SideNavigationPanel.SidePanel Panel(Form1 f) => (SideNavigationPanel.SidePanel)ProgramHarness.Feld(f, "sp_NavigationPanel");

@@ -9,7 +9,7 @@ using ProgrammGerüst;
 using EASYBUSCommands;
 using EBS20MGlobals;
 
-/// <summary>The program as it starts (issue: splash, main window, evaluation check) and the main window's file jobs.</summary>
+/// <summary>The program as it starts (splash, main window, evaluation check) and the main window's file jobs.</summary>
 public class ProgramTests
 {
     [Fact]
