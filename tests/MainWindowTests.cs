@@ -41,7 +41,7 @@ public class MainWindowTests
         return Port(f, port).Nodes.Cast<TreeNode>().ToArray();
     }
 
-    static cl_EBS20MSettings Gespeichert()
+    internal static cl_EBS20MSettings Gespeichert()
     {
         var s = new cl_EBS20MSettings();
         s.LoadDataFromXMLFile();

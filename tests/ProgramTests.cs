@@ -64,9 +64,7 @@ public class ProgramTests
         var s = new cl_EBS20MSettings();
         s.GeneralSettings.DataBaseNameAndPath = Path.Combine(ProgramHarness.Home, "Mess & Co.db3");
         s.StoreDataInXMLFile();
-        var gelesen = new cl_EBS20MSettings();
-        gelesen.LoadDataFromXMLFile();
-        Assert.Equal(s.GeneralSettings.DataBaseNameAndPath, gelesen.GeneralSettings.DataBaseNameAndPath);
+        Assert.Equal(s.GeneralSettings.DataBaseNameAndPath, MainWindowTests.Gespeichert().GeneralSettings.DataBaseNameAndPath);
     }
 
     [Fact]
