@@ -179,6 +179,12 @@ namespace EASYBUSFunctions {
 		public static String[] _ErrorMessages = new String[5];
 
 		private delegate void SetAdresseGeaendertCallback(Int16 param_i16_ComPortNummer, Int32 param_i32_SerienNummer, Int16 param_i16_Adresse);
+		// The DLL calls these back after the call that sets them, so they are held here and not collected.
+		private static SetAdresseGeaendertCallback _evAddressChange;
+		private static DLLProgressCallback _evProgress;
+		private static FoundModuleWhileSysinitCallback _evModule;
+		private static FoundNodeWhileSysinitCallback _evNode;
+		private static FoundModuleOnNodeWhileSysinitCallback _evOnNode;
 
 
 		private static void AdresseGeaendertCallbackFunction(Int16 param_i16_ComPortNummer, Int32 param_i32_SerienNummer, Int16 param_i16_Adresse) {
@@ -215,15 +221,15 @@ namespace EASYBUSFunctions {
 		public static Int16 CompleteSystemInit(Int16 param_i16_SearchAddress) {
 			try {
 				//setzt die Callbacks
-				FoundModuleWhileSysinitCallback _evModule = new FoundModuleWhileSysinitCallback(FoundModuleWhileSysinitCallbackFunction);
+				_evModule = new FoundModuleWhileSysinitCallback(FoundModuleWhileSysinitCallbackFunction);
 				SetModuleFoundEventCallback((System.MulticastDelegate)_evModule);
-				FoundNodeWhileSysinitCallback _evNode = new FoundNodeWhileSysinitCallback(FoundNodeWhileSysinitCallbackFunction);
+				_evNode = new FoundNodeWhileSysinitCallback(FoundNodeWhileSysinitCallbackFunction);
 				SetNodeFoundEventCallback((System.MulticastDelegate)_evNode);
-				FoundModuleOnNodeWhileSysinitCallback _evOnNode = new FoundModuleOnNodeWhileSysinitCallback(FoundModuleOnNodeWhileSysinit);
+				_evOnNode = new FoundModuleOnNodeWhileSysinitCallback(FoundModuleOnNodeWhileSysinit);
 				SetModuleFoundOnNodeEventCallback((System.MulticastDelegate)_evOnNode);
-				DLLProgressCallback _evProgress = new DLLProgressCallback(DLLProgressCallbackFunction);
+				_evProgress = new DLLProgressCallback(DLLProgressCallbackFunction);
 				SetDLLProgressEventCallback((System.MulticastDelegate)_evProgress);
-				SetAdresseGeaendertCallback _evAddressChange = new SetAdresseGeaendertCallback(AdresseGeaendertCallbackFunction);
+				_evAddressChange = new SetAdresseGeaendertCallback(AdresseGeaendertCallbackFunction);
 				SetAdresseGeaendertEventCallback((System.MulticastDelegate)_evAddressChange);
 				
 				//und startet den Sysinit !!
@@ -985,7 +991,7 @@ namespace EASYBUSFunctions {
 		/// <returns></returns>
 		public static Int16 Sysinit(Int16 Index) {
 			try {
-				FoundModuleWhileSysinitCallback _evModule = new FoundModuleWhileSysinitCallback(FoundModuleWhileSysinitCallbackFunction);
+				_evModule = new FoundModuleWhileSysinitCallback(FoundModuleWhileSysinitCallbackFunction);
 				SetModuleFoundEventCallback((System.MulticastDelegate)_evModule);
 				return EBSysinit(Index);
 			} catch (Exception _Exception) {
@@ -1003,7 +1009,7 @@ namespace EASYBUSFunctions {
 		/// <returns></returns>
 		public static Int16 NodeSysinit() {
 			try {
-				FoundModuleWhileSysinitCallback _evModule = new FoundModuleWhileSysinitCallback(FoundModuleWhileSysinitCallbackFunction);
+				_evModule = new FoundModuleWhileSysinitCallback(FoundModuleWhileSysinitCallbackFunction);
 				SetModuleFoundEventCallback((System.MulticastDelegate)_evModule);
 				return EBNodeSysinit();
 			} catch (Exception _Exception) {
