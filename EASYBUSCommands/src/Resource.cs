@@ -61,7 +61,7 @@ namespace EASYBUSCommands
         ZuVieleModuleAmEB3000Angeschlossen = -303,//     " zu viele Module am EB3000 angeschlossen";
         ZuVieleKnotenAmBusAngeschlossen= -302,//    " zu viele Knoten am Bus angeschlossen";
         EB3000HängtAnEB2000=-301,//      " EB3000 hängt an EB2000 - Suchvorgang wird abgebrochen";
-        ClassenIDUndGeräteIDSindUnterschiedlich=-301,//     " Class-ID und Geräte-ID sind unterschiedlich (unterschiedliche Firmware-Versionen)";
+        ClassenIDUndGeräteIDSindUnterschiedlich=-300,//     " Class-ID und Geräte-ID sind unterschiedlich (unterschiedliche Firmware-Versionen)";
         ComPortExistiertBereits = -285,//    " ComPort-Device ist bereits zugewiesen";
         ComPortNameIstUngültig=-284,//      " ComPortName ist nicht gültig";
         XMLFileWarUngültig=-275,//      " XMLFile war ungültig";
