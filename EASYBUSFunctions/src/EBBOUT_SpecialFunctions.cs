@@ -68,7 +68,7 @@ namespace EASYBUSFunctions
 
             ErrorCode = Functions.Transmit(
                             param_Address,
-                            EASYBUSCommands.EBTransmitFunktion.LETZTEN_WERT_LESEN,
+                            EASYBUSCommands.EBTransmitFunktion.Schreiben,
                             ref Priority, ref Float, ref Integer);
 
             if (ErrorCode < 0)
