@@ -175,4 +175,39 @@ public class BusTests
             finally { bus.Schließen(); }
         }
     }
+
+    // a module type of ManagedEASYBus's device base, as a module's class would derive it
+    sealed class Gerät : ManagedEASYBus.EASYBusEigenschaften.StandardEASYBusGerätAbstrahierung
+    {
+        public Gerät(short port) : base(port) { }
+    }
+
+    [Fact]
+    public void EASYBus_DeviceReadTellsEveryHandlerOfItsTransfers()
+    {
+        using (new BusStandIn("1:T"))
+        {
+            var gerät = new Gerät(1);
+            int erster = 0, zweiter = 0;
+            gerät.onEASYBusDatenÜbertragungBeendet += (s, e) => erster++;
+            gerät.onEASYBusDatenÜbertragungBeendet += (s, e) => zweiter++;
+            gerät.LeseDatenÜberEASYBus(1);
+            Assert.Equal(eEASYBusFehlerMeldungen.OK, gerät.SerienNummer(out uint serie));
+            Assert.Equal(0x00001001u, serie);
+            Assert.True(erster > 1);
+            Assert.Equal(erster, zweiter);
+        }
+    }
+
+    [Fact]
+    public void BusMaster_KeepsItsOwnTypeWhenAnotherIsMade()
+    {
+        var eb2000 = new BusMaster(BusMasterType.EB2000);
+        eb2000.ProductRevision = 1.5;
+        var ebuw = new BusMaster(BusMasterType.EBUW232);
+        Assert.Equal("EB2000 V1.5", eb2000.Name);
+        Assert.Equal(Pegelwandler.EB2000, eb2000.ConverterType);
+        Assert.Equal("EBUW232", ebuw.Name);
+        Assert.Equal(20, ebuw.AdditionalDelay);
+    }
 }

@@ -320,19 +320,17 @@ namespace EASYBUSCommands
 	}
 
 	/// <summary>
-	/// All fields are static, so constructing any BusMaster overwrites what every existing instance
-	/// reports. The version also carries over from earlier instances, because the constructor never
-	/// resets it.
+	/// Each instance keeps the type, capabilities and version of the master it was made for.
 	/// </summary>
 	public class BusMaster
 	{
-		static BusMasterType MasterType;
-		static bool _b_IsBusCapable;
-		static bool _b_SupportsRemoteInquiry;
-		static bool _b_OverwriteConverterType;
-		static Pegelwandler cvt_ConverterType;
-		static Int16 _i16_AdditionalDelay;
-		static double _dbl_Version;
+		BusMasterType MasterType;
+		bool _b_IsBusCapable;
+		bool _b_SupportsRemoteInquiry;
+		bool _b_OverwriteConverterType;
+		Pegelwandler cvt_ConverterType;
+		Int16 _i16_AdditionalDelay;
+		double _dbl_Version;
 
 		public BusMaster(BusMasterType param_BusMasterType)
 		{

@@ -156,9 +156,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                 {
                     EASYBusEventArgs e = new EASYBusEventArgs(privKommunikation.ComPortNummer(), inui8Adresse, privAusgehendesDatenPaket, privEingehendesDatenPaket);
 
-                    System.IAsyncResult iar = this.ßEASYBusInformationenEmpfangen.BeginInvoke(null, e,
-                                                                                                 null, null);
-                    this.ßEASYBusInformationenEmpfangen.EndInvoke(iar);
+                    this.ßEASYBusInformationenEmpfangen(null, e);
                     e.Dispose();
                 }
 
@@ -175,9 +173,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                     {
                         EASYBusEventArgs e = new EASYBusEventArgs(privKommunikation.ComPortNummer(), inui8Adresse, privAusgehendesDatenPaket, privEingehendesDatenPaket);
 
-                        System.IAsyncResult iar = this.ßEASYBusInformationenEmpfangen.BeginInvoke(null, e,
-                                                                                                     null, null);
-                        this.ßEASYBusInformationenEmpfangen.EndInvoke(iar);
+                        this.ßEASYBusInformationenEmpfangen(null, e);
                         e.Dispose();
                     }
 
@@ -189,9 +185,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                     {
                         EASYBusEventArgs e = new EASYBusEventArgs(privKommunikation.ComPortNummer(), inui8Adresse, privAusgehendesDatenPaket, privEingehendesDatenPaket);
 
-                        System.IAsyncResult iar = this.ßEASYBusInformationenEmpfangen.BeginInvoke(null, e,
-                                                                                                     null, null);
-                        this.ßEASYBusInformationenEmpfangen.EndInvoke(iar);
+                        this.ßEASYBusInformationenEmpfangen(null, e);
                         e.Dispose();
                     }
 
@@ -205,9 +199,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                     {
                         EASYBusEventArgs e = new EASYBusEventArgs(privKommunikation.ComPortNummer(), inui8Adresse, privAusgehendesDatenPaket, privEingehendesDatenPaket);
 
-                        System.IAsyncResult iar = this.ßEASYBusInformationenEmpfangen.BeginInvoke(null, e,
-                                                                                                     null, null);
-                        this.ßEASYBusInformationenEmpfangen.EndInvoke(iar);
+                        this.ßEASYBusInformationenEmpfangen(null, e);
                         e.Dispose();
                     }
 
@@ -220,9 +212,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                     {
                         EASYBusEventArgs e = new EASYBusEventArgs(privKommunikation.ComPortNummer(), inui8Adresse, privAusgehendesDatenPaket, privEingehendesDatenPaket);
 
-                        System.IAsyncResult iar = this.ßEASYBusInformationenEmpfangen.BeginInvoke(null, e,
-                                                                                                     null, null);
-                        this.ßEASYBusInformationenEmpfangen.EndInvoke(iar);
+                        this.ßEASYBusInformationenEmpfangen(null, e);
                         e.Dispose();
                     }
 
@@ -234,9 +224,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
                     {
                         EASYBusEventArgs e = new EASYBusEventArgs(privKommunikation.ComPortNummer(), inui8Adresse, privAusgehendesDatenPaket, privEingehendesDatenPaket);
 
-                        System.IAsyncResult iar = this.ßEASYBusInformationenEmpfangen.BeginInvoke(null, e,
-                                                                                                     null, null);
-                        this.ßEASYBusInformationenEmpfangen.EndInvoke(iar);
+                        this.ßEASYBusInformationenEmpfangen(null, e);
                         e.Dispose();
                     }
 
@@ -256,9 +244,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
                         EASYBusEventArgs e = new EASYBusEventArgs(privKommunikation.ComPortNummer(), inui8Adresse, loAusgesandt, loEmpfangen);
 
-                        System.IAsyncResult iar = this.ßEASYBusInformationenEmpfangen.BeginInvoke(null, e,
-                                                                                                     null, null);
-                        this.ßEASYBusInformationenEmpfangen.EndInvoke(iar);
+                        this.ßEASYBusInformationenEmpfangen(null, e);
                         e.Dispose();
                         loAusgesandt.Dispose();
                         loEmpfangen.Dispose();
@@ -281,9 +267,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
                         EASYBusEventArgs e = new EASYBusEventArgs(privKommunikation.ComPortNummer(), inui8Adresse, loAusgesandt, loEmpfangen);
 
-                        System.IAsyncResult iar = this.ßEASYBusInformationenEmpfangen.BeginInvoke(null, e,
-                                                                                                     null, null);
-                        this.ßEASYBusInformationenEmpfangen.EndInvoke(iar);
+                        this.ßEASYBusInformationenEmpfangen(null, e);
                         e.Dispose();
                         loAusgesandt.Dispose();
                         loEmpfangen.Dispose();
@@ -306,9 +290,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
                         EASYBusEventArgs e = new EASYBusEventArgs(privKommunikation.ComPortNummer(), inui8Adresse, loAusgesandt, loEmpfangen);
 
-                        System.IAsyncResult iar = this.ßEASYBusInformationenEmpfangen.BeginInvoke(null, e,
-                                                                                                     null, null);
-                        this.ßEASYBusInformationenEmpfangen.EndInvoke(iar);
+                        this.ßEASYBusInformationenEmpfangen(null, e);
                         e.Dispose();
                         loAusgesandt.Dispose();
                         loEmpfangen.Dispose();
@@ -330,9 +312,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
                         EASYBusEventArgs e = new EASYBusEventArgs(privKommunikation.ComPortNummer(), inui8Adresse, loAusgesandt, loEmpfangen);
 
-                        System.IAsyncResult iar = this.ßEASYBusInformationenEmpfangen.BeginInvoke(null, e,
-                                                                                                     null, null);
-                        this.ßEASYBusInformationenEmpfangen.EndInvoke(iar);
+                        this.ßEASYBusInformationenEmpfangen(null, e);
     
                         e.Dispose();
                         loAusgesandt.Dispose();
@@ -355,9 +335,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
                         EASYBusEventArgs e = new EASYBusEventArgs(privKommunikation.ComPortNummer(), inui8Adresse, loAusgesandt, loEmpfangen);
 
-                        System.IAsyncResult iar = this.ßEASYBusInformationenEmpfangen.BeginInvoke(null, e,
-                                                                                                     null, null);
-                        this.ßEASYBusInformationenEmpfangen.EndInvoke(iar);
+                        this.ßEASYBusInformationenEmpfangen(null, e);
 
                         e.Dispose();
                         loAusgesandt.Dispose();
@@ -381,9 +359,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
                         EASYBusEventArgs e = new EASYBusEventArgs(privKommunikation.ComPortNummer(), inui8Adresse, loAusgesandt, loEmpfangen);
 
-                        System.IAsyncResult iar = this.ßEASYBusInformationenEmpfangen.BeginInvoke(null, e,
-                                                                                                     null, null);
-                        this.ßEASYBusInformationenEmpfangen.EndInvoke(iar);
+                        this.ßEASYBusInformationenEmpfangen(null, e);
 
                         e.Dispose();
                         loAusgesandt.Dispose();
@@ -408,9 +384,7 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
                         EASYBusEventArgs e = new EASYBusEventArgs(privKommunikation.ComPortNummer(), inui8Adresse, loAusgesandt, loEmpfangen);
 
-                        System.IAsyncResult iar = this.ßEASYBusInformationenEmpfangen.BeginInvoke(null, e,
-                                                                                                     null, null);
-                        this.ßEASYBusInformationenEmpfangen.EndInvoke(iar);
+                        this.ßEASYBusInformationenEmpfangen(null, e);
 
                         e.Dispose();
                         loAusgesandt.Dispose();
@@ -523,13 +497,11 @@ namespace ManagedEASYBus.EASYBusEigenschaften
 
             if (ßEASYBusInformationenEmpfangen != null)
             {
-                System.IAsyncResult iar = this.ßEASYBusInformationenEmpfangen.BeginInvoke(null,
+                this.ßEASYBusInformationenEmpfangen(null,
                                                                                 new EASYBusEventArgs(privKommunikation.ComPortNummer(),
                                                                                                     inui8Adresse,
                                                                                                     privAusgehendesDatenPaket,
-                                                                                                    privEingehendesDatenPaket),
-                                                                                null, null);
-                this.ßEASYBusInformationenEmpfangen.EndInvoke(iar);                
+                                                                                                    privEingehendesDatenPaket));
             }
         }
 
