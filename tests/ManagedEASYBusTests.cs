@@ -48,4 +48,23 @@ public class ManagedEASYBusTests
         Assert.Equal(12.34, wert, 6);
         Assert.Equal(2, dp);
     }
+
+    [Fact]
+    public void IntegerUndUhrzeitDecodieren_GebenDenWertDesTelegramms()
+    {
+        // a 6-byte reply with the integer 0x1234, and a 12-byte clock reply whose date lies in bytes 6, 7, 9 and 10
+        byte[] antwort = { 0xFE, 0x3F, 0x01, 0xFF - 0x12, 0x34, 0 };
+        antwort[5] = EASYBusHilfsFunktionen.CRC((byte)(0xFF - antwort[3]), antwort[4]);
+        Assert.Equal(eEASYBusFehlerMeldungen.OK, EASYBusHilfsFunktionen.IntegerWertDecodieren(antwort, 6, out int ganzzahl));
+        Assert.Equal(0x1234, ganzzahl);
+
+        double datum = new System.DateTime(2024, 1, 2, 10, 0, 0).ToOADate();
+        byte[] uhr = new byte[12];
+        uhr[0] = 0xFE; uhr[1] = 0x3F; uhr[2] = 0x01; uhr[3] = 0xFF - 0x0F; uhr[4] = 0x02;
+        Assert.Equal(eEASYBusFehlerMeldungen.OK, EASYBusHilfsFunktionen.OADateFloatCodieren(uhr, 6, datum));
+        for (int i = 5; i < 12; i += 3)
+            uhr[i] = EASYBusHilfsFunktionen.CRC((byte)(0xFF - uhr[i - 2]), uhr[i - 1]);
+        Assert.Equal(eEASYBusFehlerMeldungen.OK, EASYBusHilfsFunktionen.OADateFloatDecodieren(uhr, 12, out double gelesen));
+        Assert.Equal(datum, gelesen, 4);
+    }
 }

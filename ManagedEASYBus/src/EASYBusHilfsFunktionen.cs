@@ -70,7 +70,7 @@ namespace ManagedEASYBus
             return i32IntegerWert;
         }
 
-        public static EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen IntegerWertDecodieren(byte[] inbArrEASYBusDatenBytes, byte ini8ByteLaenge, Int32 outptri32IntegerWert)
+        public static EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen IntegerWertDecodieren(byte[] inbArrEASYBusDatenBytes, byte ini8ByteLaenge, out Int32 outptri32IntegerWert)
         {
             outptri32IntegerWert = 0;
 
@@ -172,7 +172,7 @@ namespace ManagedEASYBus
         {
             outdblOADate = 0.0;
 
-            if (inbyByteLaenge < 4)
+            if (inbyByteLaenge < 12)
             {
                 return EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen.FalscheNachrichtenLaenge;
             }
@@ -182,7 +182,7 @@ namespace ManagedEASYBus
                 return EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen.CRCCodeFalsch;
             }
 
-            return OADateFloatDecodieren(inPtrEASYBusDatenBytes[0], inPtrEASYBusDatenBytes[1], inPtrEASYBusDatenBytes[3], inPtrEASYBusDatenBytes[4], out outdblOADate);
+            return OADateFloatDecodieren(inPtrEASYBusDatenBytes[6], inPtrEASYBusDatenBytes[7], inPtrEASYBusDatenBytes[9], inPtrEASYBusDatenBytes[10], out outdblOADate);
         }
 
         public static EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen OADateFloatDecodieren(byte inbyByte6, byte inbyByte7, byte inbyByte9, byte inbyByte10, out double outdblOADate)
