@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 using EASYBUSCommands;
 using RF1Kommunikation;
@@ -132,5 +133,69 @@ public class RF1Tests
             Assert.Equal(-23, funk.RF1.EBTransmit(255, EBTransmitFunktion.ModuleAdressRecherchieren, ref prio, ref wert, ref serie));
             Assert.Equal(-1, funk.RF1.AdresseAusIDNummerUndKanalBerechnen(4711, 0));
         }
+    }
+
+    [Fact]
+    public void EinFehlerhafterDatenframe_WirdVerworfen()
+    {
+        // a pseudo-terminal COM8 of the bus stand-in's port class, which writes the frames the test names:
+        // sensor 1001 sends 23.45 (gut), the same with a changed byte (falsch), a header with a length below 17 (kurz)
+        string ordner = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), stubs = Path.GetDirectoryName(typeof(RF1Tests).Assembly.Location);
+        while (!File.Exists(Path.Combine(stubs, "stubs", "rf1standin.py"))) stubs = Path.GetDirectoryName(stubs);
+        Directory.CreateDirectory(ordner);
+        string skript = "import os, sys\nsys.dont_write_bytecode = True\nsys.path.insert(0, sys.argv[1])\nimport rf1standin as r\n" +
+            "p = r.busstandin.Port(sys.argv[2], 8, [])\nprint('ready', flush=True)\nfor z in sys.stdin:\n" +
+            "    f = bytearray([0xCC, 0, 0, 3, 0xE9, 0, 0, 0, 0, 21, 0xFA, 0, 0x29, 0x09, 100, 150, 182] + [0] * 8 + [0xFF] * 5)\n" +
+            "    f.append(r.pruefsumme(f))\n    f[12] ^= 1 if z.startswith('falsch') else 0\n" +
+            "    f[9] = 16 if z.startswith('kurz') else f[9]\n    os.write(p.master, bytes(f[:10] if z.startswith('kurz') else f))\n";
+        File.WriteAllText(Path.Combine(ordner, "rahmen.py"), skript);
+        var helfer = Process.Start(new ProcessStartInfo("python3", $"\"{Path.Combine(ordner, "rahmen.py")}\" \"{Path.Combine(stubs, "stubs")}\" \"{ordner}\"")
+            { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
+        string altesVerzeichnis = Environment.CurrentDirectory;
+        var rf1 = new RF1(Path.Combine(ordner, "RF1.XML"));
+        try
+        {
+            Assert.StartsWith("ready", helfer.StandardOutput.ReadLine());
+            Environment.CurrentDirectory = ordner;
+            Assert.Equal(0, rf1.EBOpenCom(8, 0, 0));
+            rf1.MesswertEinlesenSenden(1001, 0);     // the request opens the port; the frames below are the answers
+            Thread.Sleep(600);
+            var werte = new List<double>();
+            rf1.evh_NeuenMesswertEmpfangen += (s, e) => { lock (werte) werte.Add((double)((object[])s)[1]); };
+            foreach (string rahmen in new[] { "falsch", "kurz", "gut" })
+            {
+                helfer.StandardInput.WriteLine(rahmen);
+                helfer.StandardInput.Flush();
+                Thread.Sleep(1000);
+            }
+            Assert.True(SpinWait.SpinUntil(() => { lock (werte) return werte.Count > 0; }, 5000));
+            Thread.Sleep(500);
+            lock (werte) Assert.Equal(new[] { 23.45 }, werte);
+        }
+        finally
+        {
+            rf1.Dispose();
+            rf1.EBCloseCom();
+            Environment.CurrentDirectory = altesVerzeichnis;
+            helfer.Kill();
+            helfer.WaitForExit();
+            Directory.Delete(ordner, true);
+        }
+    }
+
+    [Fact]
+    public void EinKanalOhneAttribute_WirdÜbersprungen()
+    {
+        string xml = Path.GetTempFileName();
+        try
+        {
+            File.WriteAllText(xml, "<WELVETOR_RF1_MODULE><RF1_MODUL SerienNummer=\"1001\" Kanahlzahl=\"1\"><KANAL></KANAL></RF1_MODUL></WELVETOR_RF1_MODULE>");
+            var rf1 = new RF1(xml);
+            var sysinit = Task.Run(() => rf1.Sysinit());
+            Assert.True(sysinit.Wait(5000), "the reading of RF1.XML does not end");
+            Assert.Equal(1, sysinit.Result);
+            rf1.Dispose();
+        }
+        finally { File.Delete(xml); }
     }
 }

@@ -109,7 +109,9 @@ namespace EASYBUSCommands
         KEINE_FEHLER = 0,
         Messages_NothingHappened = KEINE_FEHLER,
         ERROR_MODUL_NICHT_VORHANDEN = -267,      // wie Programmfehler.ModulIstNichtAngeschlossen
-        RF1_Datenframe_Serielle_Schnittstelle_Nicht_Offen = -3      // Port nicht bereit
+        RF1_Datenframe_Serielle_Schnittstelle_Nicht_Offen = -3,     // Port nicht bereit
+        RF1_Datenframe_Unvollständig = -24,     // wie ProgrammErrors.ÜbertragungsfehlerFalscheNachrichtenlänge
+        RF1_Datenframe_Prüfsumme_Falsch = -25   // wie ProgrammErrors.ÜbertragungsfehlerCRCCodeFalsch
     }
 
 

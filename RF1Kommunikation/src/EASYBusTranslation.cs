@@ -481,6 +481,11 @@ namespace RF1Kommunikation
                                                 } // IF MEASURE ATTRIBUTES
                                             } // ENDE KANAL
                                         } // IF ATTRIBUTES KANAL
+                                        else
+                                        {
+                                            // Kanal-Tag ohne Attribute überspringen
+                                            myReader.Skip();
+                                        }
                                     } // KANÄLE WHILE "ENDE RF1_MODUL"
                                     // nächstes Modul suchen..
                                     this.priv_i16_VorhandeneModule++;

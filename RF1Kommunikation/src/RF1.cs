@@ -211,8 +211,7 @@ namespace RF1Kommunikation
             if (priv_ComPort.BytesToRead > 0)
             {
               RF1Message nachricht = new RF1Message();
-              nachricht.NachrichtVonSchnittstelleAbholen(priv_ComPort);
-              if (nachricht.QuellAdresse != 0)
+              if (nachricht.NachrichtVonSchnittstelleAbholen(priv_ComPort) == EASYBUSCommands.Fehlermeldungen.KEINE_FEHLER && nachricht.QuellAdresse != 0)
               {
                 priv_NachrichtenPuffer.NachrichtHinzufügen(RF1_NachrichtenPuffer.PufferTyp.EingangsPuffer, nachricht);
               }

@@ -729,7 +729,7 @@ namespace RF1Kommunikation
       /// Liest eine Meldung von der seriellen Schnittstelle und weist diese der Instanz zu.
       /// </summary>
       /// <param name="param_sp_SerielleSchnittstelle">Der serielle Port über den die Nachricht vom RF1-Netzwerk-Adapter empfangen werden soll.</param>
-      /// <returns>Gibt '0' zurück, bzw. eine negative Fehlermeldung, wenn die Schnittstelle nicht offen ist.</returns>
+      /// <returns>Gibt '0' zurück, bzw. eine negative Fehlermeldung, wenn die Schnittstelle nicht offen ist oder der Datenframe fehlerhaft ist.</returns>
       public EASYBUSCommands.Fehlermeldungen NachrichtVonSchnittstelleAbholen(System.IO.Ports.SerialPort param_sp_SerielleSchnittstelle)
       {
          if (param_sp_SerielleSchnittstelle.IsOpen)
@@ -825,12 +825,17 @@ namespace RF1Kommunikation
                      
                      // Checksumme berechnen.
                      Byte PrüfSumme = PrüfsummeBerechnen(DatenByteBlock);
+                     if (PrüfSumme != priv_b_Prüfsumme)
+                     {
+                        return EASYBUSCommands.Fehlermeldungen.RF1_Datenframe_Prüfsumme_Falsch;
+                     }
                   }
                }
                return EASYBUSCommands.Fehlermeldungen.Messages_NothingHappened;
             }
             catch (Exception)
             {
+               return EASYBUSCommands.Fehlermeldungen.RF1_Datenframe_Unvollständig;
             }
             finally
             {
