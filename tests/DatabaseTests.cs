@@ -137,6 +137,12 @@ public class DatabaseTests : IDisposable
         Assert.Equal(0, fehler);
         Assert.Equal(22.5, wert);
         Assert.Equal(Start.AddSeconds(3), zeit);
+
+        // values that come while the store worker is busy are stored after it, none is left behind
+        Assert.Equal(ProgrammErrors.OK, db.StartNewRecordSet(r[0], 2, Start.AddSeconds(10), "Halle", 1, 30.25, 10.5, 0, 0.5));
+        for (int i = 0; i < 5; i++)
+            db.StoreValuesOfArrayInDataBase(Messwert(10 + i, 0, 20 + i), r[0], 2);
+        Assert.True(SpinWait.SpinUntil(() => !db.StoreValuesAsBackgroundTask.IsBusy && db.GetValueCount(r[0], 2) == 5, 10000));
     }
 
     [Fact]
@@ -254,13 +260,19 @@ public class DatabaseTests : IDisposable
     [Fact]
     public void Service_PollsAModuleOfTheBus_AndReportsItsValue()
     {
-        using (new BusTests.BusStandIn("1:T"))
+        // a module with a device error first: its error must not carry over to the module after it
+        using (new BusTests.BusStandIn("1:E,T"))
         {
             cl_Measurment messung = null;
             Tag gemeldet = null;
+            var fehlerhaft = new Tag();
+            fehlerhaft.ModuleProperties.Address = 1;
+            fehlerhaft.ModuleProperties.PortNumber = 1;
+            fehlerhaft.ModuleProperties.CycleTime = 1000;
+            fehlerhaft.ModuleProperties.UseModuleInRecording = true;
             var tag = new Tag();
             tag.ModuleProperties.IDNumber = ID;
-            tag.ModuleProperties.Address = 1;
+            tag.ModuleProperties.Address = 2;
             tag.ModuleProperties.PortNumber = 1;
             tag.ModuleProperties.CycleTime = 1000;
             tag.ModuleProperties.UseModuleInRecording = true;
@@ -271,11 +283,11 @@ public class DatabaseTests : IDisposable
                 {
                     var dienst = new Service();
                     var beendet = new ManualResetEvent(false);
-                    dienst.evh_ReceivedMeasuringValue += (s, e) => { messung = (cl_Measurment)((object[])s)[0]; gemeldet = (Tag)((object[])s)[1]; };
+                    dienst.evh_ReceivedMeasuringValue += (s, e) => { if (((object[])s)[1] == tag) { messung = (cl_Measurment)((object[])s)[0]; gemeldet = tag; } };
                     dienst.evh_ProcessFinished += (s, e) => beendet.Set();
                     dienst.PortSettings(4800, 6);
                     Application.DoEvents();     // the thread gets its message queue first, as the program's window thread has one: Mono starts no timer on a thread without
-                    Assert.Equal(Programmfehler.OK, dienst.StartProcessInBackground(new[] { tag }));
+                    Assert.Equal(Programmfehler.OK, dienst.StartProcessInBackground(new[] { fehlerhaft, tag }));
                     for (int i = 0; i < 1000 && messung == null; i++)
                     {
                         Application.DoEvents();

@@ -85,6 +85,7 @@ InitializeDatabase(DataBaseType, "C:\\TEST");
 /// </summary>
 private void InitializeDatabase(UniversalDataBaseConnection.DataBaseType DataBaseType, string DataBaseName)
 {
+StoreValuesAsBackgroundTask.evh_ProcessFinished += new System.EventHandler(StoreValuesAsBackgroundTask_evh_ProcessFinished);
 switch (DataBaseType)
 {
 case UniversalDataBaseConnection.DataBaseType.SQLite:
@@ -272,6 +273,17 @@ priv_str_CommandTexts = new string[0];
 }
 }
 /// FUNKTIONENDE(StoreRecordingArrayInDataBase)#################################################
+/// <summary>
+/// Stores the commands that came in while the worker was busy, so that none is left behind when the recording stops.
+/// </summary>
+private void StoreValuesAsBackgroundTask_evh_ProcessFinished(object sender, System.EventArgs e)
+{
+if (priv_str_CommandTexts.Length > 0 && StoreValuesAsBackgroundTask.IsBusy == false)
+{
+StoreValuesAsBackgroundTask.StartProcessInBackground(priv_str_CommandTexts);
+priv_str_CommandTexts = new string[0];
+}
+}
 public void StoreValuesOfArrayInDataBase(cl_Measurment param_MeasuringValues, long param_i64_ModuleIndexInDataBase, long param_i64_AufzeichnungsIndex)
 {
 Array.Resize(ref priv_str_CommandTexts, priv_str_CommandTexts.Length + 1);

@@ -260,11 +260,11 @@ namespace DataCollector
         private void _tmr_Mearuring_Tick(object sender, EventArgs e)
         {
             ewh_WaitForTimerTick.Set(); // sendet einen signal
-            short l_i16_Error = 0;
+            short l_i16_OpenError = 0;
 
             if (_b_IsComPortOpen == false)
             {
-                l_i16_Error = OpenCom();
+                l_i16_OpenError = OpenCom();
             }
 
             try
@@ -277,6 +277,8 @@ namespace DataCollector
 
                     if (module.ModuleProperties.TimeToQuery <= 0)
                     {
+                        // each module starts from the port's state, not from the module before it
+                        short l_i16_Error = l_i16_OpenError;
                         //Queryresult
                         short l_i16_StatusCode = 0;
                         double l_dbl_MeasuringValue = 0;
