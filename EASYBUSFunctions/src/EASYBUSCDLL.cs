@@ -435,7 +435,11 @@ namespace EASYBUSFunctions
                     }
                 }
             }
-            catch { }
+            catch
+            {
+                ErrorCode = -67;
+                e.Result = ErrorCode;
+            }
 
         }
 
