@@ -270,7 +270,7 @@ String.Format("\r\n(c.ModulIndex = {0} AND c.Aufzeichnung = {1})", i64_SensorInd
                                         }
                                         else if (current_date.Millisecond < 750)
                                         {
-                                            current_date = current_date.AddMilliseconds(current_date.Millisecond - 500);
+                                            current_date = current_date.AddMilliseconds(500 - current_date.Millisecond);
                                         }
                                         else
                                         {
@@ -305,28 +305,16 @@ String.Format("\r\n(c.ModulIndex = {0} AND c.Aufzeichnung = {1})", i64_SensorInd
                                         {
                                             try
                                             {
-                                                for (int i = 0; i < DateTimeArray.Length; i++)
-                                                {
-                                                    SQLiteCommand.Parameters[0].Value = DateTimeArray[i];
-                                                    //Send SQl....
-                                                    SQLiteCommand.ExecuteNonQuery();
-                                                    if (i % 500 == 0)//reduce traffic to every 500th write...
-                                                    {
-                                                        TimeSpan span = DateTime.UtcNow - WorkStart;
-                                                        double progress_percentage = 100f * i / DateTimeArray.Length;
-                                                        progress_percentage *= Convert.ToDouble(((i16_LoopNr + 1f) / this.i64_RecordIndex.Length));
-                                                        if (progress_percentage <= 0)
-                                                        {
-                                                            progress_percentage = 1;
-                                                        }
+                                                int iZaehler = DateTimeArray.Length;
+                                                Array.Resize(ref MesswertArray, iZaehler + 1);
+                                                Array.Resize(ref DateTimeArray, iZaehler + 1);
+                                                Array.Resize(ref FehlerCodeArray, iZaehler + 1);
+                                                Array.Resize(ref SystemStatusArray, iZaehler + 1);
 
-                                                        double remaining_time = span.TotalMilliseconds / progress_percentage * 100 - progress_percentage;
-                                                        ProgressChanged(this, new ProgressChangedEventArgs(Convert.ToInt32(progress_percentage), DateTime.UtcNow.AddMilliseconds(remaining_time)));
-                                                        Thread.Sleep(0);
-                                                    }
-
-                                                }
-                                                SQLiteCommand.Transaction.Commit();
+                                                DateTimeArray[iZaehler] = current_date;
+                                                MesswertArray[iZaehler] = current_value;
+                                                FehlerCodeArray[iZaehler] = current_fehlercode;
+                                                SystemStatusArray[iZaehler] = current_systemstatus;
                                             }
                                             catch (Exception ex)
                                             {
@@ -346,6 +334,7 @@ String.Format("\r\n(c.ModulIndex = {0} AND c.Aufzeichnung = {1})", i64_SensorInd
                                     Thread.Sleep(0);
                                 }
                                 SQLiteDataReader.Close(); //Close the MessDump SQLite Reader
+                                SQLiteCommand.Transaction.Commit();
                                 #endregion
 
                                 #region Add Datareduction
@@ -438,7 +427,7 @@ String.Format("\r\n(c.ModulIndex = {0} AND c.Aufzeichnung = {1})", i64_SensorInd
                                                 progress_percentage = 1;
                                             }
 
-                                            double remaining_time = span.TotalMilliseconds / progress_percentage * 100 - progress_percentage;
+                                            double remaining_time = span.TotalMilliseconds / progress_percentage * 100 - span.TotalMilliseconds;
                                             ProgressChanged(this, new ProgressChangedEventArgs(Convert.ToInt32(progress_percentage), DateTime.UtcNow.AddMilliseconds(remaining_time)));
                                             Thread.Sleep(0);
                                         }
