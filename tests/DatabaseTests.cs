@@ -184,6 +184,16 @@ public class DatabaseTests : IDisposable
         DataTable t = ds.Tables[0];
         Assert.Equal(2, t.Columns.Count);
         Assert.Equal(new[] { "21.5", "22", "Er. -36", "22.5" }, t.Rows.Cast<DataRow>().Select(z => z[1].ToString().Replace(",", ".")));
+
+        // a file that is no database: the export shows its error (the test closes the box) and fails
+        File.WriteAllText(datei, new string('x', 4096));
+        bool? exportiert = null;
+        var export = new Thread(() => exportiert = new DataBase(DataBaseType.SQLite, datei).GetExportDataSet(new[] { r[0] }, new[] { r[1] }, out DataSet leer, Sprache.English, false, false));
+        export.Start();
+        while (!export.Join(200))
+            foreach (Form box in Application.OpenForms.Cast<Form>().ToArray())
+                box.BeginInvoke(new Action(box.Close));
+        Assert.False(exportiert);
     }
 
     [Fact]

@@ -368,9 +368,10 @@ namespace UniversalDataBaseConnection
                                         string functionName = "Function: " + st.GetFrame(0).GetMethod().ToString() + "in File: " + st.GetFrame(0).GetFileName() + " in Line: " + st.GetFrame(0).GetFileLineNumber();
                                         EventLogging.WriteEventLog(functionName + " failed...\n", System.Reflection.Assembly.GetExecutingAssembly(), e, System.Diagnostics.EventLogEntryType.Error);
                                         MessageBox.Show(functionName + "\n" + System.Reflection.Assembly.GetExecutingAssembly().ToString() + "\n" + e.Message.ToString() + "\n" + e.StackTrace.ToString(), "Error Message", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                        b = false;
                                     }
                                     SQLiteConnection.Close();
-                                    return true;
+                                    return b;
                                 }
                                 catch (Exception e)
                                 {
