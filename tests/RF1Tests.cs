@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
-using System.Threading.Tasks;
 using Xunit;
 using EASYBUSCommands;
 using RF1Kommunikation;
@@ -191,9 +190,11 @@ public class RF1Tests
         {
             File.WriteAllText(xml, "<WELVETOR_RF1_MODULE><RF1_MODUL SerienNummer=\"1001\" Kanahlzahl=\"1\"><KANAL></KANAL></RF1_MODUL></WELVETOR_RF1_MODULE>");
             var rf1 = new RF1(xml);
-            var sysinit = Task.Run(() => rf1.Sysinit());
-            Assert.True(sysinit.Wait(5000), "the reading of RF1.XML does not end");
-            Assert.Equal(1, sysinit.Result);
+            short module = 0;
+            var sysinit = new Thread(() => module = rf1.Sysinit()) { IsBackground = true };
+            sysinit.Start();
+            Assert.True(sysinit.Join(5000), "the reading of RF1.XML does not end");
+            Assert.Equal(1, module);
             rf1.Dispose();
         }
         finally { File.Delete(xml); }
