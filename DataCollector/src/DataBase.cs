@@ -266,17 +266,14 @@ Array.Resize(ref priv_str_CommandTexts, priv_str_CommandTexts.Length + 1);
 string str_StoreValueCommand = ("INSERT INTO \"" + DataBaseStrings.RecordTableName + "\" ") + PrepareDataForDataBase(param_i64_ModuleIndexInDataBase, param_i64_AufzeichnungsIndexInDataBase, param_dt_StartZeit, param_str_Identification, param_i16_DecimalPointPosition, param_dbl_MaxAlarm, param_dbl_MinAlarm, param_i16_Verzögerung, param_dbl_CycleTime, param_str_HashCode);
 str_StoreValueCommand = str_StoreValueCommand.Replace("StoppZeit, ", "");
 priv_str_CommandTexts[priv_str_CommandTexts.Length - 1] = str_StoreValueCommand;
-if (StoreValuesAsBackgroundTask.IsBusy == false)
-{
-StoreValuesAsBackgroundTask.StartProcessInBackground(priv_str_CommandTexts);
-priv_str_CommandTexts = new string[0];
-}
+StoreCommandTextsInBackground();
 }
 /// FUNKTIONENDE(StoreRecordingArrayInDataBase)#################################################
 /// <summary>
-/// Stores the commands that came in while the worker was busy, so that none is left behind when the recording stops.
+/// Hands the queued commands to the store worker unless it is busy; when it finishes, it takes those that came in meanwhile,
+/// so that none is left behind when the recording stops.
 /// </summary>
-private void StoreValuesAsBackgroundTask_evh_ProcessFinished(object sender, System.EventArgs e)
+private void StoreCommandTextsInBackground()
 {
 if (priv_str_CommandTexts.Length > 0 && StoreValuesAsBackgroundTask.IsBusy == false)
 {
@@ -284,15 +281,15 @@ StoreValuesAsBackgroundTask.StartProcessInBackground(priv_str_CommandTexts);
 priv_str_CommandTexts = new string[0];
 }
 }
+private void StoreValuesAsBackgroundTask_evh_ProcessFinished(object sender, System.EventArgs e)
+{
+StoreCommandTextsInBackground();
+}
 public void StoreValuesOfArrayInDataBase(cl_Measurment param_MeasuringValues, long param_i64_ModuleIndexInDataBase, long param_i64_AufzeichnungsIndex)
 {
 Array.Resize(ref priv_str_CommandTexts, priv_str_CommandTexts.Length + 1);
 priv_str_CommandTexts[priv_str_CommandTexts.Length - 1] = "INSERT INTO \"" + DataBaseStrings.ValuesTableName + "\" " + PrepareDataForDataBase(param_i64_ModuleIndexInDataBase, param_i64_AufzeichnungsIndex, param_MeasuringValues);
-if (StoreValuesAsBackgroundTask.IsBusy == false)
-{
-StoreValuesAsBackgroundTask.StartProcessInBackground(priv_str_CommandTexts);
-priv_str_CommandTexts = new string[0];
-}
+StoreCommandTextsInBackground();
 }
 
 //FUNKTIONSBEGINN(GetValueCount)#################################################
