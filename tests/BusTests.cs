@@ -53,6 +53,11 @@ public class BusTests
             suche.StartProcessInBackground();
             Assert.True(fertig.WaitOne(10000));
             Assert.Equal(new short[] { 1, 2 }, suche.AvailableComPorts);
+
+            // the same search through Functions gives the driver's result with the list
+            short länge = 0;
+            Assert.Equal(0, Functions.SearchForComPorts(out short[] ports, ref länge));
+            Assert.Equal(new short[] { 1, 2 }, ports);
         }
     }
 
@@ -119,6 +124,8 @@ public class BusTests
                 Assert.Equal(0, Functions.Sysinit(-1));
                 Assert.Equal(-23, Functions.Transmit(1, EBTransmitFunktion.WertLesen, ref prio, ref wert, ref dp));
                 Assert.Equal("Sensormodul antwortet nicht", Functions.GetErrorMessage(-23, (short)Sprache.German));
+                // a logger status query that fails gives its error, not a logger state
+                Assert.True(Functions.LoggerState(1) < 0);
             }
             finally { Functions.CloseCom(2); }
         }
@@ -143,6 +150,29 @@ public class BusTests
             }
             finally { Functions.CloseCom(1); }
         }
+    }
+
+    [Fact]
+    public void Commando_WithItsOwnComPort_WritesThroughThatPort()
+    {
+        using (new BusStandIn("1:T"))
+        {
+            var kommando = new ParsedTransmitFunctions.cl_sub_Commando(0x00001001, 1, 0, "Adresse", 1, 4800, 6) { ShowErrorMessageBox = false };
+            double wert = 0;
+            int serie = 0x00001001;
+            Assert.Equal(0, kommando.Set(EBTransmitFunktion.AdressZuweisen, ref wert, ref serie));
+            Assert.Equal(0, kommando.Get(EBTransmitFunktion.WertLesen, 0, 0));
+        }
+    }
+
+    [Fact]
+    public void VirtualChannelParameter_AChannelReadsBackAsItWasSet()
+    {
+        var parameter = new EB3000_SpecialFunctions.VirtualChannel_Parameter { Type = EB3000_SpecialFunctions.VirtualChannel_ParameterTypes.Type_Channel };
+        parameter.Value = 5;
+        Assert.Equal(5, Convert.ToInt32(parameter.Value));
+        parameter.GetWordValues(out ushort[] worte);
+        Assert.Equal(4, worte[0]);      // the module counts channels from 0
     }
 
     [Fact]

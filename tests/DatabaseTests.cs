@@ -278,22 +278,23 @@ public class DatabaseTests : IDisposable
             var fehlerhaft = new Tag();
             fehlerhaft.ModuleProperties.Address = 1;
             fehlerhaft.ModuleProperties.PortNumber = 1;
-            fehlerhaft.ModuleProperties.CycleTime = 1000;
+            fehlerhaft.ModuleProperties.CycleTime = 200;
             fehlerhaft.ModuleProperties.UseModuleInRecording = true;
             var tag = new Tag();
             tag.ModuleProperties.IDNumber = ID;
             tag.ModuleProperties.Address = 2;
             tag.ModuleProperties.PortNumber = 1;
-            tag.ModuleProperties.CycleTime = 1000;
+            tag.ModuleProperties.CycleTime = 200;
             tag.ModuleProperties.UseModuleInRecording = true;
             ExceptionDispatchInfo fehler = null;
+            int gezählt = 0;
             var thread = new Thread(() =>
             {
                 try
                 {
                     var dienst = new Service();
                     var beendet = new ManualResetEvent(false);
-                    dienst.evh_ReceivedMeasuringValue += (s, e) => { if (((object[])s)[1] == tag) { messung = (cl_Measurment)((object[])s)[0]; gemeldet = tag; } };
+                    dienst.evh_ReceivedMeasuringValue += (s, e) => { if (((object[])s)[1] == tag) { messung = (cl_Measurment)((object[])s)[0]; gemeldet = tag; gezählt++; } };
                     dienst.evh_ProcessFinished += (s, e) => beendet.Set();
                     dienst.PortSettings(4800, 6);
                     Application.DoEvents();     // the thread gets its message queue first, as the program's window thread has one: Mono starts no timer on a thread without
@@ -303,12 +304,27 @@ public class DatabaseTests : IDisposable
                         Application.DoEvents();
                         Thread.Sleep(10);
                     }
-                    dienst.StopBackgroundProcess();
-                    for (int i = 0; i < 500 && !beendet.WaitOne(0); i++)
+                    // started again after a stop, the Service polls the modules as often as before
+                    var anzahl = new int[2];
+                    for (int lauf = 0; lauf < 2; lauf++)
                     {
-                        Application.DoEvents();
-                        Thread.Sleep(10);
+                        if (lauf == 1)
+                        {
+                            beendet.Reset();
+                            Assert.Equal(Programmfehler.OK, dienst.StartProcessInBackground(new[] { fehlerhaft, tag }));
+                        }
+                        int vorher = gezählt;
+                        for (var bis = DateTime.UtcNow.AddSeconds(3); DateTime.UtcNow < bis; Thread.Sleep(10))
+                            Application.DoEvents();
+                        anzahl[lauf] = gezählt - vorher;
+                        dienst.StopBackgroundProcess();
+                        for (int i = 0; i < 500 && !beendet.WaitOne(0); i++)
+                        {
+                            Application.DoEvents();
+                            Thread.Sleep(10);
+                        }
                     }
+                    Assert.InRange(anzahl[1], 1, anzahl[0] + anzahl[0] / 2 + 1);
                 }
                 catch (Exception e) { fehler = ExceptionDispatchInfo.Capture(e); }
             });

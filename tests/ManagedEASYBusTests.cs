@@ -1,6 +1,8 @@
 using System.Globalization;
 using Xunit;
 using ManagedEASYBus;
+using ManagedEASYBus.EASYBusBefehle;
+using ManagedEASYBus.EASYBusDLC;
 using ManagedEASYBus.EASYBusEinheiten;
 using ManagedEASYBus.EASYBusFehlerMeldungen;
 using ManagedEASYBus.EASYBusMessArten;
@@ -47,6 +49,47 @@ public class ManagedEASYBusTests
         EASYBusHilfsFunktionen.GALRERIOFloatDekodieren32(0x9A, 0x00, 0x04, 0xD2, out double wert, out short dp);
         Assert.Equal(12.34, wert, 6);
         Assert.Equal(2, dp);
+        // exponent field 20 gives decimal position 3
+        EASYBusHilfsFunktionen.GALRERIOFloatDekodieren32(0xA2, 0x00, 0x04, 0xD2, out wert, out dp);
+        Assert.Equal(1.234, wert, 6);
+        Assert.Equal(3, dp);
+        // value bits at or above 133554432 carry an error code (here 12), which is handed on as it is
+        Assert.Equal(eEASYBusFehlerMeldungen.RueckgabewertIstFehlercode,
+            EASYBusHilfsFunktionen.GALRERIOFloatDekodieren32(0x8F, 0xF5, 0xE1, 0x0C, out wert, out dp));
+        Assert.Equal(12, wert);
+    }
+
+    [Fact]
+    public void ErweitertesFormat_GibtDenWertUnverändertZurück()
+    {
+        // 0.29 x 100 is 28.999… in binary, and a negative value has no unsigned form: both must come back as given
+        foreach (double wert in new[] { 0.29, -12.5 })
+        {
+            byte[] telegramm = new byte[5];
+            EASYBusHilfsFunktionen.FloatCodieren(ref telegramm, 0, wert, true, 2);
+            Assert.Equal(eEASYBusFehlerMeldungen.OK, EASYBusHilfsFunktionen.FloatDecodieren(telegramm[0], telegramm[1], telegramm[3], telegramm[4], out double gelesen, out short dp));
+            Assert.Equal(wert, gelesen, 6);
+            Assert.Equal(2, dp);
+        }
+        // the 32-bit form of the same format takes values beyond 16 bits (1999999 with three decimals) and below zero
+        foreach (double wert in new[] { 1999.999, -12.5 })
+        {
+            EASYBusHilfsFunktionen.GALRERIOWertFuerEasybusCodieren32(wert, 3, out byte b1, out byte b2, out byte b3, out byte b4);
+            Assert.Equal(eEASYBusFehlerMeldungen.OK, EASYBusHilfsFunktionen.FloatDecodieren((byte)(0xFF - b1), b2, (byte)(0xFF - b3), b4, out double gelesen, out short dp));
+            Assert.Equal(wert, gelesen, 6);
+            Assert.Equal(3, dp);
+        }
+    }
+
+    [Fact]
+    public void MinUndMaxSpeicherSetzen_TragenImKopfDieLängeIhrerNeunBytesEin()
+    {
+        foreach (var befehl in new[] { eEASYBusBefehl.MinWertSpeicherSetzen, eEASYBusBefehl.MaxWertSpeicherSetzen })
+        {
+            byte[] telegramm = EASYBusHilfsFunktionen.EASYBusDatenBytesErmitteln(1, befehl, 12.5, 1, out short länge, out bool text);
+            Assert.Equal(9, länge);
+            Assert.Equal((byte)eEASYBusDLC.NeunByteNachricht << 1, telegramm[1] & 0x0F);
+        }
     }
 
     [Fact]

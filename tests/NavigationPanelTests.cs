@@ -223,6 +223,19 @@ public class NavigationPanelTests
     }
 
     [Fact]
+    public void Serialize_ReportsAStreamThatCannotBeWritten()
+    {
+        WithPanel((sp, panel) =>
+        {
+            var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            var gespeichert = new MemoryStream();
+            panel.Serialize(gespeichert, formatter);
+            Assert.True(gespeichert.Length > 0);
+            Assert.ThrowsAny<Exception>(() => panel.Serialize(new MemoryStream(new byte[0], false), formatter));
+        });
+    }
+
+    [Fact]
     public void ModuleTags_AreSavedToModulesLst_AndReadBack()
     {
         string home = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), oldHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");

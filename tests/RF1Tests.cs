@@ -138,7 +138,8 @@ public class RF1Tests
     public void EinFehlerhafterDatenframe_WirdVerworfen()
     {
         // a pseudo-terminal COM8 of the bus stand-in's port class, which writes the frames the test names:
-        // sensor 1001 sends 23.45 (gut), the same with a changed byte (falsch), a header with a length below 17 (kurz)
+        // sensor 1001 sends 23.45 (gut), the same with a changed byte (falsch), a header with a length below 17 (kurz),
+        // another value that stops before its checksum byte, whose bytes sum to 0 so that the missing checksum reads as right (halb)
         string ordner = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), stubs = Path.GetDirectoryName(typeof(RF1Tests).Assembly.Location);
         while (!File.Exists(Path.Combine(stubs, "stubs", "rf1standin.py"))) stubs = Path.GetDirectoryName(stubs);
         Directory.CreateDirectory(ordner);
@@ -146,7 +147,9 @@ public class RF1Tests
             "p = r.busstandin.Port(sys.argv[2], 8, [])\nprint('ready', flush=True)\nfor z in sys.stdin:\n" +
             "    f = bytearray([0xCC, 0, 0, 3, 0xE9, 0, 0, 0, 0, 21, 0xFA, 0, 0x29, 0x09, 100, 150, 182] + [0] * 8 + [0xFF] * 5)\n" +
             "    f.append(r.pruefsumme(f))\n    f[12] ^= 1 if z.startswith('falsch') else 0\n" +
-            "    f[9] = 16 if z.startswith('kurz') else f[9]\n    os.write(p.master, bytes(f[:10] if z.startswith('kurz') else f))\n";
+            "    f[9] = 16 if z.startswith('kurz') else f[9]\n" +
+            "    if z.startswith('halb'):\n        f = f[:-1]; f[12] = (f[12] + r.pruefsumme(f)) & 0xFF\n" +
+            "    os.write(p.master, bytes(f[:10] if z.startswith('kurz') else f))\n";
         File.WriteAllText(Path.Combine(ordner, "rahmen.py"), skript);
         var helfer = Process.Start(new ProcessStartInfo("python3", $"\"{Path.Combine(ordner, "rahmen.py")}\" \"{Path.Combine(stubs, "stubs")}\" \"{ordner}\"")
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
@@ -161,7 +164,7 @@ public class RF1Tests
             Thread.Sleep(600);
             var werte = new List<double>();
             rf1.evh_NeuenMesswertEmpfangen += (s, e) => { lock (werte) werte.Add((double)((object[])s)[1]); };
-            foreach (string rahmen in new[] { "falsch", "kurz", "gut" })
+            foreach (string rahmen in new[] { "falsch", "kurz", "halb", "gut" })
             {
                 helfer.StandardInput.WriteLine(rahmen);
                 helfer.StandardInput.Flush();
@@ -180,6 +183,21 @@ public class RF1Tests
             helfer.WaitForExit();
             Directory.Delete(ordner, true);
         }
+    }
+
+    [Fact]
+    public void EineModulnummerAbDerModulzahl_GibtFehler47()
+    {
+        string xml = Path.GetTempFileName();
+        try
+        {
+            File.WriteAllText(xml, "<WELVETOR_RF1_MODULE><RF1_MODUL SerienNummer=\"1001\" Kanahlzahl=\"1\"><KANAL></KANAL></RF1_MODUL></WELVETOR_RF1_MODULE>");
+            var übersetzung = new EASYBusTranslation { VerzeichnisPfadUndDateiName = xml };
+            Assert.Equal(1, übersetzung.EBSysinit(255));
+            Assert.Equal(1001, übersetzung.EBReadID(0));
+            Assert.Equal(-47, übersetzung.EBReadID(1));
+        }
+        finally { File.Delete(xml); }
     }
 
     [Fact]

@@ -481,6 +481,7 @@ namespace DataCollector
                 _b_ProcessFinished = false;
 
                 // Parameter eines jeden einzelnen Timertick Setzen
+                _tmr_Mearuring.Tick -= new EventHandler(_tmr_Mearuring_Tick);
                 _tmr_Mearuring.Tick += new EventHandler(_tmr_Mearuring_Tick);
                 _tmr_Mearuring.Interval = 10;
                 _tmr_Mearuring.Enabled = true;

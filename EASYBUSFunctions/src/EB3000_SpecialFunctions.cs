@@ -1113,11 +1113,11 @@ namespace EASYBUSFunctions
                     }
                     switch (this.vcpt_Type)
                     {
-                            //Channel hat den Wert soll aber als 1 anfangend gezeichnet werden
+                            //Channel wird als 1 anfangend gespeichert und gezeichnet (GetWordValues zieht 1 ab)
                         case VirtualChannel_ParameterTypes.Type_Channel:
                             try
                             {
-                                out_Value = Convert.ToUInt16(this.o_Value) +1;
+                                out_Value = Convert.ToUInt16(this.o_Value);
                             }
                             catch
                             {

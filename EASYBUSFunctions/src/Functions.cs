@@ -421,9 +421,11 @@ namespace EASYBUSFunctions {
 
 			fixed (Int16 *p_ComPortArray1 = &ComPortArray1[0])
 			{
-				SearchForComPorts(p_ComPortArray1, &ArrayLength1);
+				Ret = SearchForComPorts(p_ComPortArray1, &ArrayLength1);
 			}
 
+			if (ArrayLength1 < 0)
+				ArrayLength1 = 0;
 			ComPortArray = new Int16[ArrayLength1];
 			Array.Copy(ComPortArray1, 0, ComPortArray, 0, ArrayLength1);
 			ArrayLength = ArrayLength1;
@@ -1814,7 +1816,7 @@ namespace EASYBUSFunctions {
 			Int16 Ret = EASYBUSFunctions.Functions.Transmit(param_i16_Address, EBTransmitFunktion.LogGeraetStatus, ref Priority, ref Float, ref Integer);
 			
 			if (Ret <= 0)
-				return (EASYBUSCommands.LoggerState)(Int16)Integer;
+				return (EASYBUSCommands.LoggerState)(Ret < 0 ? Ret : (Int16)Integer);
 			
 			return EASYBUSCommands.LoggerState.Active;
 		}

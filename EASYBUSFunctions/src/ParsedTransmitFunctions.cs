@@ -776,6 +776,12 @@ namespace EASYBUSFunctions
                 CommandoResult.ResultOfWriting.IntegerValue = ref_i32_IntegerValue;
                 CommandoResult.ResultOfWriting.WasExecuted = true;
 
+                if (UseComPort == true)
+                {
+                    CommandoResult.ResultOfWriting.ErrorCode = Functions.OpenCom(COMSchnittstelle, BaudRate, PegelWandlerType);
+                    if (CommandoResult.ResultOfWriting.ErrorCode < 0)
+                        return CommandoResult.ResultOfWriting.ErrorCode;
+                }
                 CommandoResult.ResultOfWriting.ErrorCode = Functions.Transmit(Address, param_TransmitCode, ref CommandoResult.ResultOfWriting.Priority, ref CommandoResult.ResultOfWriting.FloatValue, ref CommandoResult.ResultOfWriting.IntegerValue);
                 if (CommandoResult.ResultOfWriting.ErrorCode < 0)
                 {
@@ -792,6 +798,10 @@ namespace EASYBUSFunctions
                 {
                     ref_dbl_FloatValue = CommandoResult.ResultOfWriting.FloatValue;
                     ref_i32_IntegerValue = CommandoResult.ResultOfWriting.IntegerValue;
+                }
+                if (UseComPort == true)
+                {
+                    Functions.CloseCom(COMSchnittstelle);
                 }
                 return CommandoResult.ResultOfWriting.ErrorCode;
             }

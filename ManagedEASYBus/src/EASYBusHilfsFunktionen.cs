@@ -294,7 +294,7 @@ namespace ManagedEASYBus
 			}
 			else
 			{
-				UInt32 dwVar1 = (UInt32)dblValue - 33554432u;
+				UInt32 dwVar1 = (UInt32)(Int32)Math.Round(dblValue) - 33554432u;
                 dwVar1 &= 0x7FFFFFF;
                 UInt32 dwVar2 = (UInt32)ini16DezimalPunktPosition;
 				dwVar2 += 15;
@@ -362,6 +362,7 @@ namespace ManagedEASYBus
 				ui32Int -= 100000000;
 				outdblFliesspunkt = ui32Int;
 				eFehler = EASYBusFehlerMeldungen.eEASYBusFehlerMeldungen.RueckgabewertIstFehlercode;
+				return eFehler;
 			}
 
 			dblZahl = (Int32)ui32Int;
@@ -373,7 +374,7 @@ namespace ManagedEASYBus
             }
             else
             {
-                dblZahl /= 10.0;
+                dblZahl /= Math.Pow(10, iPostitionDp);
                 outdblFliesspunkt = dblZahl;
                 outi16Dezimalpunkt = (Int16)(iPostitionDp);
             }
@@ -417,7 +418,7 @@ namespace ManagedEASYBus
                             }
                     }
 
-                    ui32Wert = (UInt16)indblWert;
+                    ui32Wert = (UInt32)(Int32)Math.Round(indblWert);
                     ui32Wert -= 33554432;
                     ui32Wert &= 0x7FFFFFF;
                 }
@@ -772,6 +773,8 @@ namespace ManagedEASYBus
                 case EASYBusBefehle.eEASYBusBefehl.KonfigurationsFlagLesen:
                 case EASYBusBefehle.eEASYBusBefehl.AlarmGrenzeMinSetzen:
                 case EASYBusBefehle.eEASYBusBefehl.AlarmGrenzeMaxSetzen:
+                case EASYBusBefehle.eEASYBusBefehl.MinWertSpeicherSetzen:
+                case EASYBusBefehle.eEASYBusBefehl.MaxWertSpeicherSetzen:
                 case EASYBusBefehle.eEASYBusBefehl.AlarmVerzoegerungSetzen:
                 case EASYBusBefehle.eEASYBusBefehl.AlarmFunktionSetzen:
                 case EASYBusBefehle.eEASYBusBefehl.Bezeichner01Setzen:

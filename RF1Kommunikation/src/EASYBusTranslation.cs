@@ -236,7 +236,7 @@ namespace RF1Kommunikation
         {
             if ((this.priv_i16_VorhandeneModule > 0) &&
                 (this.priv_RF1Module != null) &&
-                (this.priv_RF1Module.Length <= this.priv_i16_VorhandeneModule))
+                (param_i16_ModulNummer < this.priv_i16_VorhandeneModule))
             {
                 return this.priv_RF1Module[param_i16_ModulNummer].IDNummer;
             }

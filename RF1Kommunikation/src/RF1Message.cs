@@ -764,7 +764,8 @@ namespace RF1Kommunikation
                      // QuellAdresse ermitteln.
                      try
                      {
-                        this.ByteVonSchnittstelleEinlesen(ref priv_b_QuellAdresse, out ui16_BytesRead, param_sp_SerielleSchnittstelle);
+                        if (!this.ByteVonSchnittstelleEinlesen(ref priv_b_QuellAdresse, out ui16_BytesRead, param_sp_SerielleSchnittstelle))
+                           return EASYBUSCommands.Fehlermeldungen.RF1_Datenframe_Unvollständig;
                         i32_BytesReadGesamt = i32_BytesReadGesamt + ui16_BytesRead;
                      }
                      catch(Exception)
@@ -774,7 +775,8 @@ namespace RF1Kommunikation
                      // ZielAdresse ermitteln.
                      try
                      {
-                        this.ByteVonSchnittstelleEinlesen(ref priv_b_ZielAdresse, out ui16_BytesRead, param_sp_SerielleSchnittstelle);
+                        if (!this.ByteVonSchnittstelleEinlesen(ref priv_b_ZielAdresse, out ui16_BytesRead, param_sp_SerielleSchnittstelle))
+                           return EASYBUSCommands.Fehlermeldungen.RF1_Datenframe_Unvollständig;
                         i32_BytesReadGesamt = i32_BytesReadGesamt + ui16_BytesRead;
                      }
                      catch (Exception)
@@ -783,7 +785,8 @@ namespace RF1Kommunikation
                      
                      try
                      {
-                        this.ByteVonSchnittstelleEinlesen(ref priv_b_NutzDatenLänge, out ui16_BytesRead, param_sp_SerielleSchnittstelle);
+                        if (!this.ByteVonSchnittstelleEinlesen(ref priv_b_NutzDatenLänge, out ui16_BytesRead, param_sp_SerielleSchnittstelle))
+                           return EASYBUSCommands.Fehlermeldungen.RF1_Datenframe_Unvollständig;
                         i32_BytesReadGesamt = i32_BytesReadGesamt + ui16_BytesRead;
                      }
                      catch (Exception)
@@ -796,7 +799,8 @@ namespace RF1Kommunikation
 
                      try
                      {
-                        this.ByteVonSchnittstelleEinlesen(ref priv_b_NutzDaten, out ui16_BytesRead, param_sp_SerielleSchnittstelle);
+                        if (!this.ByteVonSchnittstelleEinlesen(ref priv_b_NutzDaten, out ui16_BytesRead, param_sp_SerielleSchnittstelle))
+                           return EASYBUSCommands.Fehlermeldungen.RF1_Datenframe_Unvollständig;
                         i32_BytesReadGesamt = i32_BytesReadGesamt + ui16_BytesRead;
                      }
                      catch (Exception)
@@ -806,7 +810,8 @@ namespace RF1Kommunikation
                      // PaddingBytes einlesen
                      try
                      {
-                        this.ByteVonSchnittstelleEinlesen(ref priv_b_PaddingBytes, out ui16_BytesRead, param_sp_SerielleSchnittstelle);
+                        if (!this.ByteVonSchnittstelleEinlesen(ref priv_b_PaddingBytes, out ui16_BytesRead, param_sp_SerielleSchnittstelle))
+                           return EASYBUSCommands.Fehlermeldungen.RF1_Datenframe_Unvollständig;
                         i32_BytesReadGesamt = i32_BytesReadGesamt + ui16_BytesRead;
                      }
                      catch (Exception)
@@ -816,7 +821,8 @@ namespace RF1Kommunikation
                      // Checksumme einlesen
                      try
                      {
-                        this.ByteVonSchnittstelleEinlesen(ref priv_b_Prüfsumme, out ui16_BytesRead, param_sp_SerielleSchnittstelle);
+                        if (!this.ByteVonSchnittstelleEinlesen(ref priv_b_Prüfsumme, out ui16_BytesRead, param_sp_SerielleSchnittstelle))
+                           return EASYBUSCommands.Fehlermeldungen.RF1_Datenframe_Unvollständig;
                         i32_BytesReadGesamt = i32_BytesReadGesamt + ui16_BytesRead;
                      }
                      catch(Exception)

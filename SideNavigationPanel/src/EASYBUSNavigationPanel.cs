@@ -2225,6 +2225,7 @@ namespace EBS20MGlobals
 
                 ErrorLogging.EventLogging.WriteEventLog(ErrorWhere + " failed...\n", System.Reflection.Assembly.GetExecutingAssembly(),
                                                         ex, EventLogEntryType.Error);
+                throw new Exception(ErrorWhere + " failed...\n" + this.GetType().Assembly.FullName.ToString(), ex);
 
             }
         }
@@ -2251,6 +2252,7 @@ namespace EBS20MGlobals
 
                 ErrorLogging.EventLogging.WriteEventLog(ErrorWhere + " failed...\n", System.Reflection.Assembly.GetExecutingAssembly(),
                                                         ex, EventLogEntryType.Error);
+                throw new Exception(ErrorWhere + " failed...\n" + this.GetType().Assembly.FullName.ToString(), ex);
             }
         }
 

@@ -338,11 +338,11 @@ namespace cl_ModulAnsicht
 
         if (priv_b_TableUpdateNeeded)
         {
-            // Asks the runtime whether 15 MB can be allocated; when it can't, the constructor
-            // throws InsufficientMemoryException.
-            var MemFP = new System.Runtime.MemoryFailPoint(15);
             try
             {
+                // Asks the runtime whether 15 MB can be allocated; when it can't, the constructor
+                // throws InsufficientMemoryException.
+                var MemFP = new System.Runtime.MemoryFailPoint(15);
                 if (null != priv_Tag)
                 {
                     if (null != priv_Tag.ModuleProperties)
@@ -489,9 +489,9 @@ namespace cl_ModulAnsicht
           AutomaticRowScroll = true;
         }
 
-        var MemFP = new System.Runtime.MemoryFailPoint(10);
         try
         {
+          var MemFP = new System.Runtime.MemoryFailPoint(10);
           if (null != priv_Tag)
           {
             if (null != priv_Tag.ModuleProperties)
