@@ -292,6 +292,11 @@ public class DatabaseTests : IDisposable
             {
                 try
                 {
+                    // under Mono only the process's first UI thread gets the completions that WinForms' context posts:
+                    // a queue takes them and this thread runs them, as the program's window thread does
+                    WindowsFormsSynchronizationContext.AutoInstall = false;
+                    var posts = new ProgramHarness.Posts();
+                    SynchronizationContext.SetSynchronizationContext(posts);
                     var dienst = new Service();
                     var beendet = new ManualResetEvent(false);
                     dienst.evh_ReceivedMeasuringValue += (s, e) => { if (((object[])s)[1] == tag) { messung = (cl_Measurment)((object[])s)[0]; gemeldet = tag; gezählt++; } };
@@ -302,6 +307,7 @@ public class DatabaseTests : IDisposable
                     for (int i = 0; i < 1000 && messung == null; i++)
                     {
                         Application.DoEvents();
+                        posts.Ausführen();
                         Thread.Sleep(10);
                     }
                     // started again after a stop, the Service polls the modules as often as before
@@ -315,12 +321,16 @@ public class DatabaseTests : IDisposable
                         }
                         int vorher = gezählt;
                         for (var bis = DateTime.UtcNow.AddSeconds(3); DateTime.UtcNow < bis; Thread.Sleep(10))
+                        {
                             Application.DoEvents();
+                            posts.Ausführen();
+                        }
                         anzahl[lauf] = gezählt - vorher;
                         dienst.StopBackgroundProcess();
                         for (int i = 0; i < 500 && !beendet.WaitOne(0); i++)
                         {
                             Application.DoEvents();
+                            posts.Ausführen();
                             Thread.Sleep(10);
                         }
                     }
