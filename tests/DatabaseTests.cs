@@ -304,12 +304,7 @@ public class DatabaseTests : IDisposable
                     dienst.PortSettings(4800, 6);
                     Application.DoEvents();     // the thread gets its message queue first, as the program's window thread has one: Mono starts no timer on a thread without
                     Assert.Equal(Programmfehler.OK, dienst.StartProcessInBackground(new[] { fehlerhaft, tag }));
-                    for (int i = 0; i < 1000 && messung == null; i++)
-                    {
-                        Application.DoEvents();
-                        posts.Ausführen();
-                        Thread.Sleep(10);
-                    }
+                    ProgramHarness.Warten(() => { posts.Ausführen(); return messung != null; }, 10000);
                     // started again after a stop, the Service polls the modules as often as before
                     var anzahl = new int[2];
                     for (int lauf = 0; lauf < 2; lauf++)
@@ -320,19 +315,10 @@ public class DatabaseTests : IDisposable
                             Assert.Equal(Programmfehler.OK, dienst.StartProcessInBackground(new[] { fehlerhaft, tag }));
                         }
                         int vorher = gezählt;
-                        for (var bis = DateTime.UtcNow.AddSeconds(3); DateTime.UtcNow < bis; Thread.Sleep(10))
-                        {
-                            Application.DoEvents();
-                            posts.Ausführen();
-                        }
+                        ProgramHarness.Warten(() => { posts.Ausführen(); return false; }, 3000);
                         anzahl[lauf] = gezählt - vorher;
                         dienst.StopBackgroundProcess();
-                        for (int i = 0; i < 500 && !beendet.WaitOne(0); i++)
-                        {
-                            Application.DoEvents();
-                            posts.Ausführen();
-                            Thread.Sleep(10);
-                        }
+                        ProgramHarness.Warten(() => { posts.Ausführen(); return beendet.WaitOne(0); }, 5000);
                     }
                     Assert.InRange(anzahl[1], 1, anzahl[0] + anzahl[0] / 2 + 1);
                 }
